@@ -1,0 +1,10 @@
+namespace CAPATAZ.Infraestructura
+{
+	/// <summary>
+	/// Interface para soportar Subsecciones.
+	/// </summary>
+	public interface IHasSubSections
+	{
+		string[] GetSubSections(string section);
+	}
+}

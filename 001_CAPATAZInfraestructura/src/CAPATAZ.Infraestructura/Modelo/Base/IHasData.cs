@@ -1,0 +1,7 @@
+namespace CAPATAZ.Infraestructura
+{
+    public interface IHasData
+    {
+        object Data { get; set; }
+    }
+}

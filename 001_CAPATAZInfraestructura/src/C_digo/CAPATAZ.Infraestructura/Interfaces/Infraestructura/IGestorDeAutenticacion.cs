@@ -1,0 +1,11 @@
+using CAPATAZ.Infraestructura.Modelo;
+
+namespace CAPATAZ.Infraestructura
+{
+    public interface IGestorDeAutenticacion
+    {
+        IUserToken GetUserToken();
+
+        IUserToken NewUserToken(LoginUser loginUser);
+    }
+}

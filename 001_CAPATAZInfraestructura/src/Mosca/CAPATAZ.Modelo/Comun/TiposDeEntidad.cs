@@ -1,0 +1,165 @@
+namespace CAPATAZ.Modelo
+{
+	using System.ComponentModel;
+	using System.Runtime.InteropServices;
+
+	[ComVisible(false)]
+	public enum TiposDeEntidad
+	{
+		///<summary>
+		/// Tipo de entidad indefinido
+		///</summary>
+		[Description("")] 
+		Ninguna = 0,
+
+		#region Enums de Entidades Transversales
+
+		[Description("ACCIO")] TareaProgramada = 1,
+		[Description("ALARM")] AlarmaDelSistema = 2,
+		[Description("INTER")] MensajeDeUsuario = 3,
+		[Description("COMOV")] ComprobanteMovStock = 4,
+		[Description("CONFI")] ConfiguradorDeProducto = 5,
+		[Description("OCOMP")] OrdenDeCompra = 6,
+		[Description("ODERI")] OrdenDeDerivados = 7,
+		[Description("PLANM")] PlanDeMantenimiento = 8,
+		[Description("OMAQU")] OrdenDeMantenimiento = 9,
+		[Description("OSERV")] OrdenDeServicio = 10,
+		[Description("OTRAB")] OrdenDeTrabajo = 11,
+		[Description("PARTI")] Partida = 12,
+		[Description("PENTR")] PlanDeEntrega = 13,
+		[Description("REGOP")] RegistroDeOperaciones = 14,
+		[Description("GUIAC")] GuiaDeCarga = 15,
+		[Description("VPROY")] VersionDeProyecto = 16,
+		[Description("MUEST")] Muestra = 17,
+		[Description("TICKET")] Ticket = 18,
+		[Description("CPART")] CalificacionDePartida = 19,
+		[Description("ARTIC")] Articulo = 20,
+		[Description("MAQUI")] Maquina = 21,
+		[Description("PESAJ")] Pesaje = 22,
+		[Description("OPPED")] OrdenDePickingDesdePedidos = 23,
+		#endregion Enums de Entidades Transversales
+
+		#region Enums de Entidades Modulares
+
+		#region TIPOS DE TICKET DE EQUIPOS
+		[Description("TCAL1")] TkCalidad1 = 24,
+		[Description("TCAL2")] TkCalidad2 = 25,
+		[Description("TCAL3")] TkCalidad3 = 26,
+		[Description("TCAL4")] TkCalidad4 = 27,
+		[Description("TCAL5")] TkCalidad5 = 28,
+		[Description("TCAL6")] TkCalidad6 = 29,
+		[Description("TCAL7")] TkCalidad7 = 30,
+		[Description("TCAL8")] TkCalidad8 = 31,
+		[Description("TCAL9")] TkCalidad9 = 32,
+		[Description("TIYD1")] TkIngenieria1 = 33,
+		[Description("TIYD2")] TkIngenieria2 = 34,
+		[Description("TIYD3")] TkIngenieria3 = 35,
+		[Description("TIYD4")] TkIngenieria4 = 36,
+		[Description("TIYD5")] TkIngenieria5 = 37,
+		[Description("TIYD6")] TkIngenieria6 = 38,
+		[Description("TIYD7")] TkIngenieria7 = 39,
+		[Description("TIYD8")] TkIngenieria8 = 40,
+		[Description("TIYD9")] TkIngenieria9 = 41,
+		[Description("TMAN1")] TkMantenimiento1 = 42,
+		[Description("TMAN2")] TkMantenimiento2 = 43,
+		[Description("TMAN3")] TkMantenimiento3 = 44,
+		[Description("TMAN4")] TkMantenimiento4 = 45,
+		[Description("TMAN5")] TkMantenimiento5 = 46,
+		[Description("TMAN6")] TkMantenimiento6 = 47,
+		[Description("TMAN7")] TkMantenimiento7 = 48,
+		[Description("TMAN8")] TkMantenimiento8 = 49,
+		[Description("TMAN9")] TkMantenimiento9 = 50,
+		[Description("TPCP1")] TkPlaneamientoYControl1 = 51,
+		[Description("TPCP2")] TkPlaneamientoYControl2 = 52,
+		[Description("TPCP3")] TkPlaneamientoYControl3 = 53,
+		[Description("TPCP4")] TkPlaneamientoYControl4 = 54,
+		[Description("TPCP5")] TkPlaneamientoYControl5 = 55,
+		[Description("TPCP6")] TkPlaneamientoYControl6 = 56,
+		[Description("TPCP7")] TkPlaneamientoYControl7 = 57,
+		[Description("TPCP8")] TkPlaneamientoYControl8 = 58,
+		[Description("TPCP9")] TkPlaneamientoYControl9 = 59,
+		[Description("TSER1")] TkServicio1 = 60,
+		[Description("TSER2")] TkServicio2 = 61,
+		[Description("TSER3")] TkServicio3 = 62,
+		[Description("TSER4")] TkServicio4 = 63,
+		[Description("TSER5")] TkServicio5 = 64,
+		[Description("TSER6")] TkServicio6 = 65,
+		[Description("TSER7")] TkServicio7 = 66,
+		[Description("TSER8")] TkServicio8 = 67,
+		[Description("TSER9")] TkServicio9 = 68,
+		[Description("TSTK1")] TkStock1 = 69,
+		[Description("TSTK2")] TkStock2 = 70,
+		[Description("TSTK3")] TkStock3 = 71,
+		[Description("TSTK4")] TkStock4 = 72,
+		[Description("TSTK5")] TkStock5 = 73,
+		[Description("TSTK6")] TkStock6 = 74,
+		[Description("TSTK7")] TkStock7 = 75,
+		[Description("TSTK8")] TkStock8 = 76,
+		[Description("TSTK9")] TkStock9 = 77,
+		[Description("TUBI1")] TkUbicaciones1 = 78,
+		[Description("TUBI2")] TkUbicaciones2 = 79,
+		[Description("TUBI3")] TkUbicaciones3 = 80,
+		[Description("TUBI4")] TkUbicaciones4 = 81,
+		[Description("TUBI5")] TkUbicaciones5 = 82,
+		[Description("TUBI6")] TkUbicaciones6 = 83,
+		[Description("TUBI7")] TkUbicaciones7 = 84,
+		[Description("TUBI8")] TkUbicaciones8 = 85,
+		[Description("TUBI9")] TkUbicaciones9 = 86,
+		[Description("TVYC1")] TkVentasYCompras1 = 87,
+		[Description("TVYC2")] TkVentasYCompras2 = 88,
+		[Description("TVYC3")] TkVentasYCompras3 = 89,
+		[Description("TVYC4")] TkVentasYCompras4 = 90,
+		[Description("TVYC5")] TkVentasYCompras5 = 91,
+		[Description("TVYC6")] TkVentasYCompras6 = 92,
+		[Description("TVYC7")] TkVentasYCompras7 = 93,
+		[Description("TVYC8")] TkVentasYCompras8 = 94,
+		[Description("TVYC9")] TkVentasYCompras9 = 95,
+		#endregion TIPOS DE TICKET DE EQUIPOS
+		#region VERSIONES DE ORDEN
+		[Description("VPRY1")] VersionDeProyecto1 = 96,
+		[Description("VPRY2")] VersionDeProyecto2 = 97,
+		[Description("VPRY3")] VersionDeProyecto3 = 98,
+		[Description("VPRY4")] VersionDeProyecto4 = 99,
+		[Description("VPRY5")] VersionDeProyecto5 = 100,
+		[Description("VPRY6")] VersionDeProyecto6 = 101,
+		[Description("VPRY7")] VersionDeProyecto7 = 102,
+		[Description("VPRY8")] VersionDeProyecto8 = 103,
+		[Description("VPRY9")] VersionDeProyecto9 = 104,
+		#endregion VERSIONES DE ORDEN
+		#region TIPOS DE ORDEN
+		[Description("OSRV1")] OrdenDeServicio1 = 105,
+		[Description("OSRV2")] OrdenDeServicio2 = 106,
+		[Description("OSRV3")] OrdenDeServicio3 = 107,
+		[Description("OSRV4")] OrdenDeServicio4 = 108,
+		[Description("OSRV5")] OrdenDeServicio5 = 109,
+		[Description("OSRV6")] OrdenDeServicio6 = 110,
+		[Description("OSRV7")] OrdenDeServicio7 = 111,
+		[Description("OSRV8")] OrdenDeServicio8 = 112,
+		[Description("OSRV9")] OrdenDeServicio9 = 113,
+		[Description("OMAQ1")] OrdenDeMantenimiento1 = 114,
+		[Description("OMAQ2")] OrdenDeMantenimiento2 = 115,
+		[Description("OMAQ3")] OrdenDeMantenimiento3 = 116,
+		[Description("OMAQ4")] OrdenDeMantenimiento4 = 117,
+		[Description("OMAQ5")] OrdenDeMantenimiento5 = 118,
+		[Description("OMAQ6")] OrdenDeMantenimiento6 = 119,
+		[Description("OMAQ7")] OrdenDeMantenimiento7 = 120,
+		[Description("OMAQ8")] OrdenDeMantenimiento8 = 121,
+		[Description("OMAQ9")] OrdenDeMantenimiento9 = 122,
+		[Description("OPOTS")] OrdenDePickingDesdeOTs = 123,
+		#endregion TIPOS DE ORDEN
+		#endregion Enums de Entidades Modulares
+
+
+		#region Enums de Entidades de Tercero
+		[Description("CLIEN")] Cliente = 124,
+		[Description("DEPOS")] Deposito = 125,
+		[Description("FORMU")] Formula = 126,
+		[Description("OPERA")] Operacion = 127,
+		[Description("OPERC")] Operario = 128,
+		[Description("PROVE")] Proveedor = 129,
+		[Description("SECTO")] Sector = 130,
+		[Description("SERIE")] Serie = 131,
+		[Description("UBICA")] Ubicacion = 132,
+		#endregion Enums de Entidades de Tercero
+	}
+}

@@ -1,0 +1,28 @@
+using CAPATAZ.Modelo.STK;
+
+namespace CAPATAZ.Modelo.UBI
+{
+    public class HaciaRecepcion : ComprobanteDeUbi
+    {
+        public override TiposMovUbi Tipo => TiposMovUbi.HaciaRecepcion;
+    }
+
+    public abstract class HaciaRecepcionRenglon : RenglonDeComprobanteDeUbi
+    {
+        public abstract override TipoMovStk Sentido { get; }
+
+        public virtual HaciaRecepcion Cabecera { get; set; }
+
+        public override TiposMovUbi Tipo => TiposMovUbi.HaciaRecepcion;
+    }
+
+    public class HaciaRecepcionRenglonOrig : HaciaRecepcionRenglon
+    {
+        public override TipoMovStk Sentido => TipoMovStk.Salida;
+    }
+
+    public class HaciaRecepcionRenglonDest : HaciaRecepcionRenglon
+    {
+        public override TipoMovStk Sentido => TipoMovStk.Entrada;
+    }
+}

@@ -1,0 +1,6 @@
+namespace CAPATAZ.Modelo.VYC
+{
+    public class RenglonNCV
+    {
+    }
+}

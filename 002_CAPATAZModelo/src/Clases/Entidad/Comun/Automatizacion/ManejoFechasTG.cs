@@ -1,0 +1,5 @@
+namespace CAPATAZ.Modelo.Automatizacion
+{
+    public enum OrdinalDayOfWeek { Ninguno, Primer, Segundo, Tercero, Cuarto, Ultimo }
+
+}

@@ -1,0 +1,14 @@
+using System.ComponentModel;
+
+namespace CAPATAZ.Modelo.Automatizacion
+
+
+{
+    public enum TipoEjecucion
+    {
+        [Description("U")]
+        Unica,
+        [Description("R")]
+        Repetitiva
+    }
+}

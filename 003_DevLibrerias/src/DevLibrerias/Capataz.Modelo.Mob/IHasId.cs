@@ -1,0 +1,7 @@
+namespace Capataz.Modelo.Mob
+{
+    public interface IHasId
+    {
+        int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Margarita.Modelo
+{
+	public enum TipoDeLicencia : byte
+	{
+		Provisioria, Definitiva, Alquiler, Leasing, KitComercial
+	}
+}

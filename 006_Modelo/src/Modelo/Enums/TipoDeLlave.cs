@@ -1,0 +1,7 @@
+namespace Margarita.Modelo
+{
+	public enum TipoDeLlave : byte
+	{
+		Fisica, Virtual
+	}
+}

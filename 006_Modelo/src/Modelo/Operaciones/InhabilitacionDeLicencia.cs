@@ -1,0 +1,14 @@
+using Margarita.Modelo.Base;
+using System.ComponentModel.DataAnnotations;
+
+namespace Margarita.Modelo.Operaciones
+{
+    public class InhabilitacionDeLicencia : OperacionBase
+    {
+		public virtual Licencia Licencia { get; set; }
+
+		[Required]
+		[MaxLength(60)]
+		public string Motivo { get; set; }
+	}
+}

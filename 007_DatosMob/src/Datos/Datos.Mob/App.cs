@@ -1,0 +1,9 @@
+using TinyIoC;
+
+namespace Capataz.Datos.Mob
+{
+    public static class App
+    {
+        public static TinyIoCContainer Container { get; } = TinyIoCContainer.Current;
+    }
+}

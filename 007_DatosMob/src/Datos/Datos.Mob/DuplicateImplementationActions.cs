@@ -1,0 +1,9 @@
+namespace TinyIoC
+{
+    public enum DuplicateImplementationActions
+    {
+        RegisterSingle,
+        RegisterMultiple,
+        Fail
+    }
+}

@@ -1,0 +1,4 @@
+namespace ZalteRex.Torbevan.Modelo.Enums
+{
+	public enum Categoria : byte { Plus, Gold }
+}

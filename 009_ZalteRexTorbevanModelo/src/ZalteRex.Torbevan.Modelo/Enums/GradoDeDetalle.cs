@@ -1,0 +1,4 @@
+namespace ZalteRex.Torbevan.Modelo.Enums
+{
+	public enum GradoDeDetalle : byte { Minimo, Medio, Maximo }
+}
