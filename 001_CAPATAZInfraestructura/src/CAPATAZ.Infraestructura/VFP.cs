@@ -51,7 +51,7 @@ namespace CAPATAZ
 			return Path.GetFileNameWithoutExtension(fullPath);
 		}
 		
-		internal static string Left(string txt, int longitud)
+		internal static string Left(this string txt, int longitud)
 		{
 			if (string.IsNullOrEmpty(txt) || longitud >= txt.Length) return txt;
 			if (longitud < 1) 

@@ -27,13 +27,13 @@ namespace Margarita.Modelo
 		public int LlaveId { get; set; } // No es necesario este ID. EF lo agrega solo->En realidad si es necesario para que quede bien establecida la Relación 1:1.
 
 		[Required]
-		public virtual Producto Producto { get; }
+		public virtual Producto Producto { get; set; }
 
 		[Range(1, 255)]
 		public byte Puestos { get; set; }
 
 		[Required]
-		public virtual VersionSoft Version { get; }
+		public virtual VersionSoft Version { get; set; }
 
 		public Plazos Plazo { get; set; }
 		

@@ -27,10 +27,10 @@ namespace Margarita.Modelo
         public int CompareTo(VersionSoft other)
         {
             return other.Numero > Numero
-                ? 1
+                ? -1
                 : other.Numero == Numero
                     ? 0
-                    : -1;
+                    : 1;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace ZalteRex.Torbevan.Negocio
         {
             switch (cotiz.Detalle)
             {
-                case GradoDeDetalle.Amplio:
+                case GradoDeDetalle.Maximo:
                     renglones.AddRange(renglonesDeProducto);
                     renglones.AddRange(renglonesDescuentos);
                     break;
@@ -58,7 +58,7 @@ namespace ZalteRex.Torbevan.Negocio
             {
                 return;
             }
-            if (renglonPpal.Tipo == TiposRenglonesCotiz.ActualizacionExcedido)
+            if (renglonPpal.Tipo == TiposRenglonesCotiz.Producto)
             {
                 renglones.Add(new RenglonCotiz(productoOrAccesorio, renglonPpal.Cantidad,
                     renglonesDetMax.Sum(r => r.Importe), renglonPpal.ValorProducto, cotiz.Puestos));
@@ -97,14 +97,14 @@ namespace ZalteRex.Torbevan.Negocio
                                     List<RenglonCotiz> renglonesDeDetalles = new List<RenglonCotiz>();
                                     if (ra.PorcentajeAhorro != decimal.Zero)
                                     {
-                                        renglonesDeDetalles.Add(new RenglonCotiz(TiposRenglonesCotiz.DtoPrecioFinal, ra.PorcentajeAhorro, importeActualizacion));
+                                        renglonesDeDetalles.Add(new RenglonCotiz(TiposRenglonesCotiz.DescuentoPorActualizacionExtendida, ra.PorcentajeAhorro, importeActualizacion));
                                     }
                                     List<RenglonCotiz> renglo = new List<RenglonCotiz>();
                                     AddRenglonesDeDetalle(cotiz, renglo, renglonesDePrecios, renglonesDeDetalles, ra.Accesorio);
-                                    if (cotiz.Detalle == GradoDeDetalle.Amplio ||
+                                    if (cotiz.Detalle == GradoDeDetalle.Maximo ||
                                         (ra.PorcentajeAhorro != decimal.Zero && cotiz.Detalle == GradoDeDetalle.Medio))
                                     {
-                                        renglo.Add(new RenglonCotiz(TiposRenglonesCotiz.ImpActualizacion, renglo.Sum(r => r.Importe), $"{i}"));
+                                        renglo.Add(new RenglonCotiz(TiposRenglonesCotiz.Alternativa, renglo.Sum(r => r.Importe), $"{i}"));
                                     }
                                     renglonesCotiz.AddRange(renglo);
                                 }
@@ -116,7 +116,7 @@ namespace ZalteRex.Torbevan.Negocio
         private IEnumerable<RenglonCotiz> GenRenglonesPeriodoActualizacionInicial(Cotizacion cotiz)
         {
             List<RenglonCotiz> renglonesCotiz = new List<RenglonCotiz>();
-            RenglonAccesorioListaDePrecios ra1 = GesLisPre.Get02RenglonesAccesorios().First(r => r.Accesorio.Tipo == TiposDeAccesorios.ActualizacionInicial &&
+            RenglonAccesorioListaDePrecios ra1 = GesLisPre.Get02RenglonesAccesorios().First(r => r.Accesorio.Tipo == TiposDeAccesorios.VencimientoInicial &&
                                                                         r.Accesorio.Plazo == cotiz.Plazo);
 
             decimal valorProducto = GesPrecios.GetValorProducto(cotiz.Producto, cotiz.Puestos);
@@ -132,7 +132,7 @@ namespace ZalteRex.Torbevan.Negocio
             List<RenglonCotiz> renglonesDeDetalles = new List<RenglonCotiz>();
             if (importeActualizacion != decimal.Zero)
             {
-                renglonesDeDetalles.Add(new RenglonCotiz(TiposRenglonesCotiz.DtoPrecioFinal, ra1.PorcentajeAhorro, importeActualizacion));
+                renglonesDeDetalles.Add(new RenglonCotiz(TiposRenglonesCotiz.DescuentoPorActualizacionExtendida, ra1.PorcentajeAhorro, importeActualizacion));
             }
 
             AddRenglonesDeDetalle(cotiz, renglonesCotiz, renglonesDePrecios, renglonesDeDetalles, ra1.Accesorio);
@@ -153,7 +153,7 @@ namespace ZalteRex.Torbevan.Negocio
             decimal importeGratisPuestos = valorS1 - precioS1;
             if (importeGratisPuestos != decimal.Zero)
             {
-                renglonesDePrecios.Add(new RenglonCotiz(TiposRenglonesCotiz.DtoVolumenCompra, GestorPrecios.GetPuestosGratisPorVolumenDeCompra(cotiz.Puestos), importeGratisPuestos));
+                renglonesDePrecios.Add(new RenglonCotiz(TiposRenglonesCotiz.PuestosGratisPorVolumen, GestorPrecios.GetPuestosGratisPorVolumenDeCompra(cotiz.Puestos), importeGratisPuestos));
             }
             AddRenglonesDeDetalle(cotiz, renglonesCotiz, renglonesDePrecios, new List<RenglonCotiz>(), productoOrden1);
             return renglonesCotiz;
@@ -165,7 +165,7 @@ namespace ZalteRex.Torbevan.Negocio
 
             productosOrdenadosPorPrecioMono.Skip(1).ToList().ForEach(p => {
                 List<RenglonCotiz> renglonesDePrecios = new List<RenglonCotiz>();
-                byte puestosMin = (byte)Math.Min(cotiz.Puestos, 5);
+                byte puestosMin = (byte)Math.Min(cotiz.Puestos, (byte)5);
                 decimal precioConjuntoSiguiente = GesLisPre.GesPrecios.GetPrecioProducto(p, puestosMin);
 
                 decimal valorS2 = GesLisPre.GesPrecios.GetValorProducto(p, cotiz.Puestos);
@@ -175,17 +175,17 @@ namespace ZalteRex.Torbevan.Negocio
                 decimal importeGratisPuestos = valorS2 - precioS2;
                 if (importeGratisPuestos != decimal.Zero)
                 {
-                    renglonesDePrecios.Add(new RenglonCotiz(TiposRenglonesCotiz.DtoVolumenCompra, GestorPrecios.GetPuestosGratisPorVolumenDeCompra(cotiz.Puestos), importeGratisPuestos));
+                    renglonesDePrecios.Add(new RenglonCotiz(TiposRenglonesCotiz.PuestosGratisPorVolumen, GestorPrecios.GetPuestosGratisPorVolumenDeCompra(cotiz.Puestos), importeGratisPuestos));
                 }
 
                 importeGratisPuestos = precioS2 - precioConjuntoSiguiente;
                 if (importeGratisPuestos != decimal.Zero)
                 {
-                    renglonesDePrecios.Add(new RenglonCotiz(TiposRenglonesCotiz.DtoCompraConjunta, GestorPrecios.GetPuestosGratisCompraConjunta(cotiz.Puestos), importeGratisPuestos));
+                    renglonesDePrecios.Add(new RenglonCotiz(TiposRenglonesCotiz.PuestosGratisPorCompraConjunta, GestorPrecios.GetPuestosGratisCompraConjunta(cotiz.Puestos), importeGratisPuestos));
                 }
 
                 List<RenglonCotiz> renglonesDeDetalles = new List<RenglonCotiz> {
-                        new RenglonCotiz(TiposRenglonesCotiz.DtoCompraInicialCombinada, Math.Round((GesLisPre.GesPrecios.Coefs.CompraInicialCombinada * 100), 0), precioConjuntoSiguiente)};
+                        new RenglonCotiz(TiposRenglonesCotiz.DescuentoPorCompraConjunta, Math.Round((GesLisPre.GesPrecios.Coefs.CompraInicialCombinada * 100), 0), precioConjuntoSiguiente)};
 
                 AddRenglonesDeDetalle(cotiz, renglones, renglonesDePrecios, renglonesDeDetalles, p);
             });
@@ -227,20 +227,20 @@ namespace ZalteRex.Torbevan.Negocio
 
             switch(productoCotizable.Estado)
             {
-                case EstadoContrato.ActualizacionPermitida:
-                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.ActualizacionCaida);
+                case EstadoContrato.VencidoHaceMásDe1Año:
+                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.ActualizaciónCaída);
                     break;
 
-                case EstadoContrato.RenovacionPermitida:
-                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.ActualizacionExcedido);
+                case EstadoContrato.VencidoHaceMenosDe1Año:
+                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.Actualización);
                     break;
 
-                case EstadoContrato.SuscripcionPermitida:
-                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.Suscripcion);
+                case EstadoContrato.Actualizado:
+                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.Extensión);
                     break;
 
                 default:
-                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.ActiveCare);
+                    licencia = new LicenciaCotizable(producto, productoCotizable.Puestos, TiposDeAccesorios.SoporteSinVersiones);
                     break;
             }
 
@@ -264,14 +264,14 @@ namespace ZalteRex.Torbevan.Negocio
 
             cotiz.Renglones.AddRange(GenRenglonesProductosNuevos(producto, cotiz));
 
-            cotiz.Renglones.Add(new RenglonCotiz(TiposRenglonesCotiz.SumaDeParciales, cotiz.Total));
+            cotiz.Renglones.Add(new RenglonCotiz(TiposRenglonesCotiz.SubTotal, cotiz.Total));
 
             cotiz.Renglones.Add(new RenglonCotiz(GesLisPre.GetRenglonLlave()));
 
             List<RenglonCotiz> renglonesActualizaciones = GenRenglonesPeriodoActualizacionInicial(cotiz).ToList();
             if (renglonesActualizaciones.Any())
             {
-                cotiz.Renglones.Add(new RenglonCotiz(TiposRenglonesCotiz.SumaDeParciales, cotiz.Total));
+                cotiz.Renglones.Add(new RenglonCotiz(TiposRenglonesCotiz.SubTotal, cotiz.Total));
                 cotiz.Renglones.AddRange(renglonesActualizaciones);
             }
             return cotiz;

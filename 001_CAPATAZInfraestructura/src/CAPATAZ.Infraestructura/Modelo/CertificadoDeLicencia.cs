@@ -19,6 +19,7 @@ namespace CAPATAZ.Modelo.Infraestructura
 		}
 
 		public string Descripcion => $"{Producto.Descripcion} {(Puestos == 1 ? "Monousuario" : $"{Puestos} Puestos")}";
+		public Producto Producto { get; }
 		public TipoDeLicencia Tipo { get; }
 		public Cliente Propietario { get; }
 		public LlaveCz Llave { get; }

@@ -15,40 +15,40 @@ namespace ZalteRex.Torbevan.Datos
                 new List<Accesorio>
 
                     {
-                        new Accesorio("CZAA1", TiposDeAccesorios.CincoZ, Plazos.Uno),
-                        new Accesorio("CZAA2", TiposDeAccesorios.CincoZ, Plazos.Dos),
-                        new Accesorio("CZAA3", TiposDeAccesorios.CincoZ, Plazos.Tres),
-                        new Accesorio("CZAA4", TiposDeAccesorios.CincoZ, Plazos.Cuatro),
-                        new Accesorio("CZAA5", TiposDeAccesorios.CincoZ, Plazos.Cinco),
+                        new Accesorio("CZAA1", TiposDeAccesorios.VencimientoInicial, Plazos.Anual),
+                        new Accesorio("CZAA2", TiposDeAccesorios.VencimientoInicial, Plazos.Bianual),
+                        new Accesorio("CZAA3", TiposDeAccesorios.VencimientoInicial, Plazos.Trianual),
+                        new Accesorio("CZAA4", TiposDeAccesorios.VencimientoInicial, Plazos.Cuatrianual),
+                        new Accesorio("CZAA5", TiposDeAccesorios.VencimientoInicial, Plazos.Quinquenal),
 
-                        new Accesorio("CEA1A", TiposDeAccesorios.CuatroS, Plazos.Uno),
-                        new Accesorio("CEA2A", TiposDeAccesorios.CuatroS, Plazos.Dos),
-                        new Accesorio("CEA3A", TiposDeAccesorios.CuatroS, Plazos.Tres),
-                        new Accesorio("CEA4A", TiposDeAccesorios.CuatroS, Plazos.Cuatro),
-                        new Accesorio("CEA5A", TiposDeAccesorios.CuatroS, Plazos.Cinco),
+                        new Accesorio("CEA1A", TiposDeAccesorios.Extensión, Plazos.Anual),
+                        new Accesorio("CEA2A", TiposDeAccesorios.Extensión, Plazos.Bianual),
+                        new Accesorio("CEA3A", TiposDeAccesorios.Extensión, Plazos.Trianual),
+                        new Accesorio("CEA4A", TiposDeAccesorios.Extensión, Plazos.Cuatrianual),
+                        new Accesorio("CEA5A", TiposDeAccesorios.Extensión, Plazos.Quinquenal),
 
-                        new Accesorio("CAVAD", TiposDeAccesorios.AcorazadosVeinte, Plazos.Uno),
-                        new Accesorio("CAV2D", TiposDeAccesorios.AcorazadosVeinte, Plazos.Dos),
-                        new Accesorio("CAV3D", TiposDeAccesorios.AcorazadosVeinte, Plazos.Tres),
-                        new Accesorio("CAV4D", TiposDeAccesorios.AcorazadosVeinte, Plazos.Cuatro),
-                        new Accesorio("CAV5D", TiposDeAccesorios.AcorazadosVeinte, Plazos.Cinco),
+                        new Accesorio("CAVAD", TiposDeAccesorios.Actualización, Plazos.Anual),
+                        new Accesorio("CAV2D", TiposDeAccesorios.Actualización, Plazos.Bianual),
+                        new Accesorio("CAV3D", TiposDeAccesorios.Actualización, Plazos.Trianual),
+                        new Accesorio("CAV4D", TiposDeAccesorios.Actualización, Plazos.Cuatrianual),
+                        new Accesorio("CAV5D", TiposDeAccesorios.Actualización, Plazos.Quinquenal),
 
-                        new Accesorio("CAVAE", TiposDeAccesorios.AcorazadosCuarenta, Plazos.Uno),
-                        new Accesorio("CAV2E", TiposDeAccesorios.AcorazadosCuarenta, Plazos.Dos),
-                        new Accesorio("CAV3E", TiposDeAccesorios.AcorazadosCuarenta, Plazos.Tres),
-                        new Accesorio("CAV4E", TiposDeAccesorios.AcorazadosCuarenta, Plazos.Cuatro),
-                        new Accesorio("CAV5E", TiposDeAccesorios.AcorazadosCuarenta, Plazos.Cinco),
+                        new Accesorio("CAVAE", TiposDeAccesorios.ActualizaciónCaída, Plazos.Anual),
+                        new Accesorio("CAV2E", TiposDeAccesorios.ActualizaciónCaída, Plazos.Bianual),
+                        new Accesorio("CAV3E", TiposDeAccesorios.ActualizaciónCaída, Plazos.Trianual),
+                        new Accesorio("CAV4E", TiposDeAccesorios.ActualizaciónCaída, Plazos.Cuatrianual),
+                        new Accesorio("CAV5E", TiposDeAccesorios.ActualizaciónCaída, Plazos.Quinquenal),
 
-                        new Accesorio("CEAAD", TiposDeAccesorios.ManosLibres, Plazos.Uno),
-                        new Accesorio("CEABD", TiposDeAccesorios.ManosLibres, Plazos.Dos),
-                        new Accesorio("CEACD", TiposDeAccesorios.ManosLibres, Plazos.Tres),
-                        new Accesorio("CEADD", TiposDeAccesorios.ManosLibres, Plazos.Cuatro),
-                        new Accesorio("CEAED", TiposDeAccesorios.ManosLibres, Plazos.Cinco),
+                        new Accesorio("CEAAD", TiposDeAccesorios.SoporteSinVersiones, Plazos.Anual),
+                        new Accesorio("CEABD", TiposDeAccesorios.SoporteSinVersiones, Plazos.Bianual),
+                        new Accesorio("CEACD", TiposDeAccesorios.SoporteSinVersiones, Plazos.Trianual),
+                        new Accesorio("CEADD", TiposDeAccesorios.SoporteSinVersiones, Plazos.Cuatrianual),
+                        new Accesorio("CEAED", TiposDeAccesorios.SoporteSinVersiones, Plazos.Quinquenal),
 
-                        new Accesorio("CZSOP", TiposDeAccesorios.SopCincoZ, Plazos.Uno),
+                        new Accesorio("CZSOP", TiposDeAccesorios.VersionActualConInstalacion, Plazos.Anual),
 
-                        new Accesorio("CVVAD", TiposDeAccesorios.VentsVibPetroleroAdi, Plazos.Cero),
-                        new Accesorio("CCRAD", TiposDeAccesorios.CableRemolqueAdi, Plazos.Uno)
+                        new Accesorio("CVVAD", TiposDeAccesorios.ConvenioDeReposicion, Plazos.Ninguno),
+                        new Accesorio("CCRAD", TiposDeAccesorios.ExtensiónPerpetua, Plazos.Anual)
                     };
 
             return lst.AsReadOnly();

@@ -37,47 +37,47 @@ namespace ZalteRex.Torbevan.Datos
                                                MultaUpgradeProducto = 1.25m
                                            };
 
-            cp.BasePorCategoria.Add(Categoria.Yacimiento, 1.00m);
-            cp.BasePorCategoria.Add(Categoria.YacimientoMejorado, 1.25m);
+            cp.BasePorCategoria.Add(Categoria.Plus, 1.00m);
+            cp.BasePorCategoria.Add(Categoria.Gold, 1.25m);
 
-            cp.PuestoPorCategoria.Add(Categoria.Yacimiento, 1.00m);
-            cp.PuestoPorCategoria.Add(Categoria.YacimientoMejorado, 1.30m);
+            cp.PuestoPorCategoria.Add(Categoria.Plus, 1.00m);
+            cp.PuestoPorCategoria.Add(Categoria.Gold, 1.30m);
 
-            cp.MonoPorProductoBase.Add(ProdutosBase.Aceite, 1m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.GasNatural, 1m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.TcpCrudo, 0.90m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.GasDividido, 0.85m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.GasCilindro3kg, 0.80m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.GasCilindro10kg, 0.70m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.PlataFundida, 0.44m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.SonidoSideScan, 0.30m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.BarrilCerveza, 0.18m);
-            cp.MonoPorProductoBase.Add(ProdutosBase.BarrilCervezaDivido, 0.15m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Empresarial, 1m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Ninguno, 1m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Industrias, 0.90m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Comercios, 0.85m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Framework, 0.80m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.FrameworkSinMesaDeAyuda, 0.70m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Flex30EmpresRenov, 0.44m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Flex30, 0.30m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Flex20, 0.18m);
+            cp.MonoPorProductoBase.Add(ProdutosBase.Flex10, 0.15m);
 
-            cp.PuestoPorProductoBase.Add(ProdutosBase.Aceite, 1m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.GasNatural, 1m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.TcpCrudo, 1m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.GasDividido, 1m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.GasCilindro3kg, 1m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.GasCilindro10kg, 1m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.PlataFundida, 1m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.SonidoSideScan, 0.75m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.BarrilCerveza, 0.48m);
-            cp.PuestoPorProductoBase.Add(ProdutosBase.BarrilCervezaDivido, 0.48333m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Empresarial, 1m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Ninguno, 1m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Industrias, 1m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Comercios, 1m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Framework, 1m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.FrameworkSinMesaDeAyuda, 1m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Flex30EmpresRenov, 1m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Flex30, 0.75m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Flex20, 0.48m);
+            cp.PuestoPorProductoBase.Add(ProdutosBase.Flex10, 0.48333m);
 
-            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.ConstruccionesTubulares, 1m);
-            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.UsoDeAlmacen, 0.32m);
-            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.EnsamblePlataformaPetrolera, 0.28m);
-            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.InspeccionElectrica, 0.24m);
-            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.SistemarGas, 0.11m);
-            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.SonidografoSideScan, 0.25m);
+            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.ProductoBase, 1m);
+            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.Mantenimiento, 0.32m);
+            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.Calidad, 0.28m);
+            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.Ubicaciones, 0.24m);
+            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.Servicios, 0.11m);
+            cp.MonoPorProductoCombinable.Add(ProdutosCombinables.BPM, 0.25m);
 
-            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.ConstruccionesTubulares, 1m);
-            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.UsoDeAlmacen, 0.50m);
-            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.EnsamblePlataformaPetrolera, 0.50m);
-            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.InspeccionElectrica, 0.50m);
-            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.SistemarGas, 0.50m);
-            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.SonidografoSideScan, 0.50m);
+            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.ProductoBase, 1m);
+            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.Mantenimiento, 0.50m);
+            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.Calidad, 0.50m);
+            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.Ubicaciones, 0.50m);
+            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.Servicios, 0.50m);
+            cp.PuestoPorProductoCombinable.Add(ProdutosCombinables.BPM, 0.50m);
 
             cp.CompraInicialCombinada = 0.50m;
 
@@ -92,19 +92,19 @@ namespace ZalteRex.Torbevan.Datos
         {
             CoeficientesProductos cp = GetCoefs201704(fecha);
 
-            cp.MonoPorProductoBase[ProdutosBase.GasCilindro10kg] = 0.60m;
-            cp.MonoPorProductoBase[ProdutosBase.PlataFundida] = 0.40m;
-            cp.MonoPorProductoBase[ProdutosBase.SonidoSideScan] = 0.15m;
+            cp.MonoPorProductoBase[ProdutosBase.FrameworkSinMesaDeAyuda] = 0.60m;
+            cp.MonoPorProductoBase[ProdutosBase.Flex30EmpresRenov] = 0.40m;
+            cp.MonoPorProductoBase[ProdutosBase.Flex30] = 0.15m;
 
-            cp.PuestoPorProductoBase[ProdutosBase.SonidoSideScan] = 0.45m;
+            cp.PuestoPorProductoBase[ProdutosBase.Flex30] = 0.45m;
 
-            cp.MonoPorProductoBase[ProdutosBase.BarrilCerveza] = 0.10m;
+            cp.MonoPorProductoBase[ProdutosBase.Flex20] = 0.10m;
 
-            cp.PuestoPorProductoBase[ProdutosBase.BarrilCerveza] = 0.10m;
+            cp.PuestoPorProductoBase[ProdutosBase.Flex20] = 0.10m;
 
-            cp.MonoPorProductoBase[ProdutosBase.BarrilCervezaDivido] = 0.05m;
+            cp.MonoPorProductoBase[ProdutosBase.Flex10] = 0.05m;
 
-            cp.PuestoPorProductoBase[ProdutosBase.BarrilCervezaDivido] = 0.10m;
+            cp.PuestoPorProductoBase[ProdutosBase.Flex10] = 0.10m;
 
             cp.CompraInicialCombinada = 0.40m;
 
@@ -120,8 +120,8 @@ namespace ZalteRex.Torbevan.Datos
             CoeficientesProductos cp = GetCoefs201712(fecha);
 
             cp.MultaUpgradeCategoria = 1.45m;
-            cp.BasePorCategoria[Categoria.YacimientoMejorado] = 1.394231m;
-            cp.PuestoPorCategoria[Categoria.YacimientoMejorado] = 1.45m;
+            cp.BasePorCategoria[Categoria.Gold] = 1.394231m;
+            cp.PuestoPorCategoria[Categoria.Gold] = 1.45m;
 
             return cp;
         }

@@ -17,11 +17,11 @@ namespace ZalteRex.Torbevan.Datos
         {
             return new Dictionary<Plazos, decimal>
                        {
-                           {Plazos.Uno, 0m},
-                           {Plazos.Dos, 0m},
-                           {Plazos.Tres, 0m},
-                           {Plazos.Cuatro, 0m},
-                           {Plazos.Cinco, 0m}
+                           {Plazos.Anual, 0m},
+                           {Plazos.Bianual, 0m},
+                           {Plazos.Trianual, 0m},
+                           {Plazos.Cuatrianual, 0m},
+                           {Plazos.Quinquenal, 0m}
                        };
         }
 
@@ -41,40 +41,40 @@ namespace ZalteRex.Torbevan.Datos
         {
             PorcentajesAccesorios pa = GetProcentajesCero(fecha);
 
-            pa.PorTipoPlazo[TiposDeAccesorios.CincoZ][Plazos.Dos] = 017;
-            pa.PorTipoPlazo[TiposDeAccesorios.CincoZ][Plazos.Tres] = 032;
-            pa.PorTipoPlazo[TiposDeAccesorios.CincoZ][Plazos.Cuatro] = 045;
-            pa.PorTipoPlazo[TiposDeAccesorios.CincoZ][Plazos.Cinco] = 056;
+            pa.PorTipoPlazo[TiposDeAccesorios.VencimientoInicial][Plazos.Bianual] = 017;
+            pa.PorTipoPlazo[TiposDeAccesorios.VencimientoInicial][Plazos.Trianual] = 032;
+            pa.PorTipoPlazo[TiposDeAccesorios.VencimientoInicial][Plazos.Cuatrianual] = 045;
+            pa.PorTipoPlazo[TiposDeAccesorios.VencimientoInicial][Plazos.Quinquenal] = 056;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.CuatroS][Plazos.Uno] = 020;
-            pa.PorTipoPlazo[TiposDeAccesorios.CuatroS][Plazos.Dos] = 035;
-            pa.PorTipoPlazo[TiposDeAccesorios.CuatroS][Plazos.Tres] = 050;
-            pa.PorTipoPlazo[TiposDeAccesorios.CuatroS][Plazos.Cuatro] = 065;
-            pa.PorTipoPlazo[TiposDeAccesorios.CuatroS][Plazos.Cinco] = 080;
+            pa.PorTipoPlazo[TiposDeAccesorios.Extensión][Plazos.Anual] = 020;
+            pa.PorTipoPlazo[TiposDeAccesorios.Extensión][Plazos.Bianual] = 035;
+            pa.PorTipoPlazo[TiposDeAccesorios.Extensión][Plazos.Trianual] = 050;
+            pa.PorTipoPlazo[TiposDeAccesorios.Extensión][Plazos.Cuatrianual] = 065;
+            pa.PorTipoPlazo[TiposDeAccesorios.Extensión][Plazos.Quinquenal] = 080;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosVeinte][Plazos.Uno] = 040;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosVeinte][Plazos.Dos] = 055;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosVeinte][Plazos.Tres] = 070;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosVeinte][Plazos.Cuatro] = 080;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosVeinte][Plazos.Cinco] = 090;
+            pa.PorTipoPlazo[TiposDeAccesorios.Actualización][Plazos.Anual] = 040;
+            pa.PorTipoPlazo[TiposDeAccesorios.Actualización][Plazos.Bianual] = 055;
+            pa.PorTipoPlazo[TiposDeAccesorios.Actualización][Plazos.Trianual] = 070;
+            pa.PorTipoPlazo[TiposDeAccesorios.Actualización][Plazos.Cuatrianual] = 080;
+            pa.PorTipoPlazo[TiposDeAccesorios.Actualización][Plazos.Quinquenal] = 090;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosCuarenta][Plazos.Uno] = 065;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosCuarenta][Plazos.Dos] = 080;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosCuarenta][Plazos.Tres] = 090;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosCuarenta][Plazos.Cuatro] = 095;
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosCuarenta][Plazos.Cinco] = 100;
+            pa.PorTipoPlazo[TiposDeAccesorios.ActualizaciónCaída][Plazos.Anual] = 065;
+            pa.PorTipoPlazo[TiposDeAccesorios.ActualizaciónCaída][Plazos.Bianual] = 080;
+            pa.PorTipoPlazo[TiposDeAccesorios.ActualizaciónCaída][Plazos.Trianual] = 090;
+            pa.PorTipoPlazo[TiposDeAccesorios.ActualizaciónCaída][Plazos.Cuatrianual] = 095;
+            pa.PorTipoPlazo[TiposDeAccesorios.ActualizaciónCaída][Plazos.Quinquenal] = 100;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.ManosLibres][Plazos.Uno] = 013;
-            pa.PorTipoPlazo[TiposDeAccesorios.ManosLibres][Plazos.Dos] = 025;
-            pa.PorTipoPlazo[TiposDeAccesorios.ManosLibres][Plazos.Tres] = 035;
-            pa.PorTipoPlazo[TiposDeAccesorios.ManosLibres][Plazos.Cuatro] = 045;
-            pa.PorTipoPlazo[TiposDeAccesorios.ManosLibres][Plazos.Cinco] = 055;
+            pa.PorTipoPlazo[TiposDeAccesorios.SoporteSinVersiones][Plazos.Anual] = 013;
+            pa.PorTipoPlazo[TiposDeAccesorios.SoporteSinVersiones][Plazos.Bianual] = 025;
+            pa.PorTipoPlazo[TiposDeAccesorios.SoporteSinVersiones][Plazos.Trianual] = 035;
+            pa.PorTipoPlazo[TiposDeAccesorios.SoporteSinVersiones][Plazos.Cuatrianual] = 045;
+            pa.PorTipoPlazo[TiposDeAccesorios.SoporteSinVersiones][Plazos.Quinquenal] = 055;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.SopCincoZ][Plazos.Uno] = 025m;
+            pa.PorTipoPlazo[TiposDeAccesorios.VersionActualConInstalacion][Plazos.Anual] = 025m;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.VentsVibPetroleroAdi][Plazos.Cero] = 030m;
+            pa.PorTipoPlazo[TiposDeAccesorios.ConvenioDeReposicion][Plazos.Ninguno] = 030m;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.CableRemolqueAdi][Plazos.Uno] = 010m;
+            pa.PorTipoPlazo[TiposDeAccesorios.ExtensiónPerpetua][Plazos.Anual] = 010m;
 
             return pa;
         }
@@ -83,11 +83,11 @@ namespace ZalteRex.Torbevan.Datos
         {
             PorcentajesAccesorios pa = GetProcentajes201704(new DateTime(2017, 12, 01));
 
-            pa.PorTipoPlazo[TiposDeAccesorios.AcorazadosVeinte][Plazos.Dos] = 60;
+            pa.PorTipoPlazo[TiposDeAccesorios.Actualización][Plazos.Bianual] = 60;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.SopCincoZ][Plazos.Uno] = 030;
+            pa.PorTipoPlazo[TiposDeAccesorios.VersionActualConInstalacion][Plazos.Anual] = 030;
 
-            pa.PorTipoPlazo[TiposDeAccesorios.VentsVibPetroleroAdi][Plazos.Cero] = 025;
+            pa.PorTipoPlazo[TiposDeAccesorios.ConvenioDeReposicion][Plazos.Ninguno] = 025;
 
             return pa;
         }
@@ -96,15 +96,15 @@ namespace ZalteRex.Torbevan.Datos
         {
             var pa = new PorcentajesAccesorios(fecha);
 
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.CincoZ, GetDicPorceCero());
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.CuatroS, GetDicPorceCero());
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.AcorazadosVeinte, GetDicPorceCero());
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.AcorazadosCuarenta, GetDicPorceCero());
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.ManosLibres, GetDicPorceCero());
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.VencimientoInicial, GetDicPorceCero());
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.Extensión, GetDicPorceCero());
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.Actualización, GetDicPorceCero());
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.ActualizaciónCaída, GetDicPorceCero());
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.SoporteSinVersiones, GetDicPorceCero());
 
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.SopCincoZ, new Dictionary<Plazos, decimal> {{Plazos.Uno, 0m}});
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.VentsVibPetroleroAdi, new Dictionary<Plazos, decimal> {{Plazos.Cero, 0m}});
-            pa.PorTipoPlazo.Add(TiposDeAccesorios.CableRemolqueAdi, new Dictionary<Plazos, decimal> {{Plazos.Uno, 0m}});
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.VersionActualConInstalacion, new Dictionary<Plazos, decimal> {{Plazos.Anual, 0m}});
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.ConvenioDeReposicion, new Dictionary<Plazos, decimal> {{Plazos.Ninguno, 0m}});
+            pa.PorTipoPlazo.Add(TiposDeAccesorios.ExtensiónPerpetua, new Dictionary<Plazos, decimal> {{Plazos.Anual, 0m}});
 
             return pa;
         }

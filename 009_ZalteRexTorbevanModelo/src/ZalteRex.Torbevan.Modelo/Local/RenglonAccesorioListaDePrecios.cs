@@ -61,7 +61,7 @@ namespace ZalteRex.Torbevan.Modelo.ListaDePrecios
 		static decimal CalcPorcentajeCostoAnual(Accesorio accesorio, decimal porcentaje)
 		{
 			if (accesorio.Años == 0) return decimal.Zero;
-			if (accesorio.Tipo == Enums.TiposDeAccesorios.GarantiaExtendida)
+			if (accesorio.Tipo == Enums.TiposDeAccesorios.VencimientoInicial)
 			{
 				if (accesorio.Años == 1) return decimal.Zero;
 				return porcentaje / (accesorio.Años - 1);
@@ -80,7 +80,7 @@ namespace ZalteRex.Torbevan.Modelo.ListaDePrecios
 		/// <returns></returns>
 		static decimal GetCostoContratacionPorAño(Accesorio accesorio, decimal porceBaseAnula)
 		{
-			if (accesorio.Tipo == Enums.TiposDeAccesorios.GarantiaExtendida)
+			if (accesorio.Tipo == Enums.TiposDeAccesorios.VencimientoInicial)
 			{
 				return porceBaseAnula * (accesorio.Años - 1);
 			}

@@ -67,7 +67,7 @@ namespace ZalteRex.Torbevan.Negocio
         {
             decimal precioBase = PrecioBase * Coefs.Puesto * Coefs.PuestoPorCategoria[producto.Categoria];
 
-            decimal precioEmp = precioBase * Coefs.PuestoPorProductoBase[ProdutosBase.Empresario_3000];
+            decimal precioEmp = precioBase * Coefs.PuestoPorProductoBase[ProdutosBase.Empresarial];
             decimal precioProductoBase = precioBase * Coefs.PuestoPorProductoBase[producto.ProductoBase];
 
             Dictionary<ProdutosCombinables, decimal> combinados = Enum.GetValues(typeof(ProdutosCombinables))
@@ -75,7 +75,7 @@ namespace ZalteRex.Torbevan.Negocio
                 .Select(valEnum => producto.ProdutosCombinables & valEnum)
                 .Where(key => key > 0)
                 .Select(k => k)
-                .ToDictionary(k => k, k => (k == ProdutosCombinables.Privado ? precioProductoBase : precioEmp)
+                .ToDictionary(k => k, k => (k == ProdutosCombinables.ProductoBase ? precioProductoBase : precioEmp)
                                            * Coefs.PuestoPorProductoCombinable[k]);
             var puestCaro = combinados.First(c => c.Value == combinados.Max(p => p.Value));
             decimal precio = puestCaro.Value;
@@ -98,14 +98,14 @@ namespace ZalteRex.Torbevan.Negocio
         }
         private Dictionary<ProdutosCombinables, decimal> GetProdBaratosAndProdCaro(Producto producto, out KeyValuePair<ProdutosCombinables, decimal> prodCaro)
         {
-            decimal precioBaseEmp = PrecioBase * Coefs.MonoPorProductoBase[ProdutosBase.Empresario_3000] * Coefs.BasePorCategoria[producto.Categoria];
+            decimal precioBaseEmp = PrecioBase * Coefs.MonoPorProductoBase[ProdutosBase.Empresarial] * Coefs.BasePorCategoria[producto.Categoria];
             decimal precioMono = precioBaseEmp * Coefs.MonoPorProductoBase[producto.ProductoBase];
             Dictionary<ProdutosCombinables, decimal> combinados = Enum.GetValues(typeof(ProdutosCombinables))
                 .Cast<ProdutosCombinables>()
                 .Select(valEnum => producto.ProdutosCombinables & valEnum)
                 .Where(key => key > 0)
                 .Select(k => k)
-                .ToDictionary(k => k, k => (k == ProdutosCombinables.Privado ? precioMono : precioBaseEmp)
+                .ToDictionary(k => k, k => (k == ProdutosCombinables.ProductoBase ? precioMono : precioBaseEmp)
                     * Coefs.MonoPorProductoCombinable[k]);
 
             prodCaro = combinados.First(c => c.Value == combinados.Max(p => p.Value));
@@ -213,13 +213,13 @@ namespace ZalteRex.Torbevan.Negocio
         public decimal GetPorcentajeBaseAnual(Accesorio accesorio)
         {
             decimal porce;
-            if (accesorio.Tipo == TiposDeAccesorios.ExtVerificacionFunc || accesorio.Tipo == TiposDeAccesorios.ExtUpgKitPlaca)
+            if (accesorio.Tipo == TiposDeAccesorios.ConvenioDeReposicion || accesorio.Tipo == TiposDeAccesorios.ExtensiónPerpetua)
             {
-                porce = Porces.PorTipoPlazo[TiposDeAccesorios.Adicional][Plazos.Anual];
+                porce = Porces.PorTipoPlazo[TiposDeAccesorios.ExtensiónPerpetua][Plazos.Anual];
             }
-            else if (accesorio.Tipo == TiposDeAccesorios.BackGPS)
+            else if (accesorio.Tipo == TiposDeAccesorios.VencimientoInicial)
             {
-                porce = Porces.PorTipoPlazo[TiposDeAccesorios.ServicioDatTel][Plazos.Anual];
+                porce = Porces.PorTipoPlazo[TiposDeAccesorios.Extensión][Plazos.Anual];
             }
             else
             {

@@ -14,5 +14,6 @@ namespace CAPATAZ.Modelo
 		[Description("UBI")] Ubicaciones = 7,
 		[Description("SER")] Servicio = 8,
 		[Description("BPM")] Bpm = 9,
+		[Description("")] No_Elegido = -1,
 	}
 }

@@ -10,7 +10,7 @@ namespace ZalteRex.Torbevan.Modelo.Cotizaciones
 
 	public class Cotizacion : BaseKeyFecha
     {
-		public Cotizacion() : this(DateTime.Today, null, 1, Plazos.Uno, GradoDeDetalle.Detallado)
+		public Cotizacion() : this(DateTime.Today, null, 1, Plazos.Anual, GradoDeDetalle.Maximo)
 		{
 
 		}
@@ -61,7 +61,7 @@ namespace ZalteRex.Torbevan.Modelo.Cotizaciones
 		/// <summary>
 		/// El total.
 		/// </summary>
-		public decimal Total => Renglones.Where(r => r.Tipo != TipoRenglon.Descuento).Sum(r => r.Importe);
+		public decimal Total => Renglones.Where(r => r.Tipo != TiposRenglonesCotiz.SubTotal).Sum(r => r.Importe);
 		/// <summary>
 		/// Devuelve la descripcion.
 		/// </summary>
