@@ -1,5 +1,8 @@
 using System;
 using System.Globalization;
+using Autofac;
+using CAPATAZ.Infraestructura;
+using CAPATAZ.Infraestructura.Configuracion;
 using ZalteRex.Torbevan.Modelo;
 using ZalteRex.Torbevan.Modelo.Enums;
 using ZalteRex.Torbevan.Negocio;
@@ -16,6 +19,14 @@ namespace Capataz.Ejemplo
 				Console.Error.WriteLine("Uso: Capataz.Ejemplo <fecha aaaa-mm-dd> <código de edición> [puestos] [años] [estado del contrato]");
 				return 1;
 			}
+			// El arranque de la librería, y un parámetro leído por un gestor que da Autofac
+			CAPATAZ.Modelo.Main.Setup();
+			var parametros = AFac.Singleton.Resolve<GestorParametrosWinUser>();
+			var ejecuciones = parametros.ReadNumber(@"SOFTWARE\ZENVEFEN\CAPATAZ\Ejemplo", "Ejecuciones", 0) + 1;
+			parametros.WriteNumber(@"SOFTWARE\ZENVEFEN\CAPATAZ\Ejemplo", "Ejecuciones", ejecuciones);
+			Console.WriteLine($"Ejecuciones de este ejemplo (HKCU, por GestorParametrosWinUser): {ejecuciones}");
+			Console.WriteLine();
+
 			var fecha = DateTime.ParseExact(args[0], "yyyy-MM-dd", CultureInfo.InvariantCulture);
 			var producto = GestorProductos.GetProducto(args[1]);
 			if (producto == null)

@@ -1,6 +1,8 @@
 // Espacios de nombres que los fuentes importan y de los que no se usa ningún tipo.
 
 namespace WelriVel.Octavio.Negocio.Modelo { }
-
-// Lo importa GestorDeProcesos; su clase Config todavía no entra en el proyecto.
-namespace CAPATAZ.Infraestructura.Configuracion { }
+namespace WelriVel.ModuloDeAutofac.Anotaciones { }
+namespace Octavio.Negocio.Infraestructura { }
+namespace CAPATAZ.Componentes { }
+namespace CAPATAZ.Infraestructura.Helpers { }
+namespace CAPATAZ.Infraestructura.Seguridad.Criptografia { }

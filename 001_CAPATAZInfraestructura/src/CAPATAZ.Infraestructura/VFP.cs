@@ -8,7 +8,7 @@ namespace CAPATAZ
 	// Funciones de VFP
 	internal static class VFP
 	{
-		internal static string AddBs(string path)
+		internal static string AddBs(this string path)
 		{
 			if (string.IsNullOrWhiteSpace(path)) return "";
 			string s1 = path.TrimEnd();
@@ -16,7 +16,7 @@ namespace CAPATAZ
 			return s1;
 		}
 
-		internal static string ForceExt(string fileName, string fileExtension) => Path.ChangeExtension(fileName, fileExtension);
+		internal static string ForceExt(this string fileName, string fileExtension) => Path.ChangeExtension(fileName, fileExtension);
 		
 		internal static string ForcePath(string fileName, string path)
 		{
@@ -60,7 +60,7 @@ namespace CAPATAZ
 				return txt.Substring(0, longitud);
 		}
 		
-		internal static string Proper(string txt)
+		internal static string ToProper(this string txt)
 		{
 			if (string.IsNullOrEmpty(txt)) 
 				return txt;
@@ -68,7 +68,7 @@ namespace CAPATAZ
 				return txt.Substring(0, 1).ToUpper() + txt.Substring(1).ToLower();
 		}
 
-		internal static string Right(string txt, int longitud)
+		internal static string Right(this string txt, int longitud)
 		{
 			if (string.IsNullOrEmpty(txt) || longitud >= txt.Length) return txt;
 			if (longitud < 1) 

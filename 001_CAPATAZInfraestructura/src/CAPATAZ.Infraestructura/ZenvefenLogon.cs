@@ -15,6 +15,7 @@ namespace CAPATAZ.Infraestructura
             lock (instanceLockObject)
             {
                 instance = new Lazy<Iul_logon>(() => zenvefenLogon);
+                _ = instance.Value; // el logon inyectado ya existe
             }
         }
         internal static bool Existe { get => instance.IsValueCreated; }

@@ -20,7 +20,7 @@ namespace CAPATAZ.Infraestructura.Utils
         {
             if (SubKeyExists(key, clave_path))
             {
-                var numClaves = key.GetValueNames().Length + key.GetSubKeyNames().Length;
+                var numClaves = key.OpenSubKey(clave_path).GetValueNames().Length + key.OpenSubKey(clave_path).GetSubKeyNames().Length;
                 key.DeleteSubKeyTree(clave_path);
                 return numClaves;
             }

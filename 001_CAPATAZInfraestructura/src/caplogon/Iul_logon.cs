@@ -3,7 +3,6 @@
 namespace caplogon {
     
     
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("2BF0C494-C80D-4CDB-9C3D-D5D6C50C8EF3")]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Reflection.DefaultMemberAttribute("txt_err")]

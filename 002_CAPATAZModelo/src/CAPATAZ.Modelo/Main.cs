@@ -2,7 +2,7 @@ namespace CAPATAZ.Modelo {
 
   public class Main {
     public static void Setup() {
-      Infraestructura.Main.Setup();
+      CAPATAZ.Infraestructura.Main.Setup();
     }
   }
 }

@@ -7,5 +7,13 @@ namespace CAPATAZ.Attributes
     {
         public ColumnaDbAttribute(string nombreColumna) => Nombre = nombreColumna;
         public string Nombre { get; private set; }
+
+        public string ObtenerAlias()
+        {
+            if ((this.Nombre == null) || (this.Nombre.Length == 0))
+                return null;
+
+            return Nombre;
+        }
     }
 }

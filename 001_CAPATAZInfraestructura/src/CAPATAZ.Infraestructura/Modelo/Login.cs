@@ -14,7 +14,7 @@ namespace CAPATAZ.Modelo.Infraestructura
 		internal Login(Iul_logon zenvefenLogon)
 		{
             this.ZenvefenLogon = zenvefenLogon ?? throw new ArgumentNullException("zenvefenLogon");
-            this.Usuario = new Usuario(zenvefenLogon.usu);
+            this.Usuario = new Usuario(zenvefenLogon.get_usu());
 		}
         internal Login(IUserToken userToken)
         {

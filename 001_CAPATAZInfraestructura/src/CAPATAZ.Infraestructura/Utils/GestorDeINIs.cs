@@ -53,7 +53,7 @@ namespace CAPATAZ.Infraestructura.Utils
         void IReaderWriterString.Write(string section, string entry, CAPATAZ.Modelo.TiposDeEntidad tipoDeEntidad, string value)
         {
             var description = tipoDeEntidad.GetDescription();
-            Write(section, $"{entry}_{description}", value);
+            Write($"{section}_{description}", entry, value);
         }
 
         /// <summary>
@@ -94,8 +94,9 @@ namespace CAPATAZ.Infraestructura.Utils
         /// <returns>The number of keys deleted</returns>
         public int DeleteSection(string section)
         {
+            var entradas = GetEntries(section).Count;
             if (WritePrivateProfileSection(section, null, Filename) > 0)
-                return GetEntries(section).Count;
+                return entradas;
             else
                 return 0;
         }

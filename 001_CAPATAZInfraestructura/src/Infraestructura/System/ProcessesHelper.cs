@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 
-namespace CAPATAZ.Infraestructura.System
+namespace CAPATAZ.Infraestructura.Sistema
 {
     public static class ProcessesHelper
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Threading.Tasks;
@@ -14,12 +15,19 @@ namespace CAPATAZ.Infraestructura.Utils
             return false;
         }
 
+        /// <summary>
+        /// Los equipos a los que se hace ping para saber si hay Internet.
+        /// </summary>
+        public static string[] HostsDeInternet { get; set; } = { "8.8.8.8", "8.8.4.4", "203.0.113.10", "203.0.113.20" };
+
+        /// <summary>
+        /// La dirección del hub de notificaciones.
+        /// </summary>
+        public static string UrlHubDeNotificaciones { get; set; } = "https://hub-notificaciones.example";
+
         public static bool HayInternet(int timeoutMs = 750)
         {
-            return HayRed() && (HayPing(8, 8, 8, 8, timeoutMs) ||
-                    HayPing(8, 8, 4, 4, timeoutMs) ||
-                    HayPing(203, 0, 113, 10, timeoutMs) ||
-                    HayPing(203, 0, 113, 20, timeoutMs));
+            return HayRed() && HostsDeInternet.Any(host => HayPing(host, timeoutMs));
         }
         
         public static async Task<bool> HayInternetAsync(int timeoutMs = 750)
@@ -27,10 +35,9 @@ namespace CAPATAZ.Infraestructura.Utils
             var res = HayRed();
             if (res)
             {
-                res = await HayPingAsync(8, 8, 8, 8, timeoutMs).ConfigureAwait(false) ||
-                        await HayPingAsync(8, 8, 4, 4, timeoutMs).ConfigureAwait(false) ||
-                        await HayPingAsync(203, 0, 113, 10, timeoutMs).ConfigureAwait(false) ||
-                        await HayPingAsync(203, 0, 113, 20, timeoutMs).ConfigureAwait(false);
+                res = false;
+                foreach (var host in HostsDeInternet)
+                    res = res || await HayPingAsync(host, timeoutMs).ConfigureAwait(false);
             }
 
             return res;
@@ -102,7 +109,7 @@ namespace CAPATAZ.Infraestructura.Utils
 
         public static async Task<bool> IsAzureOnLineAsync()
         {
-            return await IsOnLineAsync("https://hub-notificaciones.example");
+            return await IsOnLineAsync(UrlHubDeNotificaciones);
         }
 
         public static async Task<bool> IsOnLineAsync(string url, bool isInternet = true, int timeoutMs = 750)

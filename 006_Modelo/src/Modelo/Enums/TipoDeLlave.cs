@@ -2,6 +2,6 @@ namespace Margarita.Modelo
 {
 	public enum TipoDeLlave : byte
 	{
-		Fisica, Virtual
+		Fisica, Virtual, Cloud
 	}
 }

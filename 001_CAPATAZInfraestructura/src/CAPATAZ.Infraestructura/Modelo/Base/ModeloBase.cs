@@ -1,3 +1,5 @@
+using System;
+
 namespace CAPATAZ.Infraestructura.Modelo
 {
 	/// <summary>
@@ -5,5 +7,6 @@ namespace CAPATAZ.Infraestructura.Modelo
 	/// </summary>
 	public abstract class ModeloBase
 	{
+		protected bool CompararCon<T>(T otro, Func<T, bool> funcion) where T : class => otro != null && funcion(otro);
 	}
 }

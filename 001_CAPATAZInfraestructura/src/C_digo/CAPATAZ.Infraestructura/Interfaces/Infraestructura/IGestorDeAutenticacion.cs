@@ -1,4 +1,5 @@
 using CAPATAZ.Infraestructura.Modelo;
+using LoginUser = CAPATAZ.Modelo.Infraestructura.Login;
 
 namespace CAPATAZ.Infraestructura
 {

@@ -1,7 +1,0 @@
-namespace CAPATAZ.Infraestructura
-{
-    public interface IHasData
-    {
-        object Data { get; set; }
-    }
-}
