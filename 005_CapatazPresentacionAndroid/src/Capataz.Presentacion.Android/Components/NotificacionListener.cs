@@ -44,7 +44,7 @@ namespace Capataz.Android.Components
             // Verifico en qué Activity estoy para realizar alguna acción al respecto.
             var activity = CrossCurrentActivity.Current.Activity;
 
-            if (mensaje.Tipo == TipoDeNotificacion.PushNotification)
+            if (mensaje.Tipo == TipoDeNotificacion.AlUsuario)
             {
                 // Mensaje de Usuario
                 AlRecibirNotificacionDeUsu?.Invoke(this, mensaje);

@@ -130,10 +130,7 @@ namespace Capataz.Datos.Mob
             {
                 using (SQLiteConnection conn = Db.CreateConnection())
                 {
-                    if (conn.InsertAll(dataEnum, true) != 0)
-                    {
-                        conn.UpdateAll(dataEnum);
-                    }
+                    conn.RunInTransaction(() => dataEnum.Where(d => conn.Update(d) == 0).ToList().ForEach(d => conn.Insert(d)));
                     Log.Info($"{pref} {dataEnum.ToList().Count()} " +
                         $"Insertados/Actualizados en Tabla [{typeof(T).Name}]");
                     retorno = true;

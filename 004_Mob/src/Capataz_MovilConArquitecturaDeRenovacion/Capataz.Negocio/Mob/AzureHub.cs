@@ -201,20 +201,20 @@ namespace Capataz.Negocio.Mob
     //***
     private string[] GenTags(LlaveUsuario llaveUsu)
     {
-      var etd = EstadosCuentasMobile.PendienteDeConexion;
+      var etd = EstadosCuentasMobile.Pendiente;
 
       if (llaveUsu.Usuario.ToUpper() == "GOOGLEPLAY" && llaveUsu.Llave.ToUpper() == "100G-00613")
       {
-        etd = EstadosCuentasMobile.Preparado;
+        etd = EstadosCuentasMobile.Verificada;
       }
 
       return new string[]
       {
-        PrefixRegistrationTag[RegistrationTags.Llave] + llaveUsu.Llave.ToUpper(),
-        PrefixRegistrationTag[RegistrationTags.Usuario] + llaveUsu.Usuario.ToUpper(),
-        PrefixRegistrationTag[RegistrationTags.Descripcion] + DeviceManager.MobileDevice.Description,
+        PrefixRegistrationTag[RegistrationTags.NroLlave] + llaveUsu.Llave.ToUpper(),
+        PrefixRegistrationTag[RegistrationTags.NomUsuario] + llaveUsu.Usuario.ToUpper(),
+        PrefixRegistrationTag[RegistrationTags.MarcaModelo] + DeviceManager.MobileDevice.Description,
         PrefixRegistrationTag[RegistrationTags.Estado] + etd.GetDescription(),
-        PrefixRegistrationTag[RegistrationTags.GUID] + DeviceManager.MobileDevice.Guid
+        PrefixRegistrationTag[RegistrationTags.Guid] + DeviceManager.MobileDevice.Guid
       };
     }
 
@@ -300,7 +300,8 @@ namespace Capataz.Negocio.Mob
             regis.RegistrationId == null ||
             regis.PnsHandle != pnsToken)
         {
-          await EliminaRegistracionAsync(regis.PnsHandle).ConfigureAwait(false);
+          if (regis.RegistrationId != null)
+            await EliminaRegistracionAsync(regis.PnsHandle).ConfigureAwait(false);
 
           regis = await AgregaRegistracionAsync(pnsToken, llaveUsu).ConfigureAwait(false);
         }

@@ -102,7 +102,7 @@ namespace Capataz.Negocio.Mob
     {
       var llavUsu = GetMejorLlaveUsuario(pnsToken);
       return (llavUsu.RegistradoEnAzure &&
-              llavUsu.Estado == EstadosCuentasMobile.Preparado);
+              llavUsu.Estado == EstadosCuentasMobile.Verificada);
     }
 
     public async Task HidrataFromAzureAsync(LlaveUsuario llaveUsu)
@@ -118,7 +118,7 @@ namespace Capataz.Negocio.Mob
 
       if (string.IsNullOrWhiteSpace(regId))
       {
-        llaveUsu.Estado = EstadosCuentasMobile.NoRegistrable;
+        llaveUsu.Estado = EstadosCuentasMobile.Desconocida;
         llaveUsu.AzureRegId = null;
         llaveUsu.FechaExpiracion = DateTime.MinValue;
         if (llaveUsu.Estado != estado)

@@ -1,0 +1,6 @@
+namespace Capataz.Negocio.Mob
+{
+  public interface INotificationListenerEvents
+  {
+  }
+}
