@@ -8,7 +8,6 @@ using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Asignacion;
 using CAPATAZ.Modelo.STK;
 using CAPATAZ.Modelo.WF;
-using static CAPATAZ.Modelo.ToolKit.ExtensionMethods;
 
 namespace CAPATAZ.Modelo.CAL
 {

@@ -6,7 +6,7 @@ namespace CAPATAZ.Attributes
     public class IdentificadorAttribute : Attribute
     {
         public IdentificadorAttribute() : this(0) { }
-        public IdentificadorAttribute(int ordenKey) => Orden = ordenKey;
+        public IdentificadorAttribute(int posicionId) => Orden = posicionId;
         public int Orden { get; private set; }
     }
 }

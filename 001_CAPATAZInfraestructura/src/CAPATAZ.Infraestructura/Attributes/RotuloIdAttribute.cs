@@ -6,7 +6,7 @@ namespace CAPATAZ.Attributes
     public class RotuloIdAttribute : Attribute
     {
         public RotuloIdAttribute() : this(0) { }
-        public RotuloIdAttribute(int ordenKey) => Orden = ordenKey;
+        public RotuloIdAttribute(int posicion) => Orden = posicion;
         public int Orden { get; private set; }
     }
 }

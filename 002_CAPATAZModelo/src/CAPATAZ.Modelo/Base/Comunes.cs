@@ -54,7 +54,7 @@ namespace CAPATAZ.Modelo.Base
         /// <param name="otro">El otro EntidadPOCO.</param>
         /// <param name="funcion">La función que indica como se evalúa para comparar</param>
         /// <returns></returns>
-        public static bool CompararCon<T>(T otro, Func<T, bool> funcion) where T : class
+        public static bool CompararCon<T>(this T otro, Func<T, bool> funcion) where T : class
         {
             if (otro == null) return false;
             else return funcion(otro);
@@ -308,24 +308,24 @@ namespace CAPATAZ.Modelo.Base
             var lowers = new List<char>();
             var uppers = new List<char>();
             // populate our collections with valid characters
-            if (mode == AlphanumericIncrementalMode.AlphanumericOverflow
-              || mode == AlphanumericIncrementalMode.OnlyNumbersWithOverflow)
+            if (mode == AlphanumericIncrementalMode.AlphaNumeric
+              || mode == AlphanumericIncrementalMode.Numeric)
             {
                 for (char d = '0'; d <= '9'; d++)
                 {
                     numbers.Add(d);
                 }
             }
-            if (mode == AlphanumericIncrementalMode.AlphanumericOverflow
-              || mode == AlphanumericIncrementalMode.OnlyLettersWithOverflow)
+            if (mode == AlphanumericIncrementalMode.AlphaNumeric
+              || mode == AlphanumericIncrementalMode.Alpha)
             {
                 for (char c = 'a'; c <= 'z'; c++)
                 {
                     lowers.Add(c);
                 }
             }
-            if (mode == AlphanumericIncrementalMode.AlphanumericOverflow
-              || mode == AlphanumericIncrementalMode.OnlyLettersWithOverflow)
+            if (mode == AlphanumericIncrementalMode.AlphaNumeric
+              || mode == AlphanumericIncrementalMode.Alpha)
             {
                 for (char C = 'A'; C <= 'Z'; C++)
                 {

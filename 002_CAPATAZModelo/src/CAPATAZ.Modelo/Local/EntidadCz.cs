@@ -69,11 +69,11 @@ namespace CAPATAZ.Modelo
             DescriptionModuloCz?.GetEnumValue<ModulosCz>() ?? default(ModulosCz); 
 
         public bool EsDeModuloVertical =>
-            this.NombreClase == nameof(Ticket) ||
-            this.ModuloCz == ModulosCz.DT 	||
-            this.ModuloCz == ModulosCz.STK 	||
-            this.ModuloCz == ModulosCz.STK_AVANZADO ||
-            this.ModuloCz == ModulosCz.VENTAS;
+            this.NombreClase == nameof(TiposDeEntidad.Ticket) ||
+            this.ModuloCz == ModulosCz.Ingenieria 	||
+            this.ModuloCz == ModulosCz.Stock 	||
+            this.ModuloCz == ModulosCz.Ubicaciones ||
+            this.ModuloCz == ModulosCz.VentasCompras;
 
         [Column("var_enti"), 
             Required, 

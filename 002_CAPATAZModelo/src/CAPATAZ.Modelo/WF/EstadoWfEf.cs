@@ -5,10 +5,9 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
-using static CAPATAZ.MensajesUsuario;
 using CAPATAZ.Modelo.UBI.OPic;
 using System.Collections;
-using static CAPATAZ.Validaciones;
+using CAPATAZ.Validaciones;
 using MiscExtensionMethods;
 using System.ComponentModel.DataAnnotations;
 using CAPATAZ.Modelo.Base.EntityFramework;
@@ -153,7 +152,7 @@ namespace CAPATAZ.Modelo.WF
 
 
 
-      public static explicit operator EstadoWfEf(EstadoWf<IYD.VersionDeProyecto> v)
+      public static explicit operator EstadoWfEf(EstadoWf<IYD.Proyectos.VersionDeProyecto> v)
       {
          if (v == null)
             return null;

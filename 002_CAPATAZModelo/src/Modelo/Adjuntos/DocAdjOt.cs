@@ -2,7 +2,7 @@ using System.Collections.Generic; using System.Data; namespace CAPATAZ.Modelo.Ad
 {
 public class DocAdjOt:DocAdj
   {
-      public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.DocAdjOt; }
+      public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.OrdenDeTrabajo; }
       public override string GetNombreTabla() { return "CZDOCADJ_OT"; }//tabla excluyente para docs de Ordenes!
       public override string GetCSVCamposClave() { return "T_COMP, N_OF"; }
       public override string GetCSVTiposDeClave() { return "string, string"; }

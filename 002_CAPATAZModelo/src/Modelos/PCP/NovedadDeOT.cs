@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.InteropServices;
 using CAPATAZ.Attributes;
-using CAPATAZ.ExtensionMethods;
+using static CAPATAZ.ExtensionMethods;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.IYD;
 using CAPATAZ.Modelo.STK;

@@ -2,6 +2,7 @@ namespace CAPATAZ.Modelo.VYC
 {
     using CAPATAZ.Attributes;
     using CAPATAZ.Modelo.Base;
+    using CAPATAZ.Modelo.PCP;
     using System;
     using System.ComponentModel.DataAnnotations;
     using System.Runtime.InteropServices;

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.STK.Transaccion;
-using static CAPATAZ.Comunes.ConstantesCz;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
 

@@ -34,6 +34,6 @@ namespace CAPATAZ.Modelo.DAQ
         [Column(TypeName = "varchar(MAX)")]
         public string Script { get; set; }
 
-        public bool EsValor => Lenguaje == Lenguaje.Dinamico && !string.IsNullOrWhiteSpace(Script);
+        public bool EsValor => Lenguaje == Lenguaje.CSharp && !string.IsNullOrWhiteSpace(Script);
     }
 }

@@ -6,7 +6,7 @@ using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Base;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.UBI.OPic;
-using CAPATAZ.Modelo.IYD;
+using CAPATAZ.Modelo.IYD.Proyectos;
 
 namespace CAPATAZ.Modelo.WF
 {

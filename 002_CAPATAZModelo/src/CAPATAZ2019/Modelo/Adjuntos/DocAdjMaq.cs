@@ -3,7 +3,7 @@ namespace CAPATAZ.Modelo.Adjuntos
 {
 public class DocAdjMaq:DocAdj
   {
-    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.DocAdjMaq; }
+    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.Maquina; }
     public override string GetNombreTabla() { return "CZDOCADJ_MAQ"; }//tabla excluyente para docs de maquinas
     public override string GetCSVCamposClave() { return "N_MAQUINA"; }
     public override string GetCSVTiposDeClave() { return "integer"; }

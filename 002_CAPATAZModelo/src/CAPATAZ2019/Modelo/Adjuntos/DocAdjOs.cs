@@ -3,7 +3,7 @@ namespace CAPATAZ.Modelo.Adjuntos
 {
 public class DocAdjOs:DocAdj
   {
-    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.DocAdjOs; }
+    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.OrdenDeServicio; }
     public override string GetNombreTabla() { return "CZDOCADJ_OT"; }//tabla excluyente para docs de Ordenes!
     public override string GetCSVCamposClave() { return "T_COMP, N_OF"; }
     public override string GetCSVTiposDeClave() { return "string, string"; }

@@ -7,7 +7,7 @@ public class DocAdjPM:DocAdj
     private string _heredaOM = "";
     
     //Sobre rides (propiedad abstracta)
-    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.DocAdjPM; }
+    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.PlanDeMantenimiento; }
     public override string GetNombreTabla() { return "CZDOCADJ_PM"; }//tabla excluyente para docs de MANTENIMIENTOS!
     public override string GetCSVCamposClave() { return "Id_plan"; }
     public override string GetCampoFechaIns() { return "fyh_ins"; }

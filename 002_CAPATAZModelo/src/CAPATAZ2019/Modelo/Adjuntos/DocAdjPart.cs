@@ -3,7 +3,7 @@ namespace CAPATAZ.Modelo.Adjuntos
 {
 public class DocAdjPart:DocAdj
   {
-    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.DocAdjPart; }//para obtenerlo de facil en sistema!
+    public override TiposDeEntidad GetTipoEnti() { return TiposDeEntidad.Partida; }//para obtenerlo de facil en sistema!
     public override string GetNombreTabla() { return "CZDOCADJ_PART"; }//tabla excluyente para docs de Partidas!
     public override string GetCSVCamposClave() { return "N_PARTIDA"; }
     public override string GetCSVCamposHerencia() { return "here_en_cp"; }

@@ -26,7 +26,7 @@ namespace CAPATAZ.Modelo.STK.Transaccion
         public ObjectToCapture ObjectToCapture { get; set; } = ObjectToCapture.RenglonPicking;
 
         //----------------- i m p l e m e n t a c i ó n    I c a p t u r a ---------------
-        public bool CargaAutomatica => this.Lecturas.Any(x => x.ModoDeInput != ModoDeInput.Ninguno);
+        public bool CargaAutomatica => this.Lecturas.Any(x => x.ModoDeInput != ModoDeInput.CargaManual);
 
         public bool CargaManual => this.Lecturas.Any(x => x.ModoDeInput == ModoDeInput.CargaManual);
         //----------------- i m p l e m e n t a c i ó n    I c a p t u r a ---------------

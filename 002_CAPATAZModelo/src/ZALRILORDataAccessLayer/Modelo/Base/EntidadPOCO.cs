@@ -384,7 +384,7 @@ namespace CAPATAZ.Modelo.Base
             return valString;
         }
 
-        protected static bool CompararCon<T>(T otro, Func<T, bool> funcion) where T : class => CAPATAZ.Comunes.CompararCon(otro, funcion);
+        protected static bool CompararCon<T>(T otro, Func<T, bool> funcion) where T : class => Comunes.CompararCon(otro, funcion);
 
         protected IEnumerable<PropertyInfo> GetPropsKeys()
         {
@@ -501,16 +501,16 @@ namespace CAPATAZ.Modelo.Base
                     return TiposDeEntidad.OrdenDeServicio;
 
                 case "VERSIONDEPROYECTO":
-                    return TiposDeEntidad.Proyecto;
+                    return TiposDeEntidad.VersionDeProyecto;
 
                 case "OM":
-                    return TiposDeEntidad.OrdenDeMuestreo;
+                    return TiposDeEntidad.OrdenDeMantenimiento;
 
                 case "TICKET":
                     return TiposDeEntidad.Ticket;
 
                 default:
-                    return TiposDeEntidad.Desconocido;
+                    return TiposDeEntidad.Ninguna;
             }
         }
 

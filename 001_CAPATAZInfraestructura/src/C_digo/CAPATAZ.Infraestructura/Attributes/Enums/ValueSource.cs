@@ -7,5 +7,6 @@ namespace CAPATAZ.Attributes.Enums
         ParametroDeWinUser = 2,
         ParametroDeSistema = 3,
         ParametroDeEmpresa = 4,
+        AppConfigJson = 5,
     }
 }

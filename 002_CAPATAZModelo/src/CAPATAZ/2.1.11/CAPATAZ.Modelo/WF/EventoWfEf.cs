@@ -1,4 +1,4 @@
-using CAPATAZ.ExtensionMethods;
+using static CAPATAZ.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using Newtonsoft.Json;
 using CAPATAZ.Modelo.Base;
-using CAPATAZ.Modelo.IYD;
+using CAPATAZ.Modelo.IYD.Proyectos;
 
 namespace CAPATAZ.Modelo.WF
 {

@@ -1,0 +1,9 @@
+namespace CAPATAZ.Modelo.Base.EntityFramework
+{
+    /// <summary>
+    /// Columnas comunes de las tablas de CAPATAZ.
+    /// </summary>
+    public interface IBaseEntityCz : IBaseCz, IBaseEF
+    {
+    }
+}

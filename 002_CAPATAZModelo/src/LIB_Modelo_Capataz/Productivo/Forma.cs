@@ -1,0 +1,9 @@
+namespace CAPATAZ.Modelo.IYD
+{
+    /// <summary>
+    /// La forma de un artículo.
+    /// </summary>
+    public class Forma
+    {
+    }
+}
