@@ -457,10 +457,7 @@ namespace CAPATAZ.Modelo.Base
         {
             ICollection<string> nomVars = entidad.NombresVariables;
 
-            IEnumerable<string> strDefiniciones = GetDefinicionesDeVariables(entidad).Select(d => d.Definicion);
-
-            List<string> listaStrDefDepurada = strDefiniciones.ToList();
-            return listaStrDefDepurada.ToDictionary(v => nomVars.ElementAt(listaStrDefDepurada.IndexOf(v)).Trim());
+            return GetDefinicionesDeVariables(entidad).ToDictionary(d => nomVars.ElementAt(d.Index).Trim(), d => d.Definicion);
         }
 
         /// <summary>
@@ -472,15 +469,10 @@ namespace CAPATAZ.Modelo.Base
         public static IDictionary<string, string> GenDiccionarioVarVals(EntidadCz entidad, string valorEntidad)
         {
             List<string> nomVars = entidad.NombresVariables.ToList();
-            IEnumerable<string> listaDeValoresDeVariables = GetListaDeValoresDeVarialbles(entidad, valorEntidad);
 
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            int i = 0;
-            foreach (string s in listaDeValoresDeVariables)
-            {
-                dictionary.Add(nomVars.ElementAt(i), s);
-                i++;
-            }
+            foreach (DefinicionVariableEntidad defVar in GetDefinicionesDeVariables(entidad))
+                dictionary.Add(nomVars.ElementAt(defVar.Index), GetStrValorVariable(valorEntidad, defVar));
             return dictionary;
         }
 
