@@ -42,7 +42,7 @@ namespace Capataz.Presentacion.Android
 
             itemHolder.Titulo.Text = itmMsg.Titulo;
             itemHolder.Fecha.Text = itmMsg.Recibido.ToString("g");
-            itemHolder.Hora.Text = CAPATAZ.Common.GenStringAntiguedad(itmMsg.Recibido);
+            itemHolder.Hora.Text = CAPATAZ.Modelo.Base.Comunes.GenStringAntiguedad(itmMsg.Recibido);
             itemHolder.Remitente.Text = $"Enviado por: {itmMsg.EnviadoPor}  el {itmMsg.Fecha:g}";
 
             if (itmMsg.Leido) itemHolder.Titulo.SetTypeface(default(Typeface), TypefaceStyle.Italic);
