@@ -177,7 +177,6 @@ namespace Capataz.Tests
 		public void Versiones_del_ejecutable_y_de_CAPATAZ_en_el_registro_del_usuario()
 		{
 			var exe = Config.LocalPath + @"\CAPATAZ.EXE";
-			File.Copy(typeof(Config).Assembly.Location, exe, true);
 			Assert.Equal(new Version(1, 0, 0), Config.VersionCapatazExe);
 			Assert.Throws<Exception>(() => Config.GetVersionEjecutable(exe + ".NO"));
 

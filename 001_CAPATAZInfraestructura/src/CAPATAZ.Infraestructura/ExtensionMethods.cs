@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -188,6 +189,22 @@ namespace CAPATAZ
 		private static PropertyInfo GetPropertyEntera(Type tipo, string nombre) =>
 			tipo.GetProperties(BindingFlags.Public | BindingFlags.Instance)
 				.FirstOrDefault(p => p.Name == nombre && Type.GetTypeCode(p.PropertyType) >= TypeCode.SByte && Type.GetTypeCode(p.PropertyType) <= TypeCode.UInt64);
+
+		/// <summary>
+		/// Un objeto T con sus propiedades tomadas de las columnas del renglón: la de su [ColumnaDb] o, si no la tiene,
+		/// la de su nombre, convertidas como se hidratan las entidades.
+		/// </summary>
+		public static T MapTo<T>(this DataRow renglon) where T : new()
+		{
+			var objeto = new T();
+			foreach (var propiedad in typeof(T).GetProperties().Where(p => p.CanWrite))
+			{
+				var columna = renglon.Table.Columns.IndexOf(propiedad.GetNombreColumnaDB() ?? propiedad.Name);
+				if (columna >= 0)
+					EntidadPOCO.SetPropertyFromDataRow(renglon, columna, objeto, propiedad);
+			}
+			return objeto;
+		}
 
 		/// <summary>
 		/// El color de un color conocido.

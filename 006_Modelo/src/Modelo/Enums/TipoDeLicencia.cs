@@ -2,6 +2,6 @@ namespace Margarita.Modelo
 {
 	public enum TipoDeLicencia : byte
 	{
-		Provisioria, Definitiva, Alquiler, Leasing, KitComercial
+		Provisioria, Definitiva, Alquiler, Leasing, KitComercial, Demo
 	}
 }

@@ -116,7 +116,7 @@ namespace CAPATAZ.Infraestructura.Configuracion
         /// </summary>
         /// <returns>Objeto Llave Capataz</returns>
 
-        private static LlaveCz LlaveCz
+        internal static LlaveCz LlaveCz
         {
             get
             {

@@ -1,13 +1,14 @@
-using CAPATAZ.Exceptions;
+using CAPATAZ.Infraestructura.Configuracion;
+using CAPATAZ.Licencias;
 using CAPATAZ.Modelo.Infraestructura;
 
 namespace CAPATAZ.Infraestructura.Seguridad.Autenticacion
 {
     public class GestorDeCertificadosDeLicencia
     {
-        public CertificadoDeLicencia GetCertificado()
-        {
-            throw new PrestacionNoDisponibleEnlaLicenciaException("No hay un certificado de licencia de CAPATAZ para este equipo.");
-        }
+        /// <summary>
+        /// El certificado de la licencia de CAPATAZ de la llave de este equipo, que otorga el servidor de licencias.
+        /// </summary>
+        public virtual CertificadoDeLicencia GetCertificado() => ServidorDeLicencias.GetCertificado(Config.LlaveCz);
     }
 }
