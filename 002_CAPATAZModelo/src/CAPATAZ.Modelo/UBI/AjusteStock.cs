@@ -9,7 +9,7 @@ namespace CAPATAZ.Modelo.UBI
 
     public class AjusteStockRenglon : RenglonDeComprobanteDeUbi
     {
-        public virtual AjusteStock Cabecera { get; set; }
+        public new virtual AjusteStock Cabecera { get => (AjusteStock)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.AjustarStock;
 

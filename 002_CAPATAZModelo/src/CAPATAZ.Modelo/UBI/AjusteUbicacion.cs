@@ -9,7 +9,7 @@ namespace CAPATAZ.Modelo.UBI
 
     public class AjusteUbicacionRenglon : RenglonDeComprobanteDeUbi
     {
-        public virtual AjusteUbicacion Cabecera { get; set; }
+        public new virtual AjusteUbicacion Cabecera { get => (AjusteUbicacion)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.AjustarUbicacion;
 

@@ -9,7 +9,7 @@ namespace CAPATAZ.Modelo.UBI
 
     public class DespachoRenglon : RenglonDeComprobanteDeUbi
     {
-        public virtual Despacho Cabecera { get; set; }
+        public new virtual Despacho Cabecera { get => (Despacho)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.Despachar;
 

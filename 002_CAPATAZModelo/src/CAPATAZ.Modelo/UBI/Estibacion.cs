@@ -11,7 +11,7 @@ namespace CAPATAZ.Modelo.UBI
 
     public abstract class EstibacionRenglon : RenglonDeComprobanteDeUbi
     {
-        public virtual Estibacion Cabecera { get; set; }
+        public new virtual Estibacion Cabecera { get => (Estibacion)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.Estibar;
 

@@ -9,7 +9,7 @@ namespace CAPATAZ.Modelo.UBI
 
     public abstract class HaciaDespachoRenglon : RenglonDeComprobanteDeUbi
     {
-        public virtual HaciaDespacho Cabecera { get; set; }
+        public new virtual HaciaDespacho Cabecera { get => (HaciaDespacho)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.HaciaDespacho;
 

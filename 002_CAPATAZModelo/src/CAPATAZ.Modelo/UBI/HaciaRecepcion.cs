@@ -11,7 +11,7 @@ namespace CAPATAZ.Modelo.UBI
     {
         public abstract override TipoMovStk Sentido { get; }
 
-        public virtual HaciaRecepcion Cabecera { get; set; }
+        public new virtual HaciaRecepcion Cabecera { get => (HaciaRecepcion)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.HaciaRecepcion;
     }

@@ -201,6 +201,7 @@ namespace CAPATAZ.Modelo.WF
             {
                Id = v.Id,
                Orden = v.Orden,
+               IdWorkFlow = v.IdWorkFlow,
                WorkFlow = v.WorkFlow, // le pego el mismo object!
                Codigo = v.Codigo,
                Nombre = v.Nombre,

@@ -14,7 +14,7 @@ namespace CAPATAZ.Modelo.UBI
         public override TiposMovUbi Tipo => TiposMovUbi.Recolectar;
         public abstract override TipoMovStk Sentido { get; }
 
-        public virtual Picking Cabecera {get; set; }
+        public new virtual Picking Cabecera { get => (Picking)base.Cabecera; set => base.Cabecera = value; }
     }
 
     public class PickingRenglonOrig : PickingRenglon, IEquatable<PickingRenglonOrig>

@@ -5,7 +5,7 @@ namespace CAPATAZ.Modelo.UBI
 {
     public class RecepcionRenglon : RenglonDeComprobanteDeUbi
     {
-        public virtual Recepcion Cabecera { get; set; }
+        public new virtual Recepcion Cabecera { get => (Recepcion)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.Recibir;
         public override TipoMovStk Sentido => TipoMovStk.Entrada;

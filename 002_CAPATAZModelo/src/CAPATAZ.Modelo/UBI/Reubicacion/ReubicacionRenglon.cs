@@ -4,7 +4,7 @@ namespace CAPATAZ.Modelo.UBI
 {
     public abstract class ReubicacionRenglon : RenglonDeComprobanteDeUbi
     {
-        public virtual Reubicacion Cabecera { get; set; }
+        public new virtual Reubicacion Cabecera { get => (Reubicacion)base.Cabecera; set => base.Cabecera = value; }
 
         public override TiposMovUbi Tipo => TiposMovUbi.Reubicar;
         public abstract override TipoMovStk Sentido { get; }

@@ -44,7 +44,6 @@ namespace CAPATAZ.Modelo.WF
             {
                 Id = v.Id,
                 IdEventoWf = v.EventoWf?.Id_eve_wf ?? 0,
-                EventoWf = (EventoWfEf)v.EventoWf,
                 NombreUsuario = v.Usuario.Nombre
             };
             return c;
@@ -58,7 +57,6 @@ namespace CAPATAZ.Modelo.WF
             {
                 Id = v.Id,
                 IdEventoWf = v.EventoWf?.Id_eve_wf ?? 0,
-                EventoWf = (EventoWfEf)v.EventoWf,
                 NombreUsuario = v.Usuario.Nombre
             };
             return c;
@@ -72,7 +70,6 @@ namespace CAPATAZ.Modelo.WF
             {
                 Id = v.Id,
                 IdEventoWf = v.EventoWf?.Id_eve_wf ?? 0,
-                EventoWf = (EventoWfEf)v.EventoWf,
                 NombreUsuario = v.Usuario.Nombre
             };
             return c;

@@ -153,6 +153,7 @@ namespace CAPATAZ.Modelo.WF
             e.Tipo = v.Tipo;
             e.Entidad = v.Entidad; // La variable no se mapea en DB pero se vincula en tiempo de ejecución
             e.Usuarios = v.Usuarios?.Where(u => !(u is null)).Select(u => (UsuarioEventoWfEf)u).ToList();
+            e.Usuarios?.ToList().ForEach(u => u.EventoWf = e);
             return e;
         }
 
@@ -204,6 +205,7 @@ namespace CAPATAZ.Modelo.WF
             e.Tipo = v.Tipo;
             e.Entidad = v.Entidad; // La variable no se mapea en DB pero se vincula en tiempo de ejecución
             e.Usuarios = v.Usuarios?.Where(u => !(u is null)).Select(u => (UsuarioEventoWfEf)u).ToList();
+            e.Usuarios?.ToList().ForEach(u => u.EventoWf = e);
             return e;
         }
 
@@ -255,6 +257,7 @@ namespace CAPATAZ.Modelo.WF
             e.Tipo = v.Tipo;
             e.Entidad = v.Entidad; // La variable no se mapea en DB pero se vincula en tiempo de ejecución
             e.Usuarios = v.Usuarios?.Where(u => !(u is null)).Select(u => (UsuarioEventoWfEf)u).ToList();
+            e.Usuarios?.ToList().ForEach(u => u.EventoWf = e);
             return e;
         }
 
