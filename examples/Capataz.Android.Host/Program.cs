@@ -34,7 +34,7 @@ var app = new MainApp();
 android.CallApplicationOnCreate(app);
 
 // La llave y el usuario que el usuario cargó antes en la app.
-App.Container.Resolve<GestorDeLlavesUsu>().Guardar(new LlaveUsuario { Llave = "100g00613", Usuario = "googleplay" });
+App.Container.Resolve<GestorDeLlavesUsu>().Guardar(new LlaveUsuario { Llave = "333c33333", Usuario = "juan" });
 
 new FirebaseService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
 {

@@ -50,14 +50,14 @@ namespace Capataz.Mob.Tests
 		[Fact]
 		public void La_llave_y_el_usuario_se_normalizan()
 		{
-			var lu = new LlaveUsuario { Llave = " 100g00613 ", Usuario = " googlePlay " };
+			var lu = new LlaveUsuario { Llave = " 333c33333 ", Usuario = " juan " };
 
-			Assert.Equal("100G-00613", lu.Llave);
-			Assert.Equal("GOOGLEPLAY", lu.Usuario);
+			Assert.Equal("333C-33333", lu.Llave);
+			Assert.Equal("JUAN", lu.Usuario);
 			Assert.StartsWith("LlaveUsuario { RegistradoEnAzure=False, PnsToken=, AzureRegId=, FechaExpiracion=", lu.ToString());
-			Assert.EndsWith(", Estado=Desconocida, Id=0, Llave=100G-00613, Usuario=GOOGLEPLAY }", lu.ToString());
-			Assert.True(lu.Equals(new LlaveUsuario { Llave = "100G-00613", Usuario = "GOOGLEPLAY" }));
-			Assert.False(lu.Equals(new LlaveUsuario { Llave = "100G-00613", Usuario = "OTRO" }));
+			Assert.EndsWith(", Estado=Desconocida, Id=0, Llave=333C-33333, Usuario=JUAN }", lu.ToString());
+			Assert.True(lu.Equals(new LlaveUsuario { Llave = "333C-33333", Usuario = "JUAN" }));
+			Assert.False(lu.Equals(new LlaveUsuario { Llave = "222B-22222", Usuario = "OTRO" }));
 			Assert.False(lu.Equals(null));
 		}
 
@@ -113,11 +113,11 @@ namespace Capataz.Mob.Tests
 		[Fact]
 		public void Una_llave_y_usuario_repetidos_no_se_guardan()
 		{
-			Movil.Guardada("100G-00613", "GOOGLEPLAY");
+			Movil.Guardada("333C-33333", "JUAN");
 
-			Assert.False(CrudClass<LlaveUsuario>.InsertUpdate(new LlaveUsuario { Llave = "100g00613", Usuario = "googleplay" }));
+			Assert.False(CrudClass<LlaveUsuario>.InsertUpdate(new LlaveUsuario { Llave = "333c33333", Usuario = "juan" }));
 			Assert.False(CrudClass<LlaveUsuario>.InsertUpdateAllData(new[] { new LlaveUsuario { Llave = "111A-11111", Usuario = "A" },
-				new LlaveUsuario { Llave = "100G-00613", Usuario = "GOOGLEPLAY" } }));
+				new LlaveUsuario { Llave = "333C-33333", Usuario = "JUAN" } }));
 			Assert.Equal(1, CrudClass<LlaveUsuario>.FindNumberRecords());
 		}
 
@@ -139,17 +139,18 @@ namespace Capataz.Mob.Tests
 			Assert.Equal((0, "SUPERVISOR", token, null), (supervisor.Id, supervisor.Usuario, supervisor.PnsToken, supervisor.Llave));
 
 			llaves.Guardar(new LlaveUsuario { Llave = "111A-11111", Usuario = "ana", PnsToken = token });
-			var registrada = new LlaveUsuario { Llave = "100G-00613", Usuario = "GOOGLEPLAY", PnsToken = token };
+			var registrada = new LlaveUsuario { Llave = "333C-33333", Usuario = "JUAN", PnsToken = token };
 			llaves.Guardar(registrada);
 			Assert.Equal("ANA", llaves.GetMejorLlaveUsuario(token).Usuario);
 			Assert.False(llaves.HayRegistracion(token));
 
 			await hub.RegistrarLlaveUsuarioConTokenAsync(registrada, token);
 
-			Assert.Equal("GOOGLEPLAY", llaves.GetMejorLlaveUsuario(token).Usuario);
-			Assert.True(llaves.HayRegistracion(token));
-			Assert.Equal(new[] { "ANA", "GOOGLEPLAY", "GOOGLEPLAY" }, actualizadas);
-			Assert.Equal(new[] { "ANA", "GOOGLEPLAY" }, llaves.ListaOrdenada.Select(lu => lu.Usuario));
+			Assert.Equal("JUAN", llaves.GetMejorLlaveUsuario(token).Usuario);
+			Assert.Equal(EstadosCuentasMobile.Pendiente, llaves.GetMejorLlaveUsuario(token).Estado);
+			Assert.False(llaves.HayRegistracion(token)); // registrada, pendiente hasta que el servidor la verifique
+			Assert.Equal(new[] { "ANA", "JUAN", "JUAN" }, actualizadas);
+			Assert.Equal(new[] { "ANA", "JUAN" }, llaves.ListaOrdenada.Select(lu => lu.Usuario));
 		}
 
 		[Fact]
