@@ -168,7 +168,8 @@ namespace Capataz.Tests
 			Assert.Equal("17000", Config.PuertoCloudTango);
 
 			Assert.Equal(Path.GetTempPath() + "CAPATAZ", Config.TempPath);
-			Assert.True(Directory.Exists(Config.TempLogPath));
+			_ = Config.TempLogPath;
+			Assert.True(Directory.Exists(Path.Combine(Config.TempPath, "_LOG")));
 			Assert.True(Directory.Exists(Config.GetTempPathEmpresaActividad("Empresa/1", "Picking", "Tarea")));
 			Assert.Equal(Config.TempPathEmpresas + @"\Empresa_1\Picking", Config.GetTempPathEmpresaActividad("Empresa/1", "Picking"));
 		}

@@ -34,7 +34,7 @@ namespace Capataz.Tests
 			capatazIni.Write("CAPATAZ", "SERIE_LLAVE", "3456");
 			capatazIni.Write("TANGO", "NRO_LLAVE", NroLlaveTg);
 			new GestorDeINIs(Tango + @"\TANGO.INI").Write("DataBase", "ServerName", @"SRVTANGO\AXSQLEXPRESS");
-			File.Copy(typeof(GestorDeINIs).Assembly.Location, Local + @"\CAPATAZ.EXE", true);
+			File.Copy(typeof(GestorDeINIs).Assembly.Location, Path.Combine(Local, "CAPATAZ.EXE"), true);
 			CAPATAZ.Modelo.Main.Setup();
 			return true;
 		});

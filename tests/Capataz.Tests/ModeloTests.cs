@@ -212,8 +212,8 @@ namespace Capataz.Tests
 			Assert.Equal("AA", Comunes.IncrementAlphanumeric("ZZ", AlphanumericIncrementalMode.AlphaNumeric));
 
 			var carpeta = Path.Combine(Path.GetTempPath(), "capataz-pruebas", Guid.NewGuid().ToString("N"));
-			Assert.True(Comunes.VerificaDirectorio(carpeta));
-			Assert.True(Directory.Exists(carpeta + "\\"));
+			Assert.True(Comunes.VerificaDirectorio(carpeta + @"\EMPRESAS\E1"));
+			Assert.True(Directory.Exists(Path.Combine(carpeta, "EMPRESAS", "E1")));
 			Assert.False(Comunes.EsUnidadDeRed(carpeta + "\\"));
 			Assert.False(Comunes.EsUnidadDeRed(carpeta + "-no-existe"));
 			Assert.Equal(Environment.UserName == "root", Comunes.RunningAsAdministrator());

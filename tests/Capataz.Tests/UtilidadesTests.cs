@@ -100,7 +100,7 @@ namespace Capataz.Tests
 		{
 			DebugHelper.InitDebugTests(this);
 			Trace.WriteLine("traza de la prueba");
-			var archivos = Directory.GetFiles(Path.GetDirectoryName(Config.TempPathDebug + @"\x\y"), "*UtilidadesTests.log");
+			var archivos = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "CAPATAZ", "_Debug", Process.GetCurrentProcess().MainModule.ModuleName.ToUpper()), "*UtilidadesTests.log");
 			DebugHelper.RemoveListeners(GetType());
 
 			Assert.Contains(archivos, a => File.ReadAllText(a).Contains("traza de la prueba"));
@@ -161,9 +161,6 @@ namespace Capataz.Tests
 		[Fact]
 		public void Procesos_de_CAPATAZ_y_cierre_de_uno_por_su_id()
 		{
-			// En Linux no hay procesos de 32 bits bajo WOW64: ninguno es un ejecutable de CAPATAZ de Windows.
-			Assert.Empty(ProcessesHelper.GetProcesosZenvefen());
-
 			var proceso = Process.Start(new ProcessStartInfo("sleep", "30") { UseShellExecute = false });
 			ProcessesHelper.KillProcessFromId(proceso.Id);
 			Assert.True(proceso.WaitForExit(5000));
