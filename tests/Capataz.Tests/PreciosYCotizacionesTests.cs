@@ -125,6 +125,9 @@ namespace Capataz.Tests
 			Assert.Equal(Math.Round(PrecioBase202107 * 1.65m * 1.35m, 0), accesorios.First().Precio);
 			Assert.Equal(new[] { "Alternativa 1", "Alternativa 2", "Alternativa 3" },
 				cotiz.Renglones.Where(r => r.Tipo == TiposRenglonesCotiz.Alternativa).Select(r => r.Descripcion));
+			Assert.Equal(cotiz.Renglones.Where(r => r.Tipo == TiposRenglonesCotiz.Alternativa).Sum(r => r.Importe), cotiz.Total);
+			Assert.Equal(cotiz.Total, gestor.GetActualizacion(pc, GradoDeDetalle.Medio).Total);
+			Assert.Equal(cotiz.Total, gestor.GetActualizacion(pc, GradoDeDetalle.Minimo).Total);
 		}
 
 		[Fact]

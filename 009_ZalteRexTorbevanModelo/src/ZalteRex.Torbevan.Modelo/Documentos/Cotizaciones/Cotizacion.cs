@@ -61,7 +61,7 @@ namespace ZalteRex.Torbevan.Modelo.Cotizaciones
 		/// <summary>
 		/// El total.
 		/// </summary>
-		public decimal Total => Renglones.Where(r => r.Tipo != TiposRenglonesCotiz.SubTotal).Sum(r => r.Importe);
+		public decimal Total => Renglones.Where(r => r.Tipo >= TiposRenglonesCotiz.Producto).Sum(r => r.Importe);
 		/// <summary>
 		/// Devuelve la descripcion.
 		/// </summary>
