@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Linq;
 using System.Reflection;
 using AstorCli;
@@ -246,6 +248,71 @@ namespace Capataz.Tests
 		{
 			public MotorVisible(IBaseDeDatos db) : base(db, "ZENVEFEN", "clave") { }
 			public string Cadena => GenConnectionString();
+		}
+
+		// Conexión que anota en qué base corre cada comando; un "USE [master]" la deja en master, como en SQL Server.
+		class ConexionQueAnota : DbConnection
+		{
+			string baseActual;
+			ConnectionState estado;
+			public readonly List<string> Bases = new List<string>();
+			public override string ConnectionString { get; set; }
+			public override string Database => baseActual;
+			public override string DataSource => "";
+			public override string ServerVersion => "";
+			public override ConnectionState State => estado;
+			public override void Open() { estado = ConnectionState.Open; baseActual = new DbConnectionStringBuilder { ConnectionString = ConnectionString }["Initial Catalog"].ToString(); }
+			public override void Close() => estado = ConnectionState.Closed;
+			public override void ChangeDatabase(string databaseName) => baseActual = databaseName;
+			protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => throw new NotSupportedException();
+			protected override DbCommand CreateDbCommand() => new Comando { Conexion = this };
+
+			internal DataTable Corre(string sql)
+			{
+				Bases.Add(baseActual);
+				if (sql.Contains("USE [master]")) baseActual = "master";
+				var tabla = new DataTable();
+				tabla.Columns.Add("OptionName");
+				tabla.Rows.Add("OFF");
+				return tabla;
+			}
+		}
+
+		class Comando : DbCommand
+		{
+			internal ConexionQueAnota Conexion;
+			public override string CommandText { get; set; }
+			public override int CommandTimeout { get; set; }
+			public override CommandType CommandType { get; set; }
+			public override bool DesignTimeVisible { get; set; }
+			public override UpdateRowSource UpdatedRowSource { get; set; }
+			protected override DbConnection DbConnection { get => Conexion; set { } }
+			protected override DbParameterCollection DbParameterCollection => null;
+			protected override DbTransaction DbTransaction { get; set; }
+			public override void Cancel() { }
+			public override void Prepare() { }
+			protected override DbParameter CreateDbParameter() => throw new NotSupportedException();
+			public override int ExecuteNonQuery() => Conexion.Corre(CommandText).Rows.Count;
+			public override object ExecuteScalar() { Conexion.Corre(CommandText); return 0; }
+			protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Conexion.Corre(CommandText).CreateDataReader();
+		}
+
+		class MotorQueAnota : MotorMsSql
+		{
+			class Adaptador : DbDataAdapter { }
+			public readonly ConexionQueAnota Conexion = new ConexionQueAnota();
+			public MotorQueAnota(IBaseDeDatos db) : base(db, "ZENVEFEN", "clave") { }
+			protected override DbConnection DbConnectionFactory(string connectionString) { Conexion.ConnectionString = connectionString; return Conexion; }
+			protected override DbDataAdapter GetDbDataAdapter() => new Adaptador();
+		}
+
+		[Fact]
+		public void Tras_el_control_de_acceso_los_comandos_corren_en_la_base_del_motor()
+		{
+			var motor = new MotorQueAnota(new Empresa { NombreDb = "FABRICA", NombreServer = "127.0.0.1,1" });
+			motor.CheckAccesoDeBaseDeDatos();
+			motor.GetEscalar<int>("SELECT VERSION FROM VERSION");
+			Assert.Equal(new[] { "FABRICA", "FABRICA", "FABRICA" }, motor.Conexion.Bases);
 		}
 
 		[Fact]

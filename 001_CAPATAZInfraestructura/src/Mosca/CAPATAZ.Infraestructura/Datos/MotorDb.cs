@@ -53,6 +53,8 @@ namespace CAPATAZ.Infraestructura.Datos
         {
             if (DbConnection.State != ConnectionState.Open)
                 DbConnection.Open();
+            else if (DbConnection.Database != BaseDeDatos.NombreDb)
+                DbConnection.ChangeDatabase(BaseDeDatos.NombreDb); // un USE anterior la dejó en otra base
             var command = DbConnection.CreateCommand();
             command.CommandText = commandText;
             command.CommandTimeout = ZENVEFENCommandTimeout;
