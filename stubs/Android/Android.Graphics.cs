@@ -7,21 +7,15 @@ namespace Android.Graphics
 {
     public readonly struct Color
     {
-        private Color(string name, uint argb)
-        {
-            Name = name;
-            Argb = unchecked((int)argb);
-        }
+        private Color(string name) => Name = name;
 
         public string Name { get; }
 
-        public int Argb { get; }
+        public static Color AliceBlue => new Color(nameof(AliceBlue));
 
-        public static Color AliceBlue => new Color(nameof(AliceBlue), 0xFFF0F8FF);
+        public static Color IndianRed => new Color(nameof(IndianRed));
 
-        public static Color IndianRed => new Color(nameof(IndianRed), 0xFFCD5C5C);
-
-        public static Color Transparent => new Color(nameof(Transparent), 0x00000000);
+        public static Color Transparent => new Color(nameof(Transparent));
 
         public override string ToString() => Name;
     }
@@ -38,14 +32,10 @@ namespace Android.Graphics
 
     public class Bitmap
     {
-        internal Bitmap((string Nombre, int Ancho, int Alto) imagen) => (Name, Width, Height) = imagen;
+        internal Bitmap((string Nombre, int Ancho, int Alto) imagen) => Name = imagen.Nombre;
 
         /// <summary>El recurso del que se leyó.</summary>
         public string Name { get; }
-
-        public int Width { get; }
-
-        public int Height { get; }
     }
 
     public static class BitmapFactory

@@ -62,8 +62,6 @@ namespace Android.Views
 
         public int ChildCount => hijas.Count;
 
-        public View GetChildAt(int index) => hijas[index];
-
         public void AddView(View child) => hijas.Add(child);
 
         public void RemoveViewAt(int index) => hijas.RemoveAt(index);

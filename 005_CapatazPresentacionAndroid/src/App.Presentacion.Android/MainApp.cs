@@ -9,7 +9,7 @@ using WindowsAzure.Messaging.NotificationHubs;
 namespace Capataz.Android
 {
     /// <summary>
-    /// La aplicación: registra sus componentes, da sus listeners al SDK del hub, crea el canal de
+    /// La aplicación: registra sus componentes, da sus listeners al SDK del hub y lo arranca, crea el canal de
     /// notificaciones y sigue si alguna de sus pantallas está al frente.
     /// </summary>
     public class MainApp : Application, Application.IActivityLifecycleCallbacks
@@ -31,6 +31,8 @@ namespace Capataz.Android
 
             NotificationHub.SetListener(App.Container.Resolve<NotificacionListener>());
             NotificationHub.SetInstallationSavedListener(instalacion);
+            NotificationHub.Start(this, "<NOTIFICATION_HUB_NAME>",
+                "Endpoint=sb://notifications-ns.servicebus.example/;SharedAccessKeyName=DefaultListenSharedAccessSignature;SharedAccessKey=<SHARED_ACCESS_KEY>");
 
             CrossCurrentActivity.Current.Init(this);
             RegisterActivityLifecycleCallbacks(this);
