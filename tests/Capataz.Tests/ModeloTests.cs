@@ -6,7 +6,9 @@ using System.Linq;
 using CAPATAZ;
 using CAPATAZ.Modelo;
 using CAPATAZ.Modelo.Base;
+using CAPATAZ.Modelo.CAL;
 using CAPATAZ.Modelo.CAL.Trazabilidad.ANMAT;
+using CAPATAZ.Modelo.STK;
 using CAPATAZ.Modelo.STK.Pesajes;
 using CAPATAZ.Modelo.VYC;
 using Xunit;
@@ -15,19 +17,6 @@ namespace Capataz.Tests
 {
 	public class ModeloTests
 	{
-		// Hidrata la entidad como lo hace la capa de datos: cada propiedad con su columna, por [ColumnaDb] o GetDicMapper.
-		static T DesdeRenglon<T>(DataRow renglon) where T : EntidadPOCO, new()
-		{
-			var entidad = new T();
-			foreach (var propiedad in typeof(T).GetProperties().Where(p => p.CanWrite))
-			{
-				var columna = propiedad.GetNombreColumnaDB();
-				if (!string.IsNullOrEmpty(columna) && renglon.Table.Columns.Contains(columna))
-					EntidadPOCO.SetPropertyFromDataRow(renglon, renglon.Table.Columns.IndexOf(columna), entidad, propiedad);
-			}
-			return entidad;
-		}
-
 		static DataTable Tabla(params (string nombre, Type tipo)[] columnas)
 		{
 			var tabla = new DataTable();
@@ -43,7 +32,7 @@ namespace Capataz.Tests
 				("kgs_max", typeof(decimal)), ("tipo_vehic", typeof(byte)), ("venc_itv", typeof(string)), ("fyh_ins", typeof(DateTime)), ("observacio", typeof(string)));
 			var renglon = tabla.Rows.Add("12,7", "AB123CD", "TR01", "1234,56", 30000.5m, (byte)2, "20240131", DBNull.Value, DBNull.Value);
 
-			var vehiculo = DesdeRenglon<Vehiculo>(renglon);
+			var vehiculo = renglon.MapTo<Vehiculo>();
 
 			Assert.Equal(13, vehiculo.Id);
 			Assert.Equal("AB123CD", vehiculo.Patente);
@@ -57,13 +46,13 @@ namespace Capataz.Tests
 			Assert.False(renglon.HasErrors);
 
 			var lecturas = Tabla(("manual", typeof(string)), ("leye_lectu", typeof(string)));
-			Assert.True(DesdeRenglon<Lectura>(lecturas.Rows.Add("S", "x")).Manual);
-			Assert.False(DesdeRenglon<Lectura>(lecturas.Rows.Add("N", "x")).Manual);
-			Assert.True(DesdeRenglon<Lectura>(lecturas.Rows.Add("true", "x")).Manual);
+			Assert.True(lecturas.Rows.Add("S", "x").MapTo<Lectura>().Manual);
+			Assert.False(lecturas.Rows.Add("N", "x").MapTo<Lectura>().Manual);
+			Assert.True(lecturas.Rows.Add("true", "x").MapTo<Lectura>().Manual);
 
 			var porNombre = Tabla(("tipo_vehic", typeof(string)));
-			Assert.Equal(TiposDeVehiculo.ChasisConAcoplado, DesdeRenglon<Vehiculo>(porNombre.Rows.Add("chasisconacoplado")).Tipo);
-			Assert.Equal(TiposDeVehiculo.Chasis, DesdeRenglon<Vehiculo>(porNombre.Rows.Add("1")).Tipo);
+			Assert.Equal(TiposDeVehiculo.ChasisConAcoplado, porNombre.Rows.Add("chasisconacoplado").MapTo<Vehiculo>().Tipo);
+			Assert.Equal(TiposDeVehiculo.Chasis, porNombre.Rows.Add("1").MapTo<Vehiculo>().Tipo);
 		}
 
 		[Fact]
@@ -72,7 +61,7 @@ namespace Capataz.Tests
 			var tabla = Tabla(("id_vehic", typeof(string)), ("pat_vehic", typeof(string)));
 			var renglon = tabla.Rows.Add("no es un número", "AB123CD");
 
-			var vehiculo = DesdeRenglon<Vehiculo>(renglon);
+			var vehiculo = renglon.MapTo<Vehiculo>();
 
 			Assert.Equal(0, vehiculo.Id);
 			Assert.Equal("AB123CD", vehiculo.Patente);
@@ -120,6 +109,19 @@ namespace Capataz.Tests
 			Assert.Equal("Codigo=USD Descripcion=Dólar", moneda.ToString());
 			Assert.Equal(3.GetHashCode(), moneda.GetHashCode());
 			Assert.Equal("Id", EntidadPOCO.GetNombrePropKey(typeof(Moneda)));
+
+			// Sobre BaseEF y EntidadWf, con Id de Entity Framework.
+			var proveedor = new Proveedor { Id = 7, Codigo = "P01", Nombre = "Acme" };
+			Assert.Equal("Codigo,Id", proveedor.GetCsvNombresPropKeys());
+			Assert.Equal("P01,Acme,7", proveedor.GetCsvValoresPropRotulos());
+			Assert.Equal("Codigo=P01 Nombre=Acme Id=7", proveedor.ToString());
+			var muestra = new Muestra { Id = 4, Numero = 12, Barra = 345, Articulo = new Articulo { Codigo = "A1" } };
+			Assert.Equal("Id,Articulo,Numero,Barra", muestra.GetCsvNombresPropKeys());
+			Assert.Equal("12,345,Codigo=A1 Descripcion= Id=0", muestra.GetCsvValoresPropRotulos());
+			Assert.Equal("Codigo=A1 Descripcion= Id=0 12/345", muestra.ToString());
+			Assert.True(muestra.EsPropiedadVacia(nameof(Muestra.UsuariosAsignados)));
+			muestra.UsuariosAsignados.Add(new CAPATAZ.Modelo.Infraestructura.Usuario { Nombre = "JUAN" });
+			Assert.False(muestra.EsPropiedadVacia(nameof(Muestra.UsuariosAsignados)));
 		}
 
 		// M3

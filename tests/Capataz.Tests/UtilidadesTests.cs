@@ -55,6 +55,7 @@ namespace Capataz.Tests
 			Assert.Equal("{\"Nombre\":\"1\",\"Hijo\":null,\"Color\":\"Black\"}", raiz.ToJson(1));
 			raiz.Hijos = new List<Nodo> { new Nodo(), new Nodo() };
 			Assert.Equal("{\"Nombre\":\"1\",\"Hijo\":null,\"Hijos\":[],\"Color\":\"Black\"}", raiz.ToJson(1));
+			Assert.Equal("{\"Etiquetas\":[{\"Texto\":\"x\"}]}", new { Etiquetas = new object[] { new object(), new { Texto = "x" } } }.ToJson());
 
 			var deJson = raiz.ToJson(true).GetObjectFromJson<Nodo>();
 			Assert.Equal("4", deJson.Hijo.Hijo.Hijo.Nombre);

@@ -149,8 +149,8 @@ namespace CAPATAZ
 					return true;
 				case string texto:
 					return string.IsNullOrWhiteSpace(texto);
-				case ICollection coleccion:
-					return coleccion.Count == 0;
+				case IEnumerable coleccion:
+					return !coleccion.GetEnumerator().MoveNext();
 				default:
 					return valor.GetType().IsValueType && valor.Equals(Activator.CreateInstance(valor.GetType()));
 			}

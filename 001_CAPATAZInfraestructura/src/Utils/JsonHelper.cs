@@ -110,6 +110,7 @@ namespace CAPATAZ.Infraestructura.Utils
             js = js.Replace(":{},", ":null,");
             js = js.Replace(":[{},", ":[,");
             js = js.Replace(",{}", "");
+            js = js.Replace(":[,", ":[");
 
             return js;
         }

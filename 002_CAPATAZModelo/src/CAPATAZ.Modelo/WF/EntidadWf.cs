@@ -1,6 +1,10 @@
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 using System.Runtime.InteropServices;
+using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Base;
+using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.Infraestructura;
 
 namespace CAPATAZ.Modelo.WF
@@ -9,9 +13,12 @@ namespace CAPATAZ.Modelo.WF
     /// Entidad cualquiera manejada por un workflow: la forma en que se guardan los estados y eventos de todas.
     /// </summary>
     [ComVisible(false)]
-    public abstract class EntidadWf : EntidadPOCO, IWorkFleable<EntidadWf>
+    public abstract class EntidadWf : EntidadPOCO, IWorkFleable<EntidadWf>, IBaseEF
     {
         public virtual int Id { get; set; }
+
+        [Timestamp, ColumnaDb("_#_@_NoMapeableEnDB_@_#_"), Browsable(false)]
+        public byte[] TimeStamp { get; set; }
 
         public EstadoWf<EntidadWf> Estado { get; set; }
 
