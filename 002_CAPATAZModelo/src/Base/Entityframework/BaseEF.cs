@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using CAPATAZ.Attributes;
+using CAPATAZ.Infraestructura;
 
 namespace CAPATAZ.Modelo.Base.EntityFramework
 {
@@ -11,7 +12,7 @@ namespace CAPATAZ.Modelo.Base.EntityFramework
     {
         public virtual int Id { get; set; }
 
-        [Timestamp, ColumnaDb("_#_@_NoMapeableEnDB_@_#_"), Browsable(false)]
+        [Timestamp, ColumnaDb(HasData.NoMapearEnDb), Browsable(false)]
         public byte[] TimeStamp { get; set; }
     }
 }

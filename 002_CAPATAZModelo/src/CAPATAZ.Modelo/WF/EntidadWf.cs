@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.InteropServices;
 using CAPATAZ.Attributes;
+using CAPATAZ.Infraestructura;
 using CAPATAZ.Modelo.Base;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.Infraestructura;
@@ -17,7 +18,7 @@ namespace CAPATAZ.Modelo.WF
     {
         public virtual int Id { get; set; }
 
-        [Timestamp, ColumnaDb("_#_@_NoMapeableEnDB_@_#_"), Browsable(false)]
+        [Timestamp, ColumnaDb(HasData.NoMapearEnDb), Browsable(false)]
         public byte[] TimeStamp { get; set; }
 
         public EstadoWf<EntidadWf> Estado { get; set; }
