@@ -256,6 +256,7 @@ namespace Capataz.Tests
 			string baseActual;
 			ConnectionState estado;
 			public readonly List<string> Bases = new List<string>();
+			public string[] AccesoDeLaBase = { "MULTI_USER", "OFF" }; // fila de sys.databases
 			public override string ConnectionString { get; set; }
 			public override string Database => baseActual;
 			public override string DataSource => "";
@@ -273,7 +274,8 @@ namespace Capataz.Tests
 				if (sql.Contains("USE [master]")) baseActual = "master";
 				var tabla = new DataTable();
 				tabla.Columns.Add("OptionName");
-				tabla.Rows.Add("OFF");
+				tabla.Columns.Add("Current_Setting");
+				tabla.Rows.Add(AccesoDeLaBase);
 				return tabla;
 			}
 		}
@@ -313,6 +315,10 @@ namespace Capataz.Tests
 			motor.CheckAccesoDeBaseDeDatos();
 			motor.GetEscalar<int>("SELECT VERSION FROM VERSION");
 			Assert.Equal(new[] { "FABRICA", "FABRICA", "FABRICA" }, motor.Conexion.Bases);
+
+			motor.Conexion.AccesoDeLaBase = new[] { "SINGLE_USER", "ON" };
+			var error = Assert.Throws<FalloDeConexionException>(() => motor.CheckAccesoDeBaseDeDatos());
+			Assert.Equal("La Base de Datos 'FABRICA' está en uso exclusivo (SINGLE_USER).", error.Message);
 		}
 
 		[Fact]

@@ -119,7 +119,7 @@ SELECT user_access_desc as OptionName
 
                     return TipoDeAccesoDb.Inaccesible;
                 }
-                else if (row["OptionName"].ToString() == "ON") {
+                else if (row["Current_Setting"].ToString() == "ON") {
                     return TipoDeAccesoDb.SingleUser;
                 }
                 else
