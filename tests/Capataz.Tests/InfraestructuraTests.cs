@@ -124,6 +124,13 @@ namespace Capataz.Tests
 
 			ini.Section = "Otra";
 			Assert.Equal("valor", ini.ReadString("Clave"));
+			ini.Write("Otra", "Roto", "quizás");
+			Assert.True(ini.ReadBoolean("Otra", "Roto", true));
+			Assert.Equal(7L, ini.ReadLong("Otra", "Roto", 7));
+			for (var i = 0; i < 40; i++) ini.Write("Grande", "Clave" + i, new string('x', 100));
+			Assert.Equal(40, ini.GetKeys("Grande").Count);
+			Assert.True(ini.HasEntry("Grande", "Clave39"));
+			Assert.Equal(40, ini.DeleteSection("Grande"));
 
 			IReaderWriterString rw = ini;
 			rw.Write("Pendientes", "Ultimo", TiposDeEntidad.Partida, "P-9");
@@ -181,6 +188,8 @@ namespace Capataz.Tests
 			Assert.Equal(new Version(1, 0, 0), Config.VersionCapatazExe);
 			Assert.Throws<Exception>(() => Config.GetVersionEjecutable(exe + ".NO"));
 
+			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(Config.pathKey, false);
+			Assert.Empty(Config.GetVersionesCzRegistry());
 			using (var k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Config.pathKey + @"\2.1.11"))
 				k.SetValue("Instalada", "SI");
 			var version = Config.GetVersionesCzRegistry().Single(v => v.Version.EndsWith("2.1.11"));

@@ -134,6 +134,8 @@ namespace Capataz.Tests
 			Assert.Equal(10, empresas.GetEmpresaFromDbName("FABRICA").Id);
 			Assert.Equal(10, empresas.GetEmpresa("Fábrica").Id);
 			Assert.Equal(new[] { 10, 20 }, empresas.GetEmpresas().Select(e => e.Id));
+			Assert.Equal(empresas.GetEmpresa(10), empresas.GetEmpresaFromDbName("FABRICA"));
+			Assert.NotEqual(new Empresa { Id = 1, Nombre = "Norte" }, new Empresa { Id = 2, Nombre = "Sur" });
 			Assert.Throws<EntidadInexistenteException<Empresa>>(() => empresas.GetEmpresa(99));
 			Assert.Throws<EntidadInexistenteException<Empresa>>(() => empresas.GetEmpresaFromDbName("NADA"));
 			Assert.Contains("no posee permiso", Assert.Throws<InvalidOperationException>(() => empresas.GetEmpresa(30)).Message);
@@ -262,6 +264,8 @@ namespace Capataz.Tests
 			public override string DataSource => "";
 			public override string ServerVersion => "";
 			public override ConnectionState State => estado;
+			public bool Liberada;
+			protected override void Dispose(bool disposing) { Liberada = true; base.Dispose(disposing); }
 			public override void Open() { estado = ConnectionState.Open; baseActual = new DbConnectionStringBuilder { ConnectionString = ConnectionString }["Initial Catalog"].ToString(); }
 			public override void Close() => estado = ConnectionState.Closed;
 			public override void ChangeDatabase(string databaseName) => baseActual = databaseName;
@@ -303,7 +307,8 @@ namespace Capataz.Tests
 		{
 			class Adaptador : DbDataAdapter { }
 			public readonly ConexionQueAnota Conexion = new ConexionQueAnota();
-			public MotorQueAnota(IBaseDeDatos db) : base(db, "ZENVEFEN", "clave") { }
+			public MotorQueAnota(IBaseDeDatos db, string user = "ZENVEFEN", string pass = "clave") : base(db, user, pass) { }
+			public bool Conecta(out MotorDb motor) => TryConnection("ZENVEFEN", "clave", out motor);
 			protected override DbConnection DbConnectionFactory(string connectionString) { Conexion.ConnectionString = connectionString; return Conexion; }
 			protected override DbDataAdapter GetDbDataAdapter() => new Adaptador();
 		}
@@ -315,6 +320,8 @@ namespace Capataz.Tests
 			motor.CheckAccesoDeBaseDeDatos();
 			motor.GetEscalar<int>("SELECT VERSION FROM VERSION");
 			Assert.Equal(new[] { "FABRICA", "FABRICA", "FABRICA" }, motor.Conexion.Bases);
+			Assert.True(motor.Conecta(out var conectado));
+			Assert.False(((MotorQueAnota)conectado).Conexion.Liberada);
 
 			motor.Conexion.AccesoDeLaBase = new[] { "SINGLE_USER", "ON" };
 			var error = Assert.Throws<FalloDeConexionException>(() => motor.CheckAccesoDeBaseDeDatos());

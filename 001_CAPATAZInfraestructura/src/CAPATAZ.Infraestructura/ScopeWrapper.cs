@@ -42,10 +42,8 @@ namespace CAPATAZ.Infraestructura
 
         public ScopeWrapper AddChild(object tagChildScope)
         {
-            var scopeChild = Scope.BeginLifetimeScope(tagChildScope);
-
             if (Child == null || Child.IsDisposed)
-                Child = new ScopeWrapper(scopeChild);
+                Child = new ScopeWrapper(Scope.BeginLifetimeScope(tagChildScope));
             else
                 throw new InvalidOperationException("Ya hay ChildScope en ScopeWrapper");
             return Child;

@@ -41,6 +41,6 @@ namespace CAPATAZ.Modelo.Infraestructura
         public Empresa()
         {
         }
-        public bool Equals(Empresa other) => Id == other?.Id || Nombre == other?.Nombre || NombreDb == other?.NombreDb;
+        public bool Equals(Empresa other) => Id == other?.Id && Nombre == other?.Nombre && NombreDb == other?.NombreDb;
     }
 }

@@ -110,8 +110,8 @@ namespace CAPATAZ.Infraestructura.Utils
         {
             try
             {
-                byte[] strBuffer = new byte[2048];
-                GetPrivateProfileSection(section, strBuffer, 2048, Filename);
+                byte[] strBuffer = new byte[MAX_ENTRY + 1];
+                GetPrivateProfileSection(section, strBuffer, MAX_ENTRY, Filename);
                 var strArray = Encoding.Default.GetString(strBuffer).Trim(new char[1]).Split(new char[1]);
                 return strArray.ToList();
             }
@@ -228,7 +228,7 @@ namespace CAPATAZ.Infraestructura.Utils
         /// <returns>The value of the key or the defaultValue if it does not exist</returns>
         public bool ReadBoolean(string section, string key, bool defVal)
         {
-            return bool.Parse(ReadString(section, key, defVal.ToString()));
+            return bool.TryParse(ReadString(section, key, defVal.ToString()), out bool valor) ? valor : defVal;
         }
 
         /// <summary>
@@ -347,7 +347,7 @@ namespace CAPATAZ.Infraestructura.Utils
         /// <returns>The value of the key or the defaultValue if it does not exist</returns>
         public long ReadLong(string section, string key, long defVal)
         {
-            return long.Parse(ReadString(section, key, defVal.ToString()));
+            return long.TryParse(ReadString(section, key, defVal.ToString()), out long valor) ? valor : defVal;
         }
 
         /// <summary>

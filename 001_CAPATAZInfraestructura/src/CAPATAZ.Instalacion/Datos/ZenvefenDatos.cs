@@ -31,7 +31,7 @@ IF EXISTS(SELECT name FROM sysusers WHERE name = '{Config.UsuarioSql}')
 EXEC sp_grantdbaccess '{Config.UsuarioSql}' 
 EXEC sp_addrolemember 'db_owner', '{Config.UsuarioSql}'
 
-IF EXISTS (SELECT TOP 1 name FROM #tempsch)
+IF OBJECT_ID('tempdb..#tempsch') IS NOT NULL
     BEGIN
 	SET @execauth = ''
 	SELECT @execauth = ISNULL(@execauth,'') 
@@ -185,17 +185,16 @@ ALTER LOGIN [{Config.UsuarioSql}] WITH CHECK_POLICY = OFF
 
         protected override bool TryConnection(string user, string pass, out MotorDb motorDb)
         {
-            using (var mtorDb = motorDb = GetNewInstance(user, pass)) {
-                try {
-                    motorDb.DbConnection.Open();
-                    return true;
-                }
-                catch (Exception) {
-                    return false;
-                }
-                finally {
-                    motorDb.DbConnection.Close();
-                }
+            motorDb = GetNewInstance(user, pass);
+            try {
+                motorDb.DbConnection.Open();
+                return true;
+            }
+            catch (Exception) {
+                return false;
+            }
+            finally {
+                motorDb.DbConnection.Close();
             }
         }
 

@@ -56,9 +56,9 @@ namespace CAPATAZ.Infraestructura
                         activityScope = GetNewScope(
                             WorkflowScope,
                             "ActivitySession");
-                }
 
-                return activityScope;
+                    return activityScope;
+                }
             }
         }
 
@@ -73,9 +73,9 @@ namespace CAPATAZ.Infraestructura
                         capatazScope = GetNewScope(
                             Container,
                             "CapatazSession");
-                }
 
-                return capatazScope;
+                    return capatazScope;
+                }
             }
         }
 
@@ -89,9 +89,9 @@ namespace CAPATAZ.Infraestructura
                         companyScope = GetNewScope(
                             UserScope,
                             "CompanySession");
-                }
 
-                return companyScope;
+                    return companyScope;
+                }
             }
         }
 
@@ -105,9 +105,9 @@ namespace CAPATAZ.Infraestructura
                         processScope = GetNewScope(
                             CompanyScope,
                             "ProcessSession");
-                }
 
-                return processScope;
+                    return processScope;
+                }
             }
         }
 
@@ -121,9 +121,9 @@ namespace CAPATAZ.Infraestructura
                         userScope = GetNewScope(
                             CapatazScope,
                             "UserSession");
-                }
 
-                return userScope;
+                    return userScope;
+                }
             }
         }
 
@@ -137,9 +137,9 @@ namespace CAPATAZ.Infraestructura
                         workflowScope = GetNewScope(
                             ProcessScope,
                             "WorkflowSession");
-                }
 
-                return workflowScope;
+                    return workflowScope;
+                }
             }
         }
         #endregion
@@ -205,19 +205,19 @@ namespace CAPATAZ.Infraestructura
         private static bool IsCreatedByAutofac(IEnumerable<StackFrame> frames)
         {
             return frames.Skip(3).Any(t => t.GetMethod().DeclaringType != null &&
-                                            t.GetMethod().DeclaringType.Namespace.StartsWith("Autofac."));
+                                            t.GetMethod().DeclaringType.Namespace?.StartsWith("Autofac.") == true);
         }
 
         private static bool IsCreatedByCastle(IEnumerable<StackFrame> frames)
         {
             return frames.Skip(3).Any(t => t.GetMethod().DeclaringType != null &&
-                                            t.GetMethod().DeclaringType.Namespace.StartsWith("Castle."));
+                                            t.GetMethod().DeclaringType.Namespace?.StartsWith("Castle.") == true);
         }
 
         private static bool IsCreatedByMoq(IEnumerable<StackFrame> frames)
         {
             return frames.Skip(3).Any(t => t.GetMethod().DeclaringType != null &&
-                                            t.GetMethod().DeclaringType.Namespace.StartsWith("Moq."));
+                                            t.GetMethod().DeclaringType.Namespace?.StartsWith("Moq.") == true);
         }
 
         private static ScopeWrapper GetNewScope(ILifetimeScope parentScope, string tagChildScope)

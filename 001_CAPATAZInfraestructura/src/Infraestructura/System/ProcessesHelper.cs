@@ -49,6 +49,7 @@ namespace CAPATAZ.Infraestructura.Sistema
                 {
                 }
 
+            foreach (var proceso in procesos.Except(procesosZenvefenPrg)) proceso.Dispose();
             var procesosZenvefen = procesosZenvefenPrg.ToArray();
             return procesosZenvefen;
         }

@@ -128,7 +128,7 @@ namespace CAPATAZ.Infraestructura.Utils
                 var request = (HttpWebRequest) WebRequest.Create(url);
                 request.KeepAlive = false;
                 request.Timeout = timeoutMs;
-                using (await request.GetResponseAsync().ConfigureAwait(false))
+                using (await Task.Run(() => request.GetResponse()).ConfigureAwait(false)) // Timeout no rige en GetResponseAsync
                 {
                     return true;
                 }

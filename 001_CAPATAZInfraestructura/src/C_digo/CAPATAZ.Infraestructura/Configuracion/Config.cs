@@ -277,7 +277,7 @@ namespace CAPATAZ.Infraestructura.Configuracion
             var r = new GestorDeRegistryCurrentUser();
             var keyVersiones = r.RegistryKey.OpenSubKey(pathKey);
 
-            foreach (var version in keyVersiones.GetSubKeyNames())
+            foreach (var version in keyVersiones?.GetSubKeyNames() ?? new string[0])
             {
                 if (version.IndexOf(".") < 0)
                 {
