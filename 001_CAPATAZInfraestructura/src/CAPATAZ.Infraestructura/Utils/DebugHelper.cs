@@ -163,7 +163,7 @@ namespace CAPATAZ.Infraestructura.Utils
                         {
                             var now = DateTime.Now;
                             lastPartiaAt = now;
-                            dicInicios.Add(listenerName, now);
+                            dicInicios[listenerName] = now;
 
                             var msg = "*** " + listenerName + " ***" + $"   {now:dd/MMM/yyyy HH:mm:ss.fff}" + "   " + processTxt + Environment.NewLine;
                             msg.ToNewFile(fileName);

@@ -112,7 +112,7 @@ namespace CAPATAZ.Infraestructura.Utils
             {
                 byte[] strBuffer = new byte[MAX_ENTRY + 1];
                 GetPrivateProfileSection(section, strBuffer, MAX_ENTRY, Filename);
-                var strArray = Encoding.Default.GetString(strBuffer).Trim(new char[1]).Split(new char[1]);
+                var strArray = Encoding.Default.GetString(strBuffer).Trim(new char[1]).Split(new char[1], StringSplitOptions.RemoveEmptyEntries);
                 return strArray.ToList();
             }
             catch (Exception)
@@ -141,7 +141,7 @@ namespace CAPATAZ.Infraestructura.Utils
             {
                 byte[] data = new byte[MAX_ENTRY + 1];
                 GetPrivateProfileSectionNames(data, MAX_ENTRY, Filename);
-                var strArray = Encoding.ASCII.GetString(data).Trim(new char[1]).Split(new char[1]);
+                var strArray = Encoding.Default.GetString(data).Trim(new char[1]).Split(new char[1], StringSplitOptions.RemoveEmptyEntries);
                 return strArray.ToList();
             }
             catch

@@ -59,7 +59,7 @@ namespace CAPATAZ.Infraestructura.Sistema
             if (processId <= 0) return;
             try
             {
-                var process = Process.GetProcessById(processId);
+                using var process = Process.GetProcessById(processId);
                 process.Kill(); // Elimine el proceso
                 GC.Collect();
             }

@@ -48,7 +48,7 @@ namespace CAPATAZ.Infraestructura.Utils
             if (!HayRed()) return false;
             try
             {
-                var ping = new Ping();
+                using var ping = new Ping();
 
                 var reply = ping.Send(host, timeoutMs);
                 return reply.Status == IPStatus.Success;
@@ -75,7 +75,7 @@ namespace CAPATAZ.Infraestructura.Utils
             if (!HayRed()) return false;
             try
             {
-                var ping = new Ping();
+                using var ping = new Ping();
 
                 var reply = await ping.SendPingAsync(host, timeoutMs).ConfigureAwait(false);
                 return reply.Status == IPStatus.Success;

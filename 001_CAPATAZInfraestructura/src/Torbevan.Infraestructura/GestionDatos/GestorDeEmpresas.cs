@@ -66,7 +66,11 @@ namespace CAPATAZ.Infraestructura
             var filt = "T1.NombreEmpresa = '" + nombreEmpresa?.Replace("'", "''") + "'";
             var result = CrudEmpresas.GetEntidad(filt);
 
-            CheckPermisos(result);
+            if (result != null)
+                CheckPermisos(result);
+            else
+                throw new EntidadInexistenteException<Empresa>(
+                    "La Empresa '" + nombreEmpresa + "' no existe.");
 
             return result;
         }

@@ -81,7 +81,7 @@ namespace ZalteRex.Torbevan.Datos
 		public Producto Get(string codigoSolucion, IReadOnlyCollection<CAPATAZ.Modelo.Infraestructura.ProcesoCz> procesosFlex)
 		{
 			Solucion solucion = soluciones.FirstOrDefault(s => s.Codigo == codigoSolucion);
-			Producto producto = SolucionToProductoConLicencia(solucion, procesosFlex);
+			Producto producto = solucion == null ? null : SolucionToProductoConLicencia(solucion, procesosFlex);
 			return producto;
 		}
 

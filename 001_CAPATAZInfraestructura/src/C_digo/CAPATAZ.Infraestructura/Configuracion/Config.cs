@@ -275,7 +275,7 @@ namespace CAPATAZ.Infraestructura.Configuracion
         {
             var versions = new List<VersionAuditoria>();
             var r = new GestorDeRegistryCurrentUser();
-            var keyVersiones = r.RegistryKey.OpenSubKey(pathKey);
+            using var keyVersiones = r.RegistryKey.OpenSubKey(pathKey);
 
             foreach (var version in keyVersiones?.GetSubKeyNames() ?? new string[0])
             {
@@ -287,7 +287,7 @@ namespace CAPATAZ.Infraestructura.Configuracion
                 var versionPaddeada = version.PadLeft(9, Convert.ToChar("0"));
                 versions.Add(new VersionAuditoria
                 {
-                    Key = $@"HKEY_CURRENT_USER\{pathKey}\{versionPaddeada}",
+                    Key = $@"HKEY_CURRENT_USER\{pathKey}\{version}",
                     Version = versionPaddeada
                 });
             }

@@ -79,9 +79,13 @@ namespace CAPATAZ.Infraestructura.Datos
                 return command.ExecuteNonQuery();
         }
 
-        public DbDataReader GetDataReader(string commandText) => GetCommand(commandText).ExecuteReader();
+        public DbDataReader GetDataReader(string commandText) => GetDataReader(commandText, CommandBehavior.Default);
 
-        public DbDataReader GetDataReader(string commandText, CommandBehavior commandBehavior) => GetCommand(commandText).ExecuteReader(commandBehavior);
+        public DbDataReader GetDataReader(string commandText, CommandBehavior commandBehavior)
+        {
+            using (var command = GetCommand(commandText))
+                return command.ExecuteReader(commandBehavior);
+        }
 
         public DataSet GetDataSet(string commandText)
         {
