@@ -85,6 +85,21 @@ namespace Capataz.Tests
 			Assert.Equal(new[] { 7, 0 }, vehiculos.Select(v => v.Id));
 			Assert.Equal(new[] { "AA111AA", "BB222BB" }, vehiculos.Select(v => v.Patente));
 			Assert.Equal(new[] { 100m, 200m }, vehiculos.Select(v => v.KgsTara));
+
+			var compras = Tabla(("AUT_SOLIC", typeof(bool)), ("USA_SOLIC", typeof(bool)));
+			compras.Rows.Add(true, false);
+			var parametros = Comunes.DataTableToObjectGeneric<CAPATAZ.Modelo.VYC.Compras.ParametrosDeCompraTg>(compras).Single();
+			Assert.True(parametros.AutorizaSolicitudCompra);
+			Assert.False(parametros.UsaSolicitudCompra);
+
+			var agente = Tabla(("gln", typeof(string)), ("observacio", typeof(string))).Rows.Add("779", "Frío").MapTo<AgenteANMAT>();
+			Assert.Equal("Frío", agente.Observacion);
+			Assert.False(agente.Equals((AgenteANMAT)null));
+
+			var nota = Tabla(("COD_CLIENTE", typeof(string)), ("COD_VENDEDOR", typeof(string))).Rows.Add("C001", "7").MapTo<EncabezadoNCV>();
+			Assert.Equal("C001", nota.Cliente?.Codigo);
+			Assert.Equal(7, nota.CodigoVendedor);
+			Assert.False(nota.Equals((EncabezadoNCV)null));
 		}
 
 		// M2
@@ -107,7 +122,7 @@ namespace Capataz.Tests
 
 			var moneda = new Moneda { Id = 3, Codigo = "USD", Descripcion = "Dólar", TipoMoneda = TipoMoneda.ExtranjeraContable };
 			Assert.Equal("Codigo=USD Descripcion=Dólar", moneda.ToString());
-			Assert.Equal(3.GetHashCode(), moneda.GetHashCode());
+			Assert.Equal("USD".GetHashCode() ^ 3.GetHashCode(), moneda.GetHashCode());
 			Assert.Equal("Id", EntidadPOCO.GetNombrePropKey(typeof(Moneda)));
 
 			// Sobre BaseEF y EntidadWf, con Id de Entity Framework.
@@ -134,6 +149,10 @@ namespace Capataz.Tests
 			Assert.Equal(new Dictionary<string, string> { { "Tipo", "AAA" }, { "Numero", "NNNNNN" }, { "Fecha", "D" } }, EntidadPOCO.GenDiccionarioVarDef(ot));
 			Assert.Equal(new Dictionary<string, string> { { "Tipo", "'OT'" }, { "Numero", "42" }, { "Fecha", "'20240131'" } },
 				EntidadPOCO.GenDiccionarioVarVals(ot, "OT 00004220240131"));
+			// La fecha al final de un valor corto; el último campo empieza con el separador.
+			Assert.Equal("''", EntidadPOCO.GenDiccionarioVarVals(ot, "OT 000042")["Fecha"]);
+			var serie = new EntidadCz { Codigo = "PARTI", VariablesAndDefinicion = "Serie,Lote;AA,NNN" };
+			Assert.Equal(new Dictionary<string, string> { { "Serie", "'B1'" }, { "Lote", "42" } }, EntidadPOCO.GenDiccionarioVarVals(serie, "B1,42"));
 
 			// Una variable X ocupa su lugar en el valor pero no se informa; dos definiciones iguales son dos variables.
 			var partida = new EntidadCz { Codigo = "PARTI", VariablesAndDefinicion = "Lote,Relleno,Articulo,Serie;NNN,XX,NNN,AA" };
@@ -155,6 +174,11 @@ namespace Capataz.Tests
 			Assert.Equal("AB123CD", clon.Patente);
 			Assert.Equal("TR01", clon.Transporte.Codigo);
 			Assert.NotSame(original.Transporte, clon.Transporte);
+			var deposito = new Deposito { Codigo = "01" };
+			deposito.DepositoEx = new DepositoEx { Codigo = "01", Deposito = deposito };
+			var clonDeposito = deposito.Clonar();
+			Assert.Same(clonDeposito, clonDeposito.DepositoEx.Deposito);
+			Assert.NotSame(deposito.DepositoEx, clonDeposito.DepositoEx);
 
 			Assert.Equal(TipoMoneda.ExtranjeraContable, TipoMoneda.ExtranjeraContable.GetDescription().GetEnumValue<TipoMoneda>());
 			Assert.Equal("KGS", UnidadesDeMasa.Kilogramos.GetDescriptionOrValueEnum());
@@ -176,6 +200,7 @@ namespace Capataz.Tests
 			Assert.Equal(4, new[] { 3, 1, 2 }.GetNextNumber());
 			Assert.Equal(2, new[] { 1, 3, 4 }.GetNextNumber());
 			Assert.Equal(1, new int[0].GetNextNumber());
+			Assert.Equal(3, new[] { 1, 1, 2 }.GetNextNumber());
 		}
 
 		[Fact]
@@ -211,7 +236,10 @@ namespace Capataz.Tests
 			Assert.Equal("AB0", Comunes.IncrementAlphanumeric("AA9", AlphanumericIncrementalMode.AlphaNumeric));
 			Assert.Equal("az", Comunes.IncrementAlphanumeric("ay", AlphanumericIncrementalMode.Alpha));
 			Assert.Equal("100", Comunes.IncrementAlphanumeric("099", AlphanumericIncrementalMode.Numeric));
-			Assert.Equal("AA", Comunes.IncrementAlphanumeric("ZZ", AlphanumericIncrementalMode.AlphaNumeric));
+			Assert.Throws<OverflowException>(() => Comunes.IncrementAlphanumeric("ZZ", AlphanumericIncrementalMode.AlphaNumeric));
+			Assert.Throws<OverflowException>(() => Comunes.IncrementAlphanumeric("999", AlphanumericIncrementalMode.Numeric));
+			Assert.Equal("2A", Comunes.IncrementAlphanumeric("1A", AlphanumericIncrementalMode.Numeric));
+			Assert.Equal("b9a", Comunes.IncrementAlphanumeric("a9z", AlphanumericIncrementalMode.Alpha));
 
 			var carpeta = Path.Combine(Path.GetTempPath(), "capataz-pruebas", Guid.NewGuid().ToString("N"));
 			Assert.True(Comunes.VerificaDirectorio(carpeta + @"\EMPRESAS\E1"));

@@ -197,6 +197,7 @@ namespace Capataz.Tests
 			var parte = new DocAdjPart(doc);
 			Assert.Equal(TiposDeEntidad.Partida, parte.GetTipoEnti());
 			Assert.Equal("here_en_cp", parte.GetCSVCamposHerencia());
+			Assert.True(new DocAdjPart(doc, new DataRow[0]).esCarpeta);
 			Assert.Equal(TiposDeEntidad.Maquina, new DocAdjMaq(doc).GetTipoEnti());
 
 			var ticket = new DataTable();

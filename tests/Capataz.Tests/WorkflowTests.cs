@@ -66,6 +66,10 @@ namespace Capataz.Tests
 			var usuarioGuardado = eventoGuardado.Usuarios.Single();
 			Assert.Equal("juan", usuarioGuardado.NombreUsuario);
 			Assert.Equal(110, usuarioGuardado.IdEventoWf);
+			var usuarioWf = new UsuarioWf { Usuario = new Usuario("juan") };
+			Assert.False(usuarioWf.Equals(null));
+			Assert.True(usuarioWf.Equals(new UsuarioWf { Usuario = new Usuario("juan") }));
+			Assert.False(usuarioWf.Equals(new UsuarioWf { WorkFlow = Picking, Usuario = new Usuario("juan") }));
 
 			var leido = workfleable.Estado;
 			Assert.Equal("PEND", leido.Codigo);

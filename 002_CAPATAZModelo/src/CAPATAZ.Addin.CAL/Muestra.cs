@@ -91,7 +91,7 @@ namespace CAPATAZ.Modelo.CAL
         public ICollection<Serie> Series { get; set; } = new HashSet<Serie>();
 
         public bool Equals(Muestra other) =>
-            CompararCon(other, o => Numero == o.Numero && Barra == o.Barra && Articulo.Equals(o.Articulo));
+            CompararCon(other, o => Numero == o.Numero && Barra == o.Barra && Base.Comunes.SonIguales(Articulo, o.Articulo));
 
         public override string ToString()
         {

@@ -333,9 +333,10 @@ namespace CAPATAZ.Modelo.Base
                 }
             }
             // iterate backwards through the string...
-            for (int i = textArray.Length - 1; i >= 0; i--)
+            int i;
+            for (i = textArray.Length - 1; i >= 0; i--)
             {
-                if (char.IsLetter(textArray[i]))
+                if (char.IsLetter(textArray[i]) && lowers.Any())
                 {
                     if (char.IsUpper(textArray[i]))
                     {
@@ -366,7 +367,7 @@ namespace CAPATAZ.Modelo.Base
                         }
                     }
                 }
-                if (char.IsNumber(textArray[i]))
+                if (char.IsNumber(textArray[i]) && numbers.Any())
                 {
                     // if the current character is '9' roll it over to '0', and
                     // then continue operation (replicates old-school odometer)
@@ -381,6 +382,8 @@ namespace CAPATAZ.Modelo.Base
                     }
                 }
             }
+            // every character rolled over: no greater value
+            if (i < 0) throw new OverflowException($"Overflow al incrementar '{text}'.");
             // return our modified string
             return new string(textArray);
         }

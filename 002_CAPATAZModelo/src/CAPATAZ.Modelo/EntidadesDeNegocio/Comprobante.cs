@@ -37,9 +37,9 @@ namespace CAPATAZ.Modelo {
         public DateTime FechaHoraInsert { get; set; }
 
         #region Metodos IEquatable...
-        public bool Equals(Comprobante other) =>
-            (this.TipoInterno == other.TipoInterno ) &&
-            (this.NumeroInterno == other.NumeroInterno);
+        public bool Equals(Comprobante other) => CompararCon(other, o =>
+            (this.TipoInterno == o.TipoInterno ) &&
+            (this.NumeroInterno == o.NumeroInterno));
         #endregion Metodos IEquatable...
     
     } //class

@@ -63,7 +63,7 @@ namespace CAPATAZ.Modelo.VYC
         }
 
         #region IEquatable
-        public bool Equals(PerfilNCV other) => Codigo == other.Codigo;
+        public bool Equals(PerfilNCV other) => CompararCon(other, o => Codigo == o.Codigo);
         #endregion
     }
 }

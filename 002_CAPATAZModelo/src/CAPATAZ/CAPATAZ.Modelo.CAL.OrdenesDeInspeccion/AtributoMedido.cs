@@ -20,8 +20,8 @@ namespace CAPATAZ.Modelo.CAL.OrdenesDeInspeccion
         public T Valor2 { get; set; }
 
         [ColumnaDb("nota")]
-        private string Nota { get; set; }
+        public string Nota { get; set; }
 
-        public bool Equals(AtributoMedido<T> other) => this.Atributo.Codigo == other.Atributo.Codigo;
+        public bool Equals(AtributoMedido<T> other) => CompararCon(other, o => this.Atributo?.Codigo == o.Atributo?.Codigo);
     }
 }

@@ -65,9 +65,9 @@ namespace CAPATAZ.Modelo.PCP
 
         #region Métodos
 
-        public bool Equals(OperacionPlaneadaOT other) => OT.Comp == other.OT.Comp &&
-                                                         OT.Numero == other.OT.Numero &&
-                                                         Id == other.Id;
+        public bool Equals(OperacionPlaneadaOT other) => CompararCon(other, o => OT?.Comp == o.OT?.Comp &&
+                                                         OT?.Numero == o.OT?.Numero &&
+                                                         Id == o.Id);
 
         #endregion
     }

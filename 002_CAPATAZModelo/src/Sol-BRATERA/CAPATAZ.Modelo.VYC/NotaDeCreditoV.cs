@@ -19,7 +19,7 @@ namespace CAPATAZ.Modelo.VYC
         /// valor de <b>false</b>.</returns>
         public bool Equals(NotaDeCreditoV other)
         {
-            return Encabezado.Equals(other.Encabezado);
+            return other.CompararCon(o => Comunes.SonIguales(Encabezado, o.Encabezado));
         }
     }
 
@@ -89,9 +89,9 @@ namespace CAPATAZ.Modelo.VYC
             dic.Add("Cotizacion", "COTIZACION");
             dic.Add("CondicionVta", "COND_VTA");
             dic.Add("Fecha", "FECHA");
-            dic.Add("CodigoCliente", "COD_CLIENTE");
+            dic.Add("Cliente", "COD_CLIENTE");
             dic.Add("BonificacionCliente", "BONIF_CLIENTE");
-            dic.Add("Vendedor", "COD_VENDEDOR");
+            dic.Add("CodigoVendedor", "COD_VENDEDOR");
             dic.Add("Deposito", "COD_DEPOSITO");
             dic.Add("ListaPrecio", "LISTA_PRECIOS");
             dic.Add("GeneraAsiento", "ASIENTO");
@@ -117,7 +117,7 @@ namespace CAPATAZ.Modelo.VYC
         /// valor de <b>false</b>.</returns>
         public bool Equals(EncabezadoNCV other)
         {
-            return Tipo == other.Tipo && Numero == other.Numero;
+            return CompararCon(other, o => Tipo == o.Tipo && Numero == o.Numero);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace CAPATAZ.Modelo.VYC.Compras
 
 
         #region IEquatable
-        public bool Equals(ListaDePreciosC other) => Codigo == other.Codigo;
+        public bool Equals(ListaDePreciosC other) => CompararCon(other, o => Codigo == o.Codigo);
         #endregion
     }
 }

@@ -64,12 +64,12 @@ namespace CAPATAZ.Modelo.CAL.Trazabilidad.ANMAT
             res.Add(nameof(Cuit),"cuit");
             res.Add(nameof(CodigoCliente),"cod_client");
             res.Add(nameof(CodigoProveedor),"cod_provee");
-            res.Add(nameof(Observacion),"observacion");
+            res.Add(nameof(Observacion),"observacio");
             res.Add(nameof(NombreFantasiaComercial),"nom_fant");
             res.Add(nameof(TipoAgente),"tipo_agent");
             return res;
         }
 
-        public bool Equals(AgenteANMAT other) => this.GLN == other.GLN;
+        public bool Equals(AgenteANMAT other) => CompararCon(other, o => this.GLN == o.GLN);
     }
 }

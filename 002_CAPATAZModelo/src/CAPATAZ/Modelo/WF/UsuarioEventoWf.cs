@@ -75,8 +75,8 @@ namespace CAPATAZ.Modelo.WF
 
         public bool Equals(UsuarioEventoWf<T> other)
         {
-            return this.EventoWf.Equals(other.EventoWf) &&
-                   this.Usuario.Equals(other.Usuario);
+            return CompararCon(other, o => Equals(this.EventoWf, o.EventoWf) &&
+                   this.Usuario.Equals(o.Usuario));
         }
 
         #endregion IEquatable Members

@@ -53,8 +53,8 @@ namespace CAPATAZ.Modelo.WF
 
         public bool Equals(UsuarioWf other)
         {
-            return this.WorkFlow.Equals(other.WorkFlow) &&
-                   this.Usuario.Equals(other.Usuario);
+            return CompararCon(other, o => Comunes.SonIguales(this.WorkFlow, o.WorkFlow) &&
+                   this.Usuario.Equals(o.Usuario));
         }
 
         #endregion IEquatable Members

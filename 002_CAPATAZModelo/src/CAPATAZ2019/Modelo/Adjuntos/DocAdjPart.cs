@@ -24,6 +24,7 @@ public class DocAdjPart:DocAdj
       foreach (DataRow dr in drPartidas) c_colPartidas.Add(new PartidaParaDocAdj(dr));
       if (drDocumento.Table.Columns.Contains("id_doc")) _idDoc = drDocumento["id_doc"].ToString();
       if (drDocumento.Table.Columns.Contains("here_en_cp")) c_heredaCP = drDocumento["here_en_cp"].ToString();
+      if (drDocumento.Table.Columns.Contains("es_carpeta")) _esCarpeta = (bool)drDocumento["es_carpeta"];
     }
 
     public List<PartidaParaDocAdj> partidas

@@ -9,6 +9,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using CAPATAZ.Attributes;
 using CAPATAZ.Infraestructura.Modelo;
@@ -38,10 +39,13 @@ namespace CAPATAZ.Modelo.Base
             return propCount != null;
         }
 
-        public static T Clonar<T>(this T instancia) where T : new()
+        public static T Clonar<T>(this T instancia, ConditionalWeakTable<object, object> clonados = null) where T : new()
         {
+            clonados = clonados ?? new ConditionalWeakTable<object, object>();
+            if (clonados.TryGetValue(instancia, out var clonado)) return (T)clonado;
             var tipo = instancia.GetType();
             var nuevo = (T)Activator.CreateInstance(tipo);
+            clonados.Add(instancia, nuevo);
 
             var props = instancia.GetType().GetProperties().Where(p => p.CanWrite).ToList();
 
@@ -70,7 +74,7 @@ namespace CAPATAZ.Modelo.Base
                                     if (Marshal.IsComObject(valorProp) )
                                         p.SetValue(nuevo, valorProp);
                                 else if( p.PropertyType != typeof(DataTable))
-                                    p.SetValue(nuevo, p.GetValue(instancia, null).Clonar(), null);
+                                    p.SetValue(nuevo, p.GetValue(instancia, null).Clonar(clonados), null);
                                 
                             });
             return nuevo;
@@ -172,7 +176,7 @@ namespace CAPATAZ.Modelo.Base
         {
             #region Decimal -> IComparable
 
-            var nums = numeros.OrderBy(n => n).ToList();
+            var nums = numeros.Distinct().OrderBy(n => n).ToList();
             var lastNumber = nums.TakeWhile(n => n.CompareTo((T) Convert.ChangeType(nums.IndexOf(n) + 1, typeof(T))) == 0)
                                .LastOrDefault();
             int newNum = nums.IndexOf(lastNumber) + 2;
@@ -318,6 +322,8 @@ namespace CAPATAZ.Modelo.Base
                         dtRetValue = diff.CopyToDataTable();
                 }
             }
+            else if (dt != null)
+                dtRetValue = dt;
             return dtRetValue;
         }
 

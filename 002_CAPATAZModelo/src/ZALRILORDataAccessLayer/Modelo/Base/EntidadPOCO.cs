@@ -260,16 +260,16 @@ namespace CAPATAZ.Modelo.Base
 
                 case 'A':
                     return
-                        $"'{(valorEntidad.Substring(defVar.Inicio, largo).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1, largo).TrimEnd().TrimStart(',') : valorEntidad.Substring(defVar.Inicio, largo).TrimEnd().TrimStart(','))}'";
+                        $"'{(valorEntidad.Substring(defVar.Inicio, largo).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1).Left(largo).TrimEnd().TrimStart(',') : valorEntidad.Substring(defVar.Inicio, largo).TrimEnd().TrimStart(','))}'";
 
                 case 'N':
-                    return $"{(valorEntidad.Substring(defVar.Inicio, largo).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1, largo).Trim().TrimStart('0') : valorEntidad.Substring(defVar.Inicio, largo).Trim().TrimStart('0')) ?? ""}";
+                    return $"{(valorEntidad.Substring(defVar.Inicio, largo).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1).Left(largo).Trim().TrimStart('0') : valorEntidad.Substring(defVar.Inicio, largo).Trim().TrimStart('0')) ?? ""}";
 
                 case 'D':
-                    return $"'{(valorEntidad.Substring(defVar.Inicio, 8).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1, 8) : valorEntidad.Substring(defVar.Inicio, 8))}'";
+                    return $"'{(valorEntidad.Substring(defVar.Inicio).Left(8).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1).Left(8) : valorEntidad.Substring(defVar.Inicio).Left(8))}'";
 
                 case 'T':
-                    return $"'{(valorEntidad.Substring(defVar.Inicio, 19).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1, 19) : valorEntidad.Substring(defVar.Inicio, 19))}'";
+                    return $"'{(valorEntidad.Substring(defVar.Inicio).Left(19).StartsWith(",") ? valorEntidad.Substring(defVar.Inicio + 1).Left(19) : valorEntidad.Substring(defVar.Inicio).Left(19))}'";
 
                 case 'O':
                     string strValorEntidadObj = GetStrValorEntidadTipoObj(valorEntidad, defVar.Index);
@@ -408,22 +408,22 @@ namespace CAPATAZ.Modelo.Base
             if (isIdCodigo && isIdId && isIdNumero)
                 hc = ValueCodigo.GetHashCode() ^ ValueId.GetHashCode() ^ ValueNumero.GetHashCode();
 
-            if (isIdCodigo && isIdId)
+            else if (isIdCodigo && isIdId)
                 hc = ValueCodigo.GetHashCode() ^ ValueId.GetHashCode();
 
-            if (isIdCodigo && isIdNumero)
+            else if (isIdCodigo && isIdNumero)
                 hc = ValueCodigo.GetHashCode() ^ ValueNumero.GetHashCode();
 
-            if (isIdId && isIdNumero)
+            else if (isIdId && isIdNumero)
                 hc = ValueId.GetHashCode() ^ ValueNumero.GetHashCode();
 
-            if (isIdCodigo)
+            else if (isIdCodigo)
                 hc = ValueCodigo.GetHashCode();
 
-            if (isIdId)
+            else if (isIdId)
                 hc = ValueId.GetHashCode();
 
-            if (isIdNumero)
+            else if (isIdNumero)
                 hc = ValueNumero.GetHashCode();
 
             if (hc == 0)
@@ -442,9 +442,9 @@ namespace CAPATAZ.Modelo.Base
             catch (Exception ex)
             {
                 string msj = $"### {nameof(SetPropertyFromDataRow)} ###\r\nObjeto={miObjeto.GetType().Name} \r\nindexColumn={indexColumn} ColumnName={dataRow.Table.Columns[indexColumn].ColumnName} \r\nType={oVal.GetType().Name} \r\nPropertyName={propInfo.Name} ValProp={oVal} PropertyType={propInfo.PropertyType.Name}\r\n[{ex.GetType()}]\r\n{ex.Message}";
-                dataRow.SetColumnError(indexColumn, msj);
                 if (!dataRow.HasErrors)
                     dataRow.RowError = msj;
+                dataRow.SetColumnError(indexColumn, msj);
             }
         }
 

@@ -88,7 +88,7 @@ namespace CAPATAZ.Modelo.STK.Pesajes
                     result = Lecturas.Single();
                     break;
                 case ModosDeLectura.MultipleUltima:
-                    result = Lecturas.Last();
+                    result = Lecturas.OrderBy(l => l.FyH).Last();
                     break;
                 case ModosDeLectura.MultipleMinima:
                     result = Lecturas.Min();

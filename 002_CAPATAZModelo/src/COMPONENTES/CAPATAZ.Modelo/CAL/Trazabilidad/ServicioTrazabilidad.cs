@@ -69,10 +69,10 @@ namespace CAPATAZ.Modelo.CAL.Trazabilidad
         [Required(AllowEmptyStrings=true)]
         public string Cuit { get; set; }
 
-        public bool Equals(ServicioTrazabilidad other) =>
-            ((Compania.Codigo == other.Compania.Codigo) &&
-             (Usuario == other.Usuario) &&
-             (Password == other.Password) &&
-             (Cuit == other.Cuit));
+        public bool Equals(ServicioTrazabilidad other) => CompararCon(other, o =>
+            ((Compania?.Codigo == o.Compania?.Codigo) &&
+             (Usuario == o.Usuario) &&
+             (Password == o.Password) &&
+             (Cuit == o.Cuit)));
     }
 }

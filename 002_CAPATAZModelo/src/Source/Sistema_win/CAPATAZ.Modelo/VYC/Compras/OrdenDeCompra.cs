@@ -19,7 +19,7 @@ namespace CAPATAZ.Modelo.VYC.Compras
         public bool UsaOrdenCompra { get; set; }
         [CAPATAZ.Attributes.ColumnaDbAttribute("USA_SECTOR")]
         public bool UsaSector { get; set; }
-        [CAPATAZ.Attributes.ColumnaDbAttribute("AUT_SOLIC")]
+        [CAPATAZ.Attributes.ColumnaDbAttribute("USA_SOLIC")]
         public bool UsaSolicitudCompra { get; set; }
         [CAPATAZ.Attributes.ColumnaDbAttribute("USA_PRO_AR")]
         public bool ValidaArticuloPorProveedor { get; set; }
