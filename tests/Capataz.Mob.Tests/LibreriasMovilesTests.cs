@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using CAPATAZ.Infraestructura.Utils;
 using CAPATAZ.Modelo.Mobile;
@@ -205,6 +206,9 @@ namespace Capataz.Mob.Tests
 			Assert.Equal((token, reg.RegistrationId, EstadosCuentasMobile.Pendiente), (guardada.PnsToken, guardada.AzureRegId, guardada.Estado));
 			Assert.Equal(DateTime.UtcNow.AddDays(90), guardada.FechaExpiracion, TimeSpan.FromMinutes(1));
 			Assert.Equal(reg.RegistrationId, await hub.GetRegistracionIdLlaveUsuarioAsync(lu));
+
+			await hub.RegsiterToken(token); // toma la registración del token, no agrega otra
+			Assert.Equal(reg.RegistrationId, Assert.Single(Registraciones(token)).RegistrationId);
 		}
 
 		[Fact]
@@ -259,6 +263,15 @@ namespace Capataz.Mob.Tests
 			Assert.InRange((DateTime.Now - inicio).TotalSeconds, 2.9, 10);
 			Assert.Equal(lu.AzureRegId, Assert.Single(Registraciones(nuevo)).RegistrationId);
 			await vuelve;
+
+			// Llega otro token sin Internet: cada llave guardada tiene sus diez intentos.
+			RedHelper.HostsDeInternet = new string[0];
+			foreach (var usuario in new[] { "B", "C", "D", "E" }) Movil.Guardada("111A-11111", usuario);
+			var otro = Movil.Token();
+			vuelve = Task.Delay(7500).ContinueWith(_ => RedHelper.HostsDeInternet = new[] { "127.0.0.1" });
+			instalacion.Guarda(otro);
+			await vuelve;
+			Assert.True(SpinWait.SpinUntil(() => Registraciones(otro).Count == 5, 30000));
 		}
 
 		[Fact]

@@ -31,6 +31,8 @@ namespace Capataz.Negocio.Mob
       "Endpoint=sb://notifications-ns.servicebus.example/;SharedAccessKeyName=DefaultListenSharedAccessSignature;SharedAccessKey=<SHARED_ACCESS_KEY>",
       "<NOTIFICATION_HUB_NAME>");
 
+    private static readonly Dictionary<string, object> settings = new Dictionary<string, object>();
+
     private static int intentosEjecutados = 0;
 
     private const int maxRegistraciones = 10;
@@ -105,7 +107,7 @@ namespace Capataz.Negocio.Mob
     }
 
     //********** ELIMINA REGISTRACION
-    private static async Task EliminaRegistracionAsync(string pnsToken)
+    private static async Task<bool> EliminaRegistracionAsync(string pnsToken)
     {
       if (!string.IsNullOrWhiteSpace(pnsToken) && HayInternet())
       {
@@ -115,12 +117,14 @@ namespace Capataz.Negocio.Mob
           await azuNotHub.DeleteRegistrationsByChannelAsync(pnsToken)
           .ConfigureAwait(false);
           Log.Info($"#####   *** DESREGISTRADO ***\r\nPnsToken: {pnsToken}");
+          return true;
         }
         catch (Exception ex)
         {
           Log.Error($"@@@ ERROR={ex}");
         }
       }
+      return string.IsNullOrWhiteSpace(pnsToken);
     }
 
     private static bool EsRegistracionValida(LlaveUsuario lu, RegistrationDescription reg)
@@ -144,12 +148,12 @@ namespace Capataz.Negocio.Mob
     }
 
     //*** EVENTO ALREGISTRARDISPOSITIVO
-    private void FcmService_AlRegistrarDispositivo(object sender, string pnsToken)
+    private async void FcmService_AlRegistrarDispositivo(object sender, string pnsToken)
     {
       // Semántica de Notificación de "** Token para Dispositivo Nuevo **"
       // Actualiza Registraciones de Superv. y usuarios cfg para Dispositivos
-      CrudClass<LlaveUsuario>.SelectAll().ToList()
-      .ForEach(async lu => await RegistrarLlaveUsuarioConTokenAsync(lu, pnsToken).ConfigureAwait(false));
+      foreach (var lu in CrudClass<LlaveUsuario>.SelectAll().ToList())
+        await RegistrarLlaveUsuarioConTokenAsync(lu, pnsToken).ConfigureAwait(false);
     }
 
     //*** GENERADOR DE NOTIFICATION PLATFORM
@@ -320,7 +324,7 @@ namespace Capataz.Negocio.Mob
       {
         Log.Debug($"@@@@ Falló Registración {intentosEjecutados}/{maxRegistraciones}, " +
                             $"se reintentará en {1000 * 3}ms");
-        System.Threading.Thread.Sleep(1000 * 3);
+        await Task.Delay(1000 * 3).ConfigureAwait(false);
         await RegistrarAsync(pnsToken, llaveUsu).ConfigureAwait(false);
       }
       else
@@ -336,7 +340,7 @@ namespace Capataz.Negocio.Mob
 
     public async Task EliminarRegistroAsync(LlaveUsuario llaveUsu)
     {
-      await EliminaRegistracionAsync(llaveUsu.PnsToken).ConfigureAwait(false);
+      if (!await EliminaRegistracionAsync(llaveUsu.PnsToken).ConfigureAwait(false)) { return; }
       llaveUsu.AzureRegId = null;
       CuandoDesregistradoLlaveUsuario?.Invoke(this, llaveUsu);
     }
@@ -358,7 +362,6 @@ namespace Capataz.Negocio.Mob
 
     public async Task RegsiterToken(string pnsToken)
     {
-      var settings = new Dictionary<string, object>();
       string registrationId;
 
       if (!settings.ContainsKey("__NHRegistrationId"))
@@ -383,7 +386,7 @@ namespace Capataz.Negocio.Mob
           }
         }
 
-        newRegistrationId =
+        newRegistrationId ??=
           await azuNotHub.CreateRegistrationIdAsync()
           .ConfigureAwait(false);
 
@@ -406,6 +409,7 @@ namespace Capataz.Negocio.Mob
       catch (Exception)
       {
         settings.Remove("__NHRegistrationId");
+        throw;
       }
     }
 
