@@ -32,9 +32,11 @@ namespace Microsoft.Azure.NotificationHubs
 
     public class FcmRegistrationDescription : RegistrationDescription
     {
-        public FcmRegistrationDescription(string fcmRegistrationId) : base(fcmRegistrationId) { }
+        public FcmRegistrationDescription(string fcmRegistrationId) : this(fcmRegistrationId, null) { }
 
-        public FcmRegistrationDescription(string fcmRegistrationId, IEnumerable<string> tags) : base(fcmRegistrationId, tags) { }
+        // Como el SDK: sin id de FCM, ArgumentNullException.
+        public FcmRegistrationDescription(string fcmRegistrationId, IEnumerable<string> tags)
+            : base(string.IsNullOrWhiteSpace(fcmRegistrationId) ? throw new ArgumentNullException(nameof(fcmRegistrationId)) : fcmRegistrationId, tags) { }
     }
 
     public class AppleRegistrationDescription : RegistrationDescription

@@ -227,7 +227,7 @@ namespace Capataz.Negocio.Mob
     //***
     private static async Task<RegistrationDescription> GetRegistracionLlaveUsuarioAsync(LlaveUsuario llaveUsu)
     {
-      RegistrationDescription miRegis = new FcmRegistrationDescription(llaveUsu.PnsToken);
+      RegistrationDescription miRegis = HasPnsToken(llaveUsu) ? new FcmRegistrationDescription(llaveUsu.PnsToken) : null;
       Log.Debug($"### Obteniendo Registraciones AZURE\r\npnsToken: {llaveUsu.PnsToken}");
       if (HasPnsToken(llaveUsu))
       {
@@ -304,7 +304,7 @@ namespace Capataz.Negocio.Mob
             regis.RegistrationId == null ||
             regis.PnsHandle != pnsToken)
         {
-          if (regis.RegistrationId != null)
+          if (regis?.RegistrationId != null)
             await EliminaRegistracionAsync(regis.PnsHandle).ConfigureAwait(false);
 
           regis = await AgregaRegistracionAsync(pnsToken, llaveUsu).ConfigureAwait(false);
@@ -350,7 +350,7 @@ namespace Capataz.Negocio.Mob
     {
       var regis = await GetRegistracionLlaveUsuarioAsync(llaveUsu).ConfigureAwait(false);
 
-      return regis.RegistrationId;
+      return regis?.RegistrationId;
     }
 
     //***
