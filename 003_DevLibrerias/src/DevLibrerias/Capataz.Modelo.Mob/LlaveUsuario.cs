@@ -13,7 +13,7 @@ namespace Capataz.Modelo.Mob
 
         private static string CorrigeNroLlave(string nroLlave)
         {
-            nroLlave = nroLlave.ToUpper().TrimEnd().TrimStart();
+            nroLlave = (nroLlave ?? "").ToUpper().TrimEnd().TrimStart();
 
             if (nroLlave.Length > 4 && nroLlave.Substring(4, 1) != "-")
                 nroLlave = nroLlave.Substring(0, 4) + "-" + nroLlave.Substring(nroLlave.Length - 5);
@@ -86,7 +86,7 @@ namespace Capataz.Modelo.Mob
         public string Usuario
         {
             get => usuario;
-            set => usuario = value.ToUpper().Trim();
+            set => usuario = value?.ToUpper().Trim();
         }
 
         #region "Metodos heredados de IEquatable"
