@@ -103,7 +103,7 @@ namespace Capataz.Presentacion.Android
                 }
 
             ItemClick?.Invoke(this, position);
-            if (!selectedItems.Any())
+            if (SelectionMode && !selectedItems.Any())
             {
                 SelectionMode = false;
                 SelectionModeChanged?.Invoke(this, SelectionMode);
