@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Threading.Tasks;
 using Android.OS;
 using Android.Gms.Extensions;
@@ -48,10 +47,9 @@ namespace Capataz.Android.Components
              https://stackoverflow.com/a/29167161/16541181
             */
 
-            // Hash estable (h * 31 + c): string.GetHashCode cambia en cada arranque en algunos runtimes.
             var deviceId = Plugin.DeviceInfo.CrossDeviceInfo.Current.Id;
-            var hashDev1 = deviceId[..8].Aggregate(0, (h, c) => h * 31 + c);
-            var hashDev2 = deviceId[8..].Aggregate(0, (h, c) => h * 31 + c);
+            var hashDev1 = deviceId[..8].GetHashCode();
+            var hashDev2 = deviceId[8..].GetHashCode();
 
             // Este servicio me genera un Id para esta aplicación en el dispositivo
             var resultado = await Firebase.Installations.FirebaseInstallations.Instance.GetId();
@@ -59,9 +57,9 @@ namespace Capataz.Android.Components
             Log.Debug($"Firebase App Instance Id: {instanceId}");
 
             var hashString1 = instanceId[..11];
-            var hash1 = hashString1.Aggregate(0, (h, c) => h * 31 + c);
+            var hash1 = hashString1.GetHashCode();
             var hashString2 = instanceId[11..];
-            var hash2 = hashString2.Aggregate(0, (h, c) => h * 31 + c);
+            var hash2 = hashString2.GetHashCode();
 
             var hex1 = hashDev1.ToString("X8");
             var hex2 = hashDev2.ToString("X8");

@@ -81,7 +81,7 @@ namespace Capataz.Android.Components
 
             var pendingIntent = PendingIntent.GetActivity(context, 0, intentos, PendingIntentFlags.UpdateCurrent);
             var notification = BuildNotification("", "", grupo, pendingIntent, builder, true);
-            var notID = Math.Abs(grupo.Aggregate(0, (h, c) => h * 31 + c)) * -1; // estable entre arranques, no GetHashCode
+            var notID = Math.Abs(grupo.GetHashCode()) * -1;
 
 
             notificationManager.Notify(notID, notification);
