@@ -47,7 +47,6 @@ namespace Capataz.Mob.Tests
 		static List<RegistrationDescription> Registraciones(string token)
 			=> Movil.Hub.GetRegistrationsByChannelAsync(token, 100).Result.ToList();
 
-		// B1
 		[Fact]
 		public void La_llave_y_el_usuario_se_normalizan()
 		{
@@ -74,7 +73,6 @@ namespace Capataz.Mob.Tests
 			Assert.Equal(guardada, new LlaveUsuario { Llave = escrita }.Llave);
 		}
 
-		// B2
 		[Fact]
 		public void Los_mensajes_se_guardan_en_SQLite()
 		{
@@ -122,7 +120,6 @@ namespace Capataz.Mob.Tests
 			Assert.Equal(1, CrudClass<LlaveUsuario>.FindNumberRecords());
 		}
 
-		// B3
 		[Fact]
 		public async Task Los_gestores_guardan_y_buscan_la_mejor_llave()
 		{
@@ -190,7 +187,6 @@ namespace Capataz.Mob.Tests
 			Assert.Equal(0, llaves.Registros);
 		}
 
-		// B4
 		[Fact]
 		public async Task Una_llave_se_registra_en_el_hub_con_su_token()
 		{
@@ -293,7 +289,6 @@ namespace Capataz.Mob.Tests
 			Assert.Throws<PlatformNotSupportedException>(() => new AzureHub<OtraPlataforma>(new Equipo()));
 		}
 
-		// B5
 		[Fact]
 		public void Un_push_se_guarda_como_mensaje()
 		{

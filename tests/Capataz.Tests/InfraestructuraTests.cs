@@ -15,7 +15,6 @@ namespace Capataz.Tests
 	{
 		public InfraestructuraTests() => Maquina.Prepara();
 
-		// I1
 		[Fact]
 		public void El_arranque_registra_los_componentes_y_arma_los_scopes_de_la_sesion()
 		{
@@ -46,7 +45,6 @@ namespace Capataz.Tests
 			Assert.Contains("GestorParametrosWinUser", ex.Message);
 		}
 
-		// I2
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
@@ -86,7 +84,6 @@ namespace Capataz.Tests
 			Assert.Equal(0, gestor.DeleteSection(seccion));
 		}
 
-		// I3
 		[Fact]
 		public void Parametros_en_archivos_INI()
 		{
@@ -150,7 +147,6 @@ namespace Capataz.Tests
 			Assert.Equal(1, sistema.DeleteSection("PRUEBAS"));
 		}
 
-		// I4
 		[Fact]
 		public void Configuracion_del_equipo_desde_el_registro_y_los_INI()
 		{

@@ -31,7 +31,6 @@ namespace Capataz.Tests
 			return licencia;
 		}
 
-		// L1
 		[Fact]
 		public void Estado_de_una_licencia_actualizada()
 		{
@@ -81,7 +80,6 @@ namespace Capataz.Tests
 			Assert.True(casiVencida.Actualizada);
 		}
 
-		// L2
 		[Fact]
 		public void Llave_version_y_vencimientos_de_las_operaciones()
 		{

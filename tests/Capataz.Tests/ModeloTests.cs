@@ -24,7 +24,6 @@ namespace Capataz.Tests
 			return tabla;
 		}
 
-		// M1
 		[Fact]
 		public void Entidades_desde_renglones_de_datos_segun_el_tipo_de_cada_propiedad()
 		{
@@ -102,7 +101,6 @@ namespace Capataz.Tests
 			Assert.False(nota.Equals((EncabezadoNCV)null));
 		}
 
-		// M2
 		[Fact]
 		public void Claves_rotulos_texto_igualdad_y_hash_de_las_entidades()
 		{
@@ -139,7 +137,6 @@ namespace Capataz.Tests
 			Assert.False(muestra.EsPropiedadVacia(nameof(Muestra.UsuariosAsignados)));
 		}
 
-		// M3
 		[Fact]
 		public void Variables_de_una_entidad_de_CAPATAZ()
 		{
@@ -165,7 +162,6 @@ namespace Capataz.Tests
 			Assert.Equal(new Dictionary<string, string> { { "Usuario", "'juan'" }, { "Numero", "17" } }, EntidadPOCO.GenDiccionarioVarVals(ticket, "juan,17"));
 		}
 
-		// M4
 		[Fact]
 		public void Clonar_enums_fechas_participaciones_y_proximo_numero()
 		{
@@ -222,7 +218,6 @@ namespace Capataz.Tests
 			Assert.Equal(new[] { "0-5" }, new[] { 1 }.RightJoin(new[] { 5 }, x => x, y => y, (x, y) => $"{x}-{y}"));
 		}
 
-		// M5
 		[Fact]
 		public void Antiguedad_incremento_alfanumerico_y_carpetas()
 		{

@@ -21,7 +21,6 @@ namespace Capataz.Tests
 		static decimal SumaSinSubTotales(Cotizacion c) =>
 			c.Renglones.Where(r => r.Tipo != TiposRenglonesCotiz.SubTotal).Sum(r => r.Importe);
 
-		// P1
 		[Fact]
 		public void ListaDePrecios_del_dia_con_productos_accesorios_upgrades_y_extras()
 		{
@@ -53,7 +52,6 @@ namespace Capataz.Tests
 			Assert.Equal(Math.Round(PrecioBase202107 * 375 / 51759, 2), Math.Round(lista.Extras.Single(e => e.Codigo == "CZSTK").Precio.Precio, 2));
 		}
 
-		// P2
 		[Fact]
 		public void Cotizacion_nueva_de_una_combinacion_suma_sus_renglones_en_el_total()
 		{
@@ -105,7 +103,6 @@ namespace Capataz.Tests
 			Assert.Null(gestor.GetCotizacionNuevo(new ProductoCotizable { Comercios = true, Bpm = true }, GradoDeDetalle.Maximo));
 		}
 
-		// P3
 		[Theory]
 		[InlineData(EstadoContrato.Actualizado, "CEA3A", 60)]
 		[InlineData(EstadoContrato.VencidoHaceMenosDe1Año, "CAV3D", 120)]
@@ -144,7 +141,6 @@ namespace Capataz.Tests
 			Assert.Null(gestor.GetActualizacion(new ProductoCotizable { Comercios = true, Bpm = true }, GradoDeDetalle.Medio));
 		}
 
-		// P4
 		[Fact]
 		public void Catalogo_de_ediciones_sus_partes_y_procesos()
 		{
@@ -195,7 +191,6 @@ namespace Capataz.Tests
 			Assert.DoesNotContain("STMOV01", conLicencia);
 		}
 
-		// P5
 		[Fact]
 		public void Precios_por_puestos_valor_y_ahorro()
 		{

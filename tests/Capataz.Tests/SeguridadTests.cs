@@ -75,7 +75,6 @@ namespace Capataz.Tests
 			}
 		}
 
-		// I9
 		[Fact]
 		public void Procesos_disponibles_en_la_licencia_y_autorizacion_del_usuario()
 		{
@@ -99,7 +98,6 @@ namespace Capataz.Tests
 			Assert.Throws<PrestacionNoDisponibleEnlaLicenciaException>(() => autorizacion.HayAcceso(GestorDeProcesos.GetFromCodigo("MAMOV01")));
 		}
 
-		// I10
 		[Fact]
 		public void Usuarios_empresas_y_permisos_del_Diccionario_y_el_token_del_usuario()
 		{
@@ -146,7 +144,6 @@ namespace Capataz.Tests
 			Assert.Contains("Id: 30", Assert.Throws<Exception>(() => permisos.CheckPermisoEmpresa(30)).Message);
 		}
 
-		// I11
 		[Fact]
 		public void El_certificado_de_licencia_lo_niega_el_servidor_y_sus_controles_siguen_en_pie()
 		{
@@ -170,7 +167,6 @@ namespace Capataz.Tests
 			Assert.Throws<Exception>(() => Privado("CheckTangoNotGold", xplus, GestorProductos.GetProducto("CZIND")));
 		}
 
-		// I12
 		[Fact]
 		public void Entrar_a_una_empresa_pide_usuario_y_revisa_estado_y_versiones()
 		{
@@ -245,7 +241,6 @@ namespace Capataz.Tests
 			Assert.False(parametros.HasSection("STOCK"));
 		}
 
-		// I13
 		class MotorVisible : MotorMsSql
 		{
 			public MotorVisible(IBaseDeDatos db) : base(db, "ZENVEFEN", "clave") { }

@@ -22,7 +22,6 @@ namespace Capataz.Tests
 		static Deposito Deposito(string codigo, string separador) =>
 			new Deposito { Codigo = codigo, DepositoEx = new DepositoEx { Codigo = codigo, CharSeparador = separador } };
 
-		// M7
 		[Fact]
 		public void Ubicaciones_con_sus_dimensiones_segun_el_separador_del_deposito()
 		{

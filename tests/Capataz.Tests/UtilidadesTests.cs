@@ -20,7 +20,6 @@ namespace Capataz.Tests
 {
 	public class UtilidadesTests
 	{
-		// I5
 		[Fact]
 		public void Versiones_desde_textos_con_y_sin_puntos()
 		{
@@ -95,7 +94,6 @@ namespace Capataz.Tests
 			Assert.DoesNotContain(unicos, u => u.Contains("=") || u.Contains("+"));
 		}
 
-		// I6
 		[Fact]
 		public void Los_rastros_de_depuracion_van_a_su_archivo()
 		{
@@ -109,7 +107,6 @@ namespace Capataz.Tests
 			Assert.Contains(AppDomain.CurrentDomain.BaseDirectory, DebugHelper.DomainText);
 		}
 
-		// I7
 		[Fact]
 		public async Task La_red_se_comprueba_contra_este_equipo()
 		{
@@ -158,7 +155,6 @@ namespace Capataz.Tests
 			return puerto;
 		}
 
-		// I8
 		[Fact]
 		public void Procesos_de_CAPATAZ_y_cierre_de_uno_por_su_id()
 		{
@@ -169,7 +165,6 @@ namespace Capataz.Tests
 			ProcessesHelper.KillProcessFromId(0);
 		}
 
-		// I14
 		[Fact]
 		public void Logon_y_licencia_de_Tango()
 		{

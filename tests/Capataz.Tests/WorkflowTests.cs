@@ -47,7 +47,6 @@ namespace Capataz.Tests
 			Assert.Equal("juan", evento.Usuarios.Single().Usuario.Nombre);
 		}
 
-		// M6
 		[Fact]
 		public void El_estado_de_una_orden_de_picking_se_guarda_y_vuelve_con_sus_eventos_y_usuarios()
 		{
