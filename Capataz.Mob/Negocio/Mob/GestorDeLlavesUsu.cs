@@ -87,8 +87,7 @@ namespace Capataz.Negocio.Mob
           Usuario = "SUPERVISOR"
         };
       }
-      var llaveUsu = llaveUsuario;
-      return llaveUsu;
+      return llaveUsuario;
     }
 
     //*** GUARDAR
