@@ -55,8 +55,7 @@ namespace ZalteRex.Torbevan.Datos
 			string result = reader.ReadToEnd();
 
 			string[] lines = result.Split("\n".ToCharArray());
-			List<Solucion> soluciones = lines.Skip(1).Select(FromCsvLine).Where(s => s != null).OrderBy(s => s.Orden).ToList();
-			return soluciones;
+			return lines.Skip(1).Select(FromCsvLine).Where(s => s != null).OrderBy(s => s.Orden).ToList();
 		}
 
 		private Producto SolucionToProducto(Solucion solucion)
@@ -81,8 +80,7 @@ namespace ZalteRex.Torbevan.Datos
 		public Producto Get(string codigoSolucion, IReadOnlyCollection<CAPATAZ.Modelo.Infraestructura.ProcesoCz> procesosFlex)
 		{
 			Solucion solucion = soluciones.FirstOrDefault(s => s.Codigo == codigoSolucion);
-			Producto producto = solucion == null ? null : SolucionToProductoConLicencia(solucion, procesosFlex);
-			return producto;
+			return solucion == null ? null : SolucionToProductoConLicencia(solucion, procesosFlex);
 		}
 
 

@@ -23,7 +23,7 @@ namespace ZalteRex.Torbevan.Datos.Dto
 
 		public static explicit operator ProductoCotizable(Solucion solucion)
 		{
-			ProductoCotizable combo = new ProductoCotizable(solucion.Codigo)
+			return new ProductoCotizable(solucion.Codigo)
 			{
 				Gold = solucion.Gold == 1,
 				Empresarial = solucion.Empresarial == 1,
@@ -43,8 +43,6 @@ namespace ZalteRex.Torbevan.Datos.Dto
 				Servicio = solucion.Servicio > 0,
 				Bpm = solucion.Bpm > 0
 			};
-
-			return combo;
 		}
 	}
 
