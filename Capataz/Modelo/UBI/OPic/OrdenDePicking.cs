@@ -47,7 +47,7 @@ namespace CAPATAZ.Modelo.UBI.OPic
             }
             set
             {
-                Estado = (EstadoWfEf)(object)(EstadoWf<EntidadWf>)value;
+                Estado = (EstadoWfEf)(EstadoWf<EntidadWf>)value;
             }
         }
 
@@ -59,7 +59,7 @@ namespace CAPATAZ.Modelo.UBI.OPic
             }
             set
             {
-                EstadoPrevio = (EstadoWfEf)(object)(EstadoWf<EntidadWf>)value;
+                EstadoPrevio = (EstadoWfEf)(EstadoWf<EntidadWf>)value;
             }
         }
 
