@@ -33,7 +33,7 @@ namespace CAPATAZ.Modelo.VYC
 
         protected internal static Dictionary<string, string> GetDicMapper()
         {
-            var dic = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 {"Codigo"                        , "COD_PERFIL_NOTA_CREDITO"              },
                 {"Descripcion"                   , "DESC_PERFIL_NOTA_CREDITO"             },
@@ -59,7 +59,6 @@ namespace CAPATAZ.Modelo.VYC
                 {"Leyenda4"                      , "Leyenda4"                             },
                 {"Leyenda5"                      , "Leyenda5"                             },
             };
-            return dic;
         }
 
         #region IEquatable

@@ -245,9 +245,7 @@ namespace CAPATAZ.Modelo.IYD.Proyectos
 
         public override string ToString()
         {
-            var kvs = GetValoresPropKeys();
-
-            var valsKeys = kvs
+            var valsKeys = GetValoresPropKeys()
                 .Select( kv => string.IsNullOrWhiteSpace( kv ) ? "<Vacío>" : kv )
                 .Select( kv => kv.Trim() )
                 .ToArray();

@@ -85,8 +85,7 @@ namespace CAPATAZ.Modelo.STK.Transaccion
             {
                 if (tipoContenido.HasFlag(e))
                 {
-                    var kc = e.GetDescription();
-                    KnownColor knownColor = kc.GetEnumValueFromName<KnownColor>();
+                    KnownColor knownColor = e.GetDescription().GetEnumValueFromName<KnownColor>();
                     result = knownColor.GetColor();
                     break;
                 }

@@ -56,7 +56,7 @@ namespace CAPATAZ.Modelo.STK.Transaccion
 
         public static TransaccionDeStk New()
         {
-            var tds = new TransaccionDeStk
+            return new TransaccionDeStk
                       {
                             EntSal = TipoMovStk.Salida,
                             NombreUsuario = "",
@@ -66,7 +66,6 @@ namespace CAPATAZ.Modelo.STK.Transaccion
                             Partida = new Partida(),
                             Serie = new Serie()
                       };
-            return tds;
         }
 
         public override string ToString() => $"Dep={Deposito?.Codigo}  " +
