@@ -16,13 +16,13 @@ namespace ZalteRex.Torbevan.Modelo.ListaDePrecios
 		/// <param name="fecha"></param>
 		/// <param name="accesorio"></param>
 		/// <param name="porcentaje"></param>
-		/// <param name="porceBaseAnula"></param>
-		public RenglonAccesorioListaDePrecios(DateTime fecha, Accesorio accesorio, decimal porcentaje, decimal porceBaseAnula) : base(fecha)
+		/// <param name="porceBaseAnual"></param>
+		public RenglonAccesorioListaDePrecios(DateTime fecha, Accesorio accesorio, decimal porcentaje, decimal porceBaseAnual) : base(fecha)
 		{
 			Accesorio = accesorio;
 			Porcentaje = porcentaje;
 			CostoAnual = CalcPorcentajeCostoAnual(accesorio, porcentaje);
-			CostoContratacionAñoAño = GetCostoContratacionPorAño(accesorio, porceBaseAnula);
+			CostoContratacionAñoAño = GetCostoContratacionPorAño(accesorio, porceBaseAnual);
 			PorcentajeAhorro = CalcPorcentajeDeAhorro(porcentaje, CostoContratacionAñoAño);
 		}
 
@@ -76,17 +76,17 @@ namespace ZalteRex.Torbevan.Modelo.ListaDePrecios
 		/// Devuelve el precio del accesorio si se contratara año por año.
 		/// </summary>
 		/// <param name="accesorio"></param>
-		/// <param name="porceBaseAnula"></param>
+		/// <param name="porceBaseAnual"></param>
 		/// <returns></returns>
-		static decimal GetCostoContratacionPorAño(Accesorio accesorio, decimal porceBaseAnula)
+		static decimal GetCostoContratacionPorAño(Accesorio accesorio, decimal porceBaseAnual)
 		{
 			if (accesorio.Tipo == Enums.TiposDeAccesorios.VencimientoInicial)
 			{
-				return porceBaseAnula * (accesorio.Años - 1);
+				return porceBaseAnual * (accesorio.Años - 1);
 			}
 			else
 			{
-				return porceBaseAnula * accesorio.Años;
+				return porceBaseAnual * accesorio.Años;
 			}
 		}
 
