@@ -80,7 +80,7 @@ namespace ZalteRex.Torbevan.Modelo.Cotizaciones
 		{
 			get
 			{
-				Decimal cant = Cantidad != (byte)0 ? Cantidad : Porcentaje != decimal.Zero ? Porcentaje / 100M : decimal.One;
+				Decimal cant = Cantidad != 0 ? Cantidad : Porcentaje != decimal.Zero ? Porcentaje / 100M : decimal.One;
 				return Math.Round((cant * Precio), 0);
 			}
 		}
@@ -91,7 +91,7 @@ namespace ZalteRex.Torbevan.Modelo.Cotizaciones
 				linea += String.Format(" {0,48}  ", Descripcion);
 			else
 				linea += String.Format(" {0,-50}", Descripcion);
-			if (Cantidad != (byte)0)
+			if (Cantidad != 0)
 				linea += String.Format(" {0,4:####}  {1,14: $###,###,##0 ;($###,###,###)}", Cantidad, Precio);
 			else if (Porcentaje != decimal.Zero)
 				linea += String.Format("{0,5:##0.0}% {1,14: $###,###,##0 ;($###,###,###)}", Porcentaje, Precio);
