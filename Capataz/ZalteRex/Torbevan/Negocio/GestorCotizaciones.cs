@@ -99,14 +99,14 @@ namespace ZalteRex.Torbevan.Negocio
                                     {
                                         renglonesDeDetalles.Add(new RenglonCotiz(TiposRenglonesCotiz.DescuentoPorActualizacionExtendida, ra.PorcentajeAhorro, importeActualizacion));
                                     }
-                                    List<RenglonCotiz> renglo = new List<RenglonCotiz>();
-                                    AddRenglonesDeDetalle(cotiz, renglo, renglonesDePrecios, renglonesDeDetalles, ra.Accesorio);
+                                    List<RenglonCotiz> renglonesAlternativa = new List<RenglonCotiz>();
+                                    AddRenglonesDeDetalle(cotiz, renglonesAlternativa, renglonesDePrecios, renglonesDeDetalles, ra.Accesorio);
                                     if (cotiz.Detalle == GradoDeDetalle.Maximo ||
                                         (ra.PorcentajeAhorro != decimal.Zero && cotiz.Detalle == GradoDeDetalle.Medio))
                                     {
-                                        renglo.Add(new RenglonCotiz(TiposRenglonesCotiz.Alternativa, renglo.Sum(r => r.Importe), $"{i}"));
+                                        renglonesAlternativa.Add(new RenglonCotiz(TiposRenglonesCotiz.Alternativa, renglonesAlternativa.Sum(r => r.Importe), $"{i}"));
                                     }
-                                    renglonesCotiz.AddRange(renglo);
+                                    renglonesCotiz.AddRange(renglonesAlternativa);
                                 }
             });
 
