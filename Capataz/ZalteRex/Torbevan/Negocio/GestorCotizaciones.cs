@@ -165,7 +165,7 @@ namespace ZalteRex.Torbevan.Negocio
 
             productosOrdenadosPorPrecioMono.Skip(1).ToList().ForEach(p => {
                 List<RenglonCotiz> renglonesDePrecios = new List<RenglonCotiz>();
-                byte puestosMin = Math.Min(cotiz.Puestos, (byte)5);
+                byte puestosMin = Math.Min(cotiz.Puestos, GestorPrecios.LimiteDePuestosACobrarXCompraConjunta);
                 decimal precioConjuntoSiguiente = GesLisPre.GesPrecios.GetPrecioProducto(p, puestosMin);
 
                 decimal valorS2 = GesLisPre.GesPrecios.GetValorProducto(p, cotiz.Puestos);

@@ -49,7 +49,7 @@ namespace ZalteRex.Torbevan.Negocio
                 productos.Add(productoBase);
             foreach (ProdutosCombinables productoCombinable in Enum.GetValues(typeof(ProdutosCombinables)).Cast<ProdutosCombinables>())
             {
-                if ((int)productoCombinable > 1)
+                if ((int)productoCombinable > (int)ProdutosCombinables.ProductoBase)
                     AgregaProductoCombinable(producto, productoCombinable, productos);
             }
             return productos;
