@@ -4,7 +4,6 @@ namespace ZalteRex.Torbevan.Modelo
 
 
 	using Enums;
-	using Interfaces;
 	using Bases;
 
 	/// <summary>

@@ -5,7 +5,6 @@ namespace ZalteRex.Torbevan.Modelo
 
 
 	using Enums;
-	using Interfaces;
 	using Bases;
 
 	/// <summary>

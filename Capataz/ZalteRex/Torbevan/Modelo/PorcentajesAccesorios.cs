@@ -5,7 +5,6 @@ namespace ZalteRex.Torbevan.Modelo
 
 	using Bases;
 	using Enums;
-	using Interfaces;
 
 	/// <summary>
 	/// Gonglomerado de datos de valores de los accesorios vigentes p/ un período dado.

@@ -2,7 +2,6 @@ namespace ZalteRex.Torbevan.Modelo
 {
 	using System;
 
-	using Interfaces;
 	using Bases;
 
 	/// <summary>

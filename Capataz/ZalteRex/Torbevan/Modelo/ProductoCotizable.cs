@@ -5,7 +5,6 @@ namespace ZalteRex.Torbevan.Modelo
 	using System.ComponentModel.DataAnnotations;
 
 	using Enums;
-	using Interfaces;
 	using Bases;
 
 	/// <summary>

@@ -5,7 +5,6 @@ namespace ZalteRex.Torbevan.Modelo.Cotizaciones
 	using System.Linq;
 
 	using Enums;
-	using Interfaces;
 	using Bases;
 
 	public class Cotizacion : BaseKeyFecha

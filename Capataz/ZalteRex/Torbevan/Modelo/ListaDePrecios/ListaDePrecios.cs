@@ -3,7 +3,6 @@ namespace ZalteRex.Torbevan.Modelo.ListaDePrecios
 	using System;
 	using System.Collections.Generic;
 
-	using Interfaces;
 	using Bases;
 
 	/// <summary>

@@ -2,7 +2,6 @@ namespace ZalteRex.Torbevan.Modelo.ListaDePrecios
 {
 	using System;
 
-	using Interfaces;
 	using Bases;
 
 	/// <summary>

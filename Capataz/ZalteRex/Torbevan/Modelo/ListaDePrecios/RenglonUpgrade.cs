@@ -1,6 +1,5 @@
 namespace ZalteRex.Torbevan.Modelo.ListaDePrecios
 {
-	using Interfaces;
 	using Bases;
 
 	/// <summary>
