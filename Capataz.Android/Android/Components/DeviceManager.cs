@@ -63,18 +63,18 @@ namespace Capataz.Android.Components
 
             var hex1 = hashDev1.ToString("X8");
             var hex2 = hashDev2.ToString("X8");
-            var tmp2 = hex2[..4];
-            var tmp3 = hex2[4..];
+            var bloque2 = hex2[..4];
+            var bloque3 = hex2[4..];
 
             var hex4 = hash1.ToString("X8");
             var hex5 = hash2.ToString("X8");
-            var tmp5 = hex4[..4];
-            var tmp6 = hex4[4..] + hex5;
+            var bloque4 = hex4[..4];
+            var bloque5 = hex4[4..] + hex5;
 
             if (hex1.StartsWith("4"))
                 hex1 = "f" + hex1[1..];
 
-            var guid = $"{hex1}-{tmp2}-{tmp3}-{tmp5}-{tmp6}".ToLower();
+            var guid = $"{hex1}-{bloque2}-{bloque3}-{bloque4}-{bloque5}".ToLower();
 
             return guid;
         }
