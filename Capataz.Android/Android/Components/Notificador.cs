@@ -92,11 +92,11 @@ namespace Capataz.Android.Components
             if ((int)Build.VERSION.SdkInt < 23) return 0;
             var nm = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService)!;
 #pragma warning disable CA1416
-            var hil = nm.GetActiveNotifications();
+            var activas = nm.GetActiveNotifications();
         #pragma warning restore CA1416
             return
                 // Excluyo las de Resumen
-                hil!.Where(x => x.Id > 0 && x.GroupKey!.EndsWith(grupo)).Count()
+                activas!.Where(x => x.Id > 0 && x.GroupKey!.EndsWith(grupo)).Count()
                 ;
         }
 
