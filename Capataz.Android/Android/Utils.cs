@@ -44,14 +44,14 @@ namespace Capataz.Android
         {
             if (string.IsNullOrWhiteSpace(title))
                 title = cntx.Resources.GetString(Resource.String.app_name);
-            var flag = delegadoOk == null;
+            var cancelable = delegadoOk == null;
             using var builder = new AlertDialog.Builder(cntx);
             var messageBoxAlert = builder
                 .SetMessage(texto)
                 .SetTitle(title)
                 .SetNeutralButton("Ok", delegadoOk)
                 .SetIcon(Resource.Mipmap.appicon)
-                .SetCancelable(flag)
+                .SetCancelable(cancelable)
                 .Create();
             messageBoxAlert.Show();
         }
