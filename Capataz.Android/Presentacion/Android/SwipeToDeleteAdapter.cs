@@ -23,7 +23,7 @@ namespace Capataz.Presentacion.Android
             this.background = new ColorDrawable(Color.IndianRed);
         }
 
-        public override bool OnMove(RecyclerView p0, RecyclerView.ViewHolder p1, RecyclerView.ViewHolder p2)
+        public override bool OnMove(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, RecyclerView.ViewHolder target)
         {
             return false;
         }
