@@ -24,8 +24,7 @@ namespace Capataz.Android.Components
         private static string GenDescription()
         {
             string linea1 = DeviceInfo.Manufacturer.ToUpper() + "_" + DeviceInfo.Model + "v" + DeviceInfo.VersionString;
-            var result = QuitaBadCharacters(linea1);
-            return result;
+            return QuitaBadCharacters(linea1);
         }
 
         
@@ -74,9 +73,7 @@ namespace Capataz.Android.Components
             if (hex1.StartsWith("4"))
                 hex1 = "f" + hex1[1..];
 
-            var guid = $"{hex1}-{bloque2}-{bloque3}-{bloque4}-{bloque5}".ToLower();
-
-            return guid;
+            return $"{hex1}-{bloque2}-{bloque3}-{bloque4}-{bloque5}".ToLower();
         }
 
         private static MobileDevice GenMobileDevice()

@@ -65,8 +65,7 @@ namespace Capataz.Presentacion.Android
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemLocationView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.msgs_view, parent, false);
-            var itemViewHolder = new ItemViewHolder(itemLocationView, OnClick, OnLongClick);
-            return itemViewHolder;
+            return new ItemViewHolder(itemLocationView, OnClick, OnLongClick);
         }
 
         public override void OnAttachedToRecyclerView(RecyclerView recyclerView)
