@@ -1,7 +1,6 @@
 using Autofac;
 using Autofac.Builder;
 using Autofac.Core;
-using CAPATAZ.Componentes;
 using CAPATAZ.Infraestructura.Seguridad;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using CAPATAZ.Infraestructura.Configuracion;
 using CAPATAZ.Infraestructura.Utils;
 using Autofac;
 using Autofac.Core;
-using WelriVel.ModuloDeAutofac.Anotaciones;
 using Newtonsoft.Json;
 
 namespace CAPATAZ.Infraestructura

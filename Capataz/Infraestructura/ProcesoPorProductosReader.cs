@@ -1,4 +1,3 @@
-using WelriVel.Octavio.Negocio.Modelo;
 using System;
 using System.Collections.Generic;
 using System.IO;

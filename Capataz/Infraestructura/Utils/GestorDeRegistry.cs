@@ -1,7 +1,5 @@
 using CAPATAZ.Modelo;
 using Microsoft.Win32;
-using Octavio;
-using Octavio.Negocio.Infraestructura;
 using System;
 using System.Linq;
 using System.Security.AccessControl;

@@ -5,10 +5,8 @@ using System.Linq;
 using Autofac;
 using CAPATAZ.Infraestructura.Configuracion;
 using CAPATAZ.Infraestructura.Datos;
-using CAPATAZ.Infraestructura.Helpers;
 using CAPATAZ.Infraestructura.Modelo;
 using CAPATAZ.Infraestructura.Seguridad.Autenticacion;
-using CAPATAZ.Infraestructura.Seguridad.Criptografia;
 using CAPATAZ.Modelo.Infraestructura;
 using ZalteRex.Torbevan.Modelo.Enums;
 
