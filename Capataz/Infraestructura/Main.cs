@@ -1,7 +1,6 @@
 using Autofac;
 using CAPATAZ.Infraestructura.Configuracion;
 using CAPATAZ.Infraestructura.Utils;
-using Autofac;
 using Autofac.Core;
 using Newtonsoft.Json;
 
