@@ -37,7 +37,7 @@ namespace CAPATAZ.Infraestructura.Datos
         protected abstract void CreaUsuZenvefenEnDataBase();
         protected abstract void CreaUsuZenvefenEnServidor();
         protected abstract TipoDeAccesoDb GetTipoAccesoDb(ref string mErr);
-        protected abstract bool HayLoginUsuZenvefenEnBaseDeDatos();
+        protected abstract bool UsuZenvefenDadoDeBajaEnBaseDeDatos();
         protected abstract bool HayLoginUsuZenvefenEnServidor();
         protected abstract bool TryConnection(string user, string pass, out MotorDb motorDb);
         public abstract void ExisteBaseDatos();
@@ -69,7 +69,7 @@ namespace CAPATAZ.Infraestructura.Datos
                 throw new FalloDeConexionException(mErr);
             if (acceso == TipoDeAccesoDb.SingleUser)
                 throw new FalloDeConexionException($"La Base de Datos '{BaseDeDatos.NombreDb}' está en uso exclusivo (SINGLE_USER).");
-            if (HayLoginUsuZenvefenEnBaseDeDatos())
+            if (UsuZenvefenDadoDeBajaEnBaseDeDatos())
                 throw new UserNotInDbException($"El usuario '{User}' está dado de baja en la Base de Datos '{BaseDeDatos.NombreDb}'.");
         }
 

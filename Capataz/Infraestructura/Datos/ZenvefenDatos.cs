@@ -131,7 +131,7 @@ SELECT user_access_desc as OptionName
             }
         }
 
-        protected override bool HayLoginUsuZenvefenEnBaseDeDatos()
+        protected override bool UsuZenvefenDadoDeBajaEnBaseDeDatos()
         {
             string sql =
 $@"
