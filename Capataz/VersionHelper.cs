@@ -26,15 +26,15 @@ namespace CAPATAZ
 			}
 			return sMinor;
 		}
-		static string GetRelaseVersion(ref string versionSinPuntos)
+		static string GetReleaseVersion(ref string versionSinPuntos)
 		{
-			string sRelase = "000";
+			string sRelease = "000";
 			if (versionSinPuntos.Length > 4)
 			{
-				sRelase = versionSinPuntos.Substring(startIndex: 4, length: versionSinPuntos.Length - 4);
-				versionSinPuntos = versionSinPuntos.Left(versionSinPuntos.Length - sRelase.Length);
+				sRelease = versionSinPuntos.Substring(startIndex: 4, length: versionSinPuntos.Length - 4);
+				versionSinPuntos = versionSinPuntos.Left(versionSinPuntos.Length - sRelease.Length);
 			}
-			return sRelase;
+			return sRelease;
 		}
 		static string PunteaVersion(string versionSinPuntos) // ejemplo: 2110120
 		{
@@ -43,7 +43,7 @@ namespace CAPATAZ
 			versionSinPuntos = versionSinPuntos.Replace("-", "");
 			versionSinPuntos = versionSinPuntos.Replace(",", "");
 			int largo = versionSinPuntos.Length;
-			string relase = GetRelaseVersion(ref versionSinPuntos);
+			string release = GetReleaseVersion(ref versionSinPuntos);
 			string minor = GetMinorVersion(ref versionSinPuntos);
 			string major = GetMajorVersion(versionSinPuntos);
 			// ahora armo la versión
@@ -57,7 +57,7 @@ namespace CAPATAZ
 				case 5:
 				case 6:
 				case 7:
-					return major + "." + minor + "." + relase;
+					return major + "." + minor + "." + release;
 			}
 			return "";
 		}

@@ -16,7 +16,7 @@ namespace CAPATAZ.Infraestructura
     {
         #region PRIVADOS
 
-        private static readonly Lazy<IContainer> container = new Lazy<IContainer>(BuidContainer);
+        private static readonly Lazy<IContainer> container = new Lazy<IContainer>(BuildContainer);
 
 
         #region FIELDS
@@ -145,7 +145,7 @@ namespace CAPATAZ.Infraestructura
 
         #region PRIVADOS - METODOS
 
-        private static IContainer BuidContainer()
+        private static IContainer BuildContainer()
         {
             ContainerBuilder autofacContainerBuilder = new ContainerBuilder();
 

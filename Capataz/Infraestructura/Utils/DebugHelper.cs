@@ -18,7 +18,7 @@ namespace CAPATAZ.Infraestructura.Utils
         private static readonly ApartmentState apartmentState;
         private static readonly Dictionary<string, DateTime> dicInicios = new Dictionary<string, DateTime>();
         private static readonly string dirLog;
-        private static DateTime lastPartiaAt;
+        private static DateTime lastPartialAt;
         private static readonly string listenerDiscovery;
         private static readonly string listenerLoad;
         private static readonly string listenerProceso;
@@ -162,7 +162,7 @@ namespace CAPATAZ.Infraestructura.Utils
                         if ((newFile) || !File.Exists(fileName))
                         {
                             var now = DateTime.Now;
-                            lastPartiaAt = now;
+                            lastPartialAt = now;
                             dicInicios[listenerName] = now;
 
                             var msg = "*** " + listenerName + " ***" + $"   {now:dd/MMM/yyyy HH:mm:ss.fff}" + "   " + processTxt + Environment.NewLine;
@@ -177,7 +177,7 @@ namespace CAPATAZ.Infraestructura.Utils
             }
         }
 
-        private static void ShowAssembiesData()
+        private static void ShowAssembliesData()
         {
             var domain = AppDomain.CurrentDomain;
             var assemblies = AppDomain.CurrentDomain.GetAssemblies();
@@ -215,8 +215,8 @@ namespace CAPATAZ.Infraestructura.Utils
                 tagSufix = Environment.NewLine;
 
             var ahora = DateTime.Now;
-            var transcurrido = (ahora - lastPartiaAt).TotalSeconds;
-            lastPartiaAt = ahora;
+            var transcurrido = (ahora - lastPartialAt).TotalSeconds;
+            lastPartialAt = ahora;
 
             if (transcurrido > 0.5)
             {
@@ -226,7 +226,7 @@ namespace CAPATAZ.Infraestructura.Utils
         private static void ShowProcessData(Process process)
         {
             ShowDomainData();
-            ShowAssembiesData();
+            ShowAssembliesData();
             ShowThreadsData(process);
             ShowModulesData(process);
         }

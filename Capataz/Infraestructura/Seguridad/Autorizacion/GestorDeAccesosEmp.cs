@@ -100,7 +100,7 @@ Edición Actual: " + producto.Descripcion);
       }
     }
 
-    private static bool EstaDestintegrada(IMotorDb motor)
+    private static bool EstaDesintegrada(IMotorDb motor)
     {
       const string Q =
         @"
@@ -268,7 +268,7 @@ Se puede hablilitar desde el Administrador General de TANGO.");
       {
         if (EstaIntegrada(motor))
         {
-          if (EstaDestintegrada(motor))
+          if (EstaDesintegrada(motor))
             empresa.Estado = EstadoDeEmpresa.Desintegrada;
           else
           {
