@@ -11,9 +11,9 @@ namespace CAPATAZ
 		internal static string AddBs(this string path)
 		{
 			if (string.IsNullOrWhiteSpace(path)) return "";
-			string s1 = path.TrimEnd();
-			if (!s1.EndsWith("\\")) s1 = $"{s1}{"\\"}";
-			return s1;
+			string ruta = path.TrimEnd();
+			if (!ruta.EndsWith("\\")) ruta = $"{ruta}{"\\"}";
+			return ruta;
 		}
 
 		internal static string ForceExt(this string fileName, string fileExtension) => Path.ChangeExtension(fileName, fileExtension);
@@ -25,12 +25,12 @@ namespace CAPATAZ
 			string ext = Path.GetExtension(path);
 			if (string.IsNullOrWhiteSpace(ext)) path = AddBs(path);
 
-			string s1 = Path.GetDirectoryName(path);
-			if (s1 is null) s1 = Path.GetPathRoot(path);
+			string directorio = Path.GetDirectoryName(path);
+			if (directorio is null) directorio = Path.GetPathRoot(path);
 
-			string s2 = Path.GetFileName(fileName);
+			string nombreArchivo = Path.GetFileName(fileName);
 
-			return AddBs(s1) + s2;
+			return AddBs(directorio) + nombreArchivo;
 		}
 		
 		internal static string JustExt(string fullPath) => Path.GetExtension(fullPath).TrimStart(new char[] { '.' });
@@ -40,9 +40,9 @@ namespace CAPATAZ
 		internal static string JustPath(string fullPath)
 		{
 			if (string.IsNullOrWhiteSpace(fullPath)) return "";
-			string s1 = Path.GetDirectoryName(fullPath);
-			if (string.IsNullOrWhiteSpace(s1)) s1 = Path.GetPathRoot(fullPath);
-			return s1;
+			string directorio = Path.GetDirectoryName(fullPath);
+			if (string.IsNullOrWhiteSpace(directorio)) directorio = Path.GetPathRoot(fullPath);
+			return directorio;
 		}
 		
 		internal static string JustStem(string fullPath)

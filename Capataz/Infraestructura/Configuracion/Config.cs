@@ -728,9 +728,9 @@ namespace CAPATAZ.Infraestructura.Configuracion
         {
             get
             {
-                var l = ZenvefenLogon.Instance;
+                var logon = ZenvefenLogon.Instance;
                 string tipoVersion = null;
-                return l.GetVersDbAx(ref tipoVersion).ToVersion();
+                return logon.GetVersDbAx(ref tipoVersion).ToVersion();
             }
         }
 

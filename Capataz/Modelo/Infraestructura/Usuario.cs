@@ -52,12 +52,12 @@ namespace CAPATAZ.Modelo.Infraestructura
         }
         public Usuario(string nombre)
         {
-	        string n1 = nombre?.Trim();
-            if (n1 is null)
+	        string nombreRecortado = nombre?.Trim();
+            if (nombreRecortado is null)
             {
 	            throw new ArgumentNullException(nameof(nombre));
             }
-            Nombre = n1;
+            Nombre = nombreRecortado;
             //Permite abstraer al llamador
             BuildingUsuario?.Invoke(this, nombre);
         }

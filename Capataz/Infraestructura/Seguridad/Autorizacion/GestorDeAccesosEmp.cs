@@ -363,9 +363,9 @@ mientras que Tango es versión {vex}");
     {
       if (CompanyToken == null)
       {
-        var t = GestorDeAutenticacion.GetUserToken();
+        var userToken = GestorDeAutenticacion.GetUserToken();
         throw new InvalidOperationException(
-          "El Usuario '" + t.Usuario.Nombre +
+          "El Usuario '" + userToken.Usuario.Nombre +
           "', no está logueado a Ninguna Empresa!");
       }
 
