@@ -65,8 +65,7 @@ namespace CAPATAZ
 		{
 			if (string.IsNullOrWhiteSpace(versionStr)) return new Version(major: 0, minor: 0);
 			if (versionStr.Contains(".")) return Version.Parse(versionStr);
-			string std = PunteaVersion(versionStr);
-			return Version.Parse(std);
+			return Version.Parse(PunteaVersion(versionStr));
 		}
 
 		public static bool SonMismaVersion(Version v1, Version v2)

@@ -14,14 +14,10 @@ namespace CAPATAZ.Infraestructura
 		{
 			var parametrosList = new List<Parameter>();
 
-			var arregloDeParametros = parametros;
-
-			foreach (var param in arregloDeParametros)
+			foreach (var param in parametros)
 				parametrosList.Add(new TypedParameter(param.GetTypeSinDynamicProxy(), param));
 
-			var parametrosArreglo = parametrosList.ToArray();
-
-			return scope.Resolve<TService>(parametrosArreglo);
+			return scope.Resolve<TService>(parametrosList.ToArray());
 		}
 	}
 }

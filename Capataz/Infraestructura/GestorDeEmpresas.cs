@@ -94,9 +94,8 @@ namespace CAPATAZ.Infraestructura
         {
             var claims = GestorDeAutenticacion.GetUserToken();
             var usuario = claims.Usuario;
-            var result = usuario.Permisos.Select(p => p.Empresa);
 
-            return result.ToList();
+            return usuario.Permisos.Select(p => p.Empresa).ToList();
         }
 
         public Empresa GetUltimaEmpresa()

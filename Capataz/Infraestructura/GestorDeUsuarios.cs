@@ -25,15 +25,13 @@ namespace CAPATAZ.Infraestructura
         public IList<Empresa> GetEmpresas(string nombreUsuario)
         {
             var usuario = GetUsuario(nombreUsuario);
-            var result = usuario.Permisos.Select(p => p.Empresa);
-            return result.ToList();
+            return usuario.Permisos.Select(p => p.Empresa).ToList();
         }
 
         public Usuario GetUsuario(string nombre)
         {
             var filt = "T1.NombreUsuario = '" + nombre?.Replace("'", "''") + "'";
-            var result = CrudUsuarios.GetEntidad(filt);
-            return result;
+            return CrudUsuarios.GetEntidad(filt);
         }
 
         public IOrderedEnumerable<Usuario> GetUsuariosOrdenados()

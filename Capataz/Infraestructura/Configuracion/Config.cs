@@ -71,8 +71,7 @@ namespace CAPATAZ.Infraestructura.Configuracion
 
         private static string GenNombreDicTg()
         {
-            string nombre = "Diccionario_" + NumeroLlaveTg.Replace('/', '_');
-            return nombre;
+            return "Diccionario_" + NumeroLlaveTg.Replace('/', '_');
         }
 
         private static string GetPrimerNroLlaveTg()

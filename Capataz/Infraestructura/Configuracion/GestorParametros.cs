@@ -58,29 +58,25 @@ namespace CAPATAZ.Infraestructura.Configuracion
         public bool ReadBoolean(string section, string entry)
         {
             var valorString = Read(section, entry);
-            var valorBool = StringToBoolean(valorString);
-            return valorBool;
+            return StringToBoolean(valorString);
         }
 
         public bool ReadBoolean(string section, string entry, bool defaultValue)
         {
             var valorString = Read(section, entry, defaultValue ? "SI" : "NO");
-            var valorBool = StringToBoolean(valorString);
-            return valorBool;
+            return StringToBoolean(valorString);
         }
 
         public int ReadNumber(string section, string entry)
         {
             var valorString = Read(section, entry);
-            var valorInt = StringToInt(valorString);
-            return valorInt;
+            return StringToInt(valorString);
         }
 
         public int ReadNumber(string section, string entry, int defaultValue)
         {
             var valorString = Read(section, entry, defaultValue.ToString());
-            var valorInt = StringToInt(valorString);
-            return valorInt;
+            return StringToInt(valorString);
         }
 
         public void Write(string section, string entry, string value) => ReaderWriterString.Write(section, entry, value);

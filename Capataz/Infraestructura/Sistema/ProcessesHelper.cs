@@ -50,8 +50,7 @@ namespace CAPATAZ.Infraestructura.Sistema
                 }
 
             foreach (var proceso in procesos.Except(procesosZenvefenPrg)) proceso.Dispose();
-            var procesosZenvefen = procesosZenvefenPrg.ToArray();
-            return procesosZenvefen;
+            return procesosZenvefenPrg.ToArray();
         }
 
         public static void KillProcessFromId(int processId)

@@ -88,8 +88,7 @@ namespace CAPATAZ.Infraestructura.Utils
             var inicio = GetHoraInicio(listenerName, outputDebugFile);
             var tiempo = (now - inicio).TotalSeconds;
             var tiempoTxt = $"{tiempo:F3} seg.";
-            var msg = $"{tiempoTxt,-17}" + $"   {now:dd/MMM HH:mm:ss.fff}" + "   " + processTxt;
-            return msg;
+            return $"{tiempoTxt,-17}" + $"   {now:dd/MMM HH:mm:ss.fff}" + "   " + processTxt;
         }
 
         private static string GetDebugFileName(string listenerName)

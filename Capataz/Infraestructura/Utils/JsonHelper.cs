@@ -119,8 +119,7 @@ namespace CAPATAZ.Infraestructura.Utils
         {
             if (json == null)
                 return null;
-            var obj = JsonConvert.DeserializeObject<T>(json, GetSettings(false));
-            return obj;
+            return JsonConvert.DeserializeObject<T>(json, GetSettings(false));
         }
 
         public static string ToJson<T>(this T objeto) where T : class => ToJson(objeto, 5);
