@@ -1,9 +1,7 @@
 using Autofac;
 using CAPATAZ.Infraestructura.Configuracion;
 using CAPATAZ.Infraestructura.Utils;
-using Autofac;
 using Autofac.Core;
-using WelriVel.ModuloDeAutofac.Anotaciones;
 using Newtonsoft.Json;
 
 namespace CAPATAZ.Infraestructura

@@ -71,8 +71,7 @@ namespace CAPATAZ.Infraestructura.Configuracion
 
         private static string GenNombreDicTg()
         {
-            string nombre = "Diccionario_" + NumeroLlaveTg.Replace('/', '_');
-            return nombre;
+            return "Diccionario_" + NumeroLlaveTg.Replace('/', '_');
         }
 
         private static string GetPrimerNroLlaveTg()
@@ -728,9 +727,9 @@ namespace CAPATAZ.Infraestructura.Configuracion
         {
             get
             {
-                var l = ZenvefenLogon.Instance;
+                var logon = ZenvefenLogon.Instance;
                 string tipoVersion = null;
-                return l.GetVersDbAx(ref tipoVersion).ToVersion();
+                return logon.GetVersDbAx(ref tipoVersion).ToVersion();
             }
         }
 

@@ -5,10 +5,8 @@ using System.Linq;
 using Autofac;
 using CAPATAZ.Infraestructura.Configuracion;
 using CAPATAZ.Infraestructura.Datos;
-using CAPATAZ.Infraestructura.Helpers;
 using CAPATAZ.Infraestructura.Modelo;
 using CAPATAZ.Infraestructura.Seguridad.Autenticacion;
-using CAPATAZ.Infraestructura.Seguridad.Criptografia;
 using CAPATAZ.Modelo.Infraestructura;
 using ZalteRex.Torbevan.Modelo.Enums;
 
@@ -102,7 +100,7 @@ Edición Actual: " + producto.Descripcion);
       }
     }
 
-    private static bool EstaDestintegrada(IMotorDb motor)
+    private static bool EstaDesintegrada(IMotorDb motor)
     {
       const string Q =
         @"
@@ -270,7 +268,7 @@ Se puede hablilitar desde el Administrador General de TANGO.");
       {
         if (EstaIntegrada(motor))
         {
-          if (EstaDestintegrada(motor))
+          if (EstaDesintegrada(motor))
             empresa.Estado = EstadoDeEmpresa.Desintegrada;
           else
           {
@@ -365,9 +363,9 @@ mientras que Tango es versión {vex}");
     {
       if (CompanyToken == null)
       {
-        var t = GestorDeAutenticacion.GetUserToken();
+        var userToken = GestorDeAutenticacion.GetUserToken();
         throw new InvalidOperationException(
-          "El Usuario '" + t.Usuario.Nombre +
+          "El Usuario '" + userToken.Usuario.Nombre +
           "', no está logueado a Ninguna Empresa!");
       }
 
