@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.InteropServices;
 using CAPATAZ.Modelo.STK;
-using CAPATAZ.Validaciones;
 using CAPATAZ.Modelo.Base.EntityFramework;
 
 namespace CAPATAZ.Modelo {

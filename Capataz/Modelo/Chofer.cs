@@ -1,6 +1,5 @@
 using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Base.EntityFramework;
-using CAPATAZ.Validaciones;
 using CAPATAZ.Modelo.PCP;
 using System;
 using System.ComponentModel.DataAnnotations;

@@ -2,7 +2,6 @@
 using System;
 using System.Runtime.InteropServices;
 using CAPATAZ.Attributes;
-using CAPATAZ.Managers.LogErrores;
 using CAPATAZ.Modelo.Base;
 #endregion
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.InteropServices;
-using CAPATAZ.Validaciones;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.STK;
 using CAPATAZ.Attributes;

@@ -2,7 +2,6 @@ using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Base;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.CAL;
-using CAPATAZ.Modelo.STK.Precios;
 using CAPATAZ.Modelo.STK.Saldos;
 using CAPATAZ.Modelo.UBI;
 using CAPATAZ.Modelo.VYC;

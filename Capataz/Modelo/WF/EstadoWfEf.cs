@@ -7,8 +7,6 @@ using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using CAPATAZ.Modelo.UBI.OPic;
 using System.Collections;
-using CAPATAZ.Validaciones;
-using MiscExtensionMethods;
 using System.ComponentModel.DataAnnotations;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Attributes;

@@ -7,7 +7,6 @@ using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Base;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using static System.Linq.Enumerable;
-using CAPATAZ.Modelo.Negocio;
 
 // ReSharper disable InconsistentNaming
 // ReSharper disable once UnusedMember.Global

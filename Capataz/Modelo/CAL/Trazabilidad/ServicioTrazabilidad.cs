@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using CAPATAZ.Attributes;
 using CAPATAZ.Modelo.Base;
 using CAPATAZ.Modelo.Base.EntityFramework;
-using CAPATAZ.Modelo.Graficos;
 using CAPATAZ.Modelo.STK;
 
 namespace CAPATAZ.Modelo.CAL.Trazabilidad

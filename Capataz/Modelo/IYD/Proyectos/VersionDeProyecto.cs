@@ -12,7 +12,6 @@ using CAPATAZ.Modelo.Base;
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.IYD.Proyectos;
 using CAPATAZ.Modelo.IYD.Proyectos.Responses;
-using CAPATAZ.Modelo.IYD.STK;
 using CAPATAZ.Modelo.STK;
 using CAPATAZ.Modelo.WF;
 

@@ -1,6 +1,5 @@
 using CAPATAZ.Modelo.Base.EntityFramework;
 using CAPATAZ.Modelo.Base;
-using CAPATAZ.Modelo.Base.StoreProcedure;
 using CAPATAZ.Modelo.WF;
 using CAPATAZ.Modelo.STK;
 using Newtonsoft.Json;
