@@ -25,13 +25,13 @@ namespace CAPATAZ.Exceptions {
         static string GenMensaje(object instancia, string propertyName, object propertyValue, string mensaje) {
             var type = instancia.GetType();
             var property = propertyName != null ? type.GetProperty(propertyName) : null;
-            var desecharValue = propertyValue ?? "<valorNulo>";
-            var desecharTypeName = propertyValue?.GetType().Name ?? "<tipoNulo>";
+            var valorSeteado = propertyValue ?? "<valorNulo>";
+            var nombreTipoSeteado = propertyValue?.GetType().Name ?? "<tipoNulo>";
             var errorMensaje =
                 $"\r\nValor Inválido para la Propiedad!" +
                 $"\r\n{type.SinDynamicProxy().Name}: {instancia}" +
                 $"\r\n   Propiedad: {property?.PropertyType?.Name} {propertyName} = {property?.GetValue(instancia) ?? "<nulo>"}" +
-                $"\r\nSeteando con: {desecharTypeName} {desecharValue}";
+                $"\r\nSeteando con: {nombreTipoSeteado} {valorSeteado}";
 
             if (mensaje != null)
                 errorMensaje += $"\r\n{mensaje}";

@@ -121,7 +121,7 @@ namespace CAPATAZ.Modelo.Base
                     break;
 
                 case TypeCode.Boolean:
-                    SetPropiedadBooleanFromSrtring(valString, miObjeto, propInfo);
+                    SetPropiedadBooleanFromString(valString, miObjeto, propInfo);
                     break;
 
                 case TypeCode.SByte:
@@ -208,7 +208,7 @@ namespace CAPATAZ.Modelo.Base
             return defVarObj;
         }
 
-        private static IEnumerable<string> GetListaDeValoresDeVarialbles(CAPATAZ.Modelo.EntidadCz entidad, string valorEntidad)
+        private static IEnumerable<string> GetListaDeValoresDeVariables(CAPATAZ.Modelo.EntidadCz entidad, string valorEntidad)
         {
             IList<DefinicionVariableEntidad> listDefinicionesVariablesEntidad = GetDefinicionesDeVariables(entidad);
             List<string> listValues = new List<string>();
@@ -311,7 +311,7 @@ namespace CAPATAZ.Modelo.Base
             }
         }
 
-        private static void SetPropiedadBooleanFromSrtring<T>(string valString, T miObjeto, PropertyInfo propInfo)
+        private static void SetPropiedadBooleanFromString<T>(string valString, T miObjeto, PropertyInfo propInfo)
         {
             if (string.IsNullOrWhiteSpace(valString))
             {
@@ -538,9 +538,9 @@ namespace CAPATAZ.Modelo.Base
 
         public IDictionary<string, object> GetDicPropRotulos()
         {
-            List<PropertyInfo> listPropKeys = GetPropsRotulos().ToList();
+            List<PropertyInfo> listPropRotulos = GetPropsRotulos().ToList();
             Dictionary<string, object> dic = new Dictionary<string, object>();
-            listPropKeys.ForEach(pr => dic.Add(pr.Name, pr.GetValue(this)));
+            listPropRotulos.ForEach(pr => dic.Add(pr.Name, pr.GetValue(this)));
             return dic;
         }
 
@@ -561,11 +561,11 @@ namespace CAPATAZ.Modelo.Base
         {
             Assembly capataz = typeof(EntidadPOCO).Assembly;
             Type[] lista = capataz.GetTypes();
-            var type = lista.Where(t => !t.IsAbstract && t.FullName.Contains(className));
-            int count = type.Count();
+            var tipos = lista.Where(t => !t.IsAbstract && t.FullName.Contains(className));
+            int count = tipos.Count();
             if (count == 1)
             {
-                return (T)Activator.CreateInstance(type.First());
+                return (T)Activator.CreateInstance(tipos.First());
             }
             if (count == 0)
                 throw new TypeLoadException("No se encontró el nombre de la clase [" + className + "] en el Assembly [" + capataz.FullName + "].");

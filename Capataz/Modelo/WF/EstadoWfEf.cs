@@ -56,8 +56,8 @@ namespace CAPATAZ.Modelo.WF
       [NotMapped]
       public virtual IReadOnlyCollection<EventoWfEf> EventosPosibles
       {
-         get => this.EventosPermitidos == null ? null : (from eae in this.EventosPermitidos where eae.EventoPosible != null select ((EventoWfEf)new Func<EventoWfEf>(() => { var z = eae.EventoPosible;
-             z.IdEventosAplicablesAEstados = eae.Id; return z; }).Invoke())).ToList();         
+         get => this.EventosPermitidos == null ? null : (from eae in this.EventosPermitidos where eae.EventoPosible != null select ((EventoWfEf)new Func<EventoWfEf>(() => { var evento = eae.EventoPosible;
+             evento.IdEventosAplicablesAEstados = eae.Id; return evento; }).Invoke())).ToList();         
       }
 
       /// <summary>
