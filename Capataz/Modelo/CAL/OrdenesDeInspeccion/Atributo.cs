@@ -29,7 +29,7 @@ namespace CAPATAZ.Modelo.CAL.OrdenesDeInspeccion
         public T ToleranciaInferior { get; set; }
         public T ToleranciaSuperior { get; set; }
         public T ValorReferencia { get; set; }
-        public T ValorPedeterminado { get; set; }
+        public T ValorPredeterminado { get; set; }
         public ICollection<ValorPosibleDeAtributo<T>> ValoresPosibles {get;set;} = new HashSet<ValorPosibleDeAtributo<T>>();
 
 

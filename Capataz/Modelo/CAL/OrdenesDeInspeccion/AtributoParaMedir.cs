@@ -40,7 +40,7 @@ namespace CAPATAZ.Modelo.CAL.OrdenesDeInspeccion
         [ColumnaDb("val_ref")]
         public T ValorReferencia { get; set; }
         [ColumnaDb("val_pred")]
-        public T ValorPedeterminado { get; set; }
+        public T ValorPredeterminado { get; set; }
         public List<ValorPosibleDeAtributo<T>> ValoresPosibles {get;set;}
 
         public bool Equals(Atributo<T> other) => this.Atributo.Codigo == other.Codigo;

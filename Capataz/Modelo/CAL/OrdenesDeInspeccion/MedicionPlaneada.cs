@@ -15,7 +15,7 @@ namespace CAPATAZ.Modelo.CAL.OrdenesDeInspeccion
         public string Nombre { get; set; }
         public string Descripcion { get; set; }
         public T Entidad { get; set; }
-        public string CogidoProveedor { get; set; }
+        public string CodigoProveedor { get; set; }
         
         public List<AtributoParaMedir<U>> Atributos { get; set; }
         public List<MedicionRealizada<T, U>> MedicionesRealizadas { get; set; }

@@ -16,7 +16,7 @@ namespace CAPATAZ.Modelo.CAL.OrdenesDeInspeccion
 
 
         public int Numero { get; set; }
-        public string CogidoProveedor { get; set; }
+        public string CodigoProveedor { get; set; }
         public string NombreActor { get; set; }
         public DateTime Fecha { get; set; }
         public string Nota { get; set; }
