@@ -28,7 +28,7 @@ namespace CAPATAZ.Modelo
 
         private object GetSubObjeto()
         {
-            if (ObjCapturable == null) return (object)null;
+            if (ObjCapturable == null) return null;
             if (DeSubObjeto)
             {
                 object obj = typeof(T).GetProperty(pi.DeclaringType.Name)?.GetValue(ObjCapturable, null);
@@ -39,7 +39,7 @@ namespace CAPATAZ.Modelo
             return ObjCapturable;
         }
         private object GetValor() {
-            if (ObjCapturable == null) return (object)null;
+            if (ObjCapturable == null) return null;
            return  base.GetValue(GetSubObjeto(), null);
         }
 

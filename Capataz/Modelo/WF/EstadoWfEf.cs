@@ -56,7 +56,7 @@ namespace CAPATAZ.Modelo.WF
       [NotMapped]
       public virtual IReadOnlyCollection<EventoWfEf> EventosPosibles
       {
-         get => this.EventosPermitidos == null ? null : (from eae in this.EventosPermitidos where eae.EventoPosible != null select ((EventoWfEf)new Func<EventoWfEf>(() => { var evento = eae.EventoPosible;
+         get => this.EventosPermitidos == null ? null : (from eae in this.EventosPermitidos where eae.EventoPosible != null select (new Func<EventoWfEf>(() => { var evento = eae.EventoPosible;
              evento.IdEventosAplicablesAEstados = eae.Id; return evento; }).Invoke())).ToList();         
       }
 

@@ -22,7 +22,7 @@ namespace CAPATAZ.Modelo.WF
         [ForeignKey(nameof(IdEventoWf)), Required]
         public virtual EventoWfEf EventoWf
         {
-            get => (EventoWfEf)(object)base.EventoWf;
+            get => (EventoWfEf)base.EventoWf;
             set => base.EventoWf = value;
         }
 
