@@ -204,8 +204,7 @@ namespace CAPATAZ.Modelo.Base
             string definicionClave = definicion.TrimStart('O').TrimStart('[').TrimEnd(']');
             byte index = Convert.ToByte(Convert.ToInt32(definicionClave.GetWordNum(0, "-")) - 1);
             byte inicio = Convert.ToByte(valorEntidad.IndexOf(valorEntidad.GetWordNum(Convert.ToInt32(index), ","), StringComparison.Ordinal));
-            DefinicionVariableEntidad defVarObj = new DefinicionVariableEntidad(definicionClave.GetWordNum(1, "-"), index, ref inicio);
-            return defVarObj;
+            return new DefinicionVariableEntidad(definicionClave.GetWordNum(1, "-"), index, ref inicio);
         }
 
         private static IEnumerable<string> GetListaDeValoresDeVariables(CAPATAZ.Modelo.EntidadCz entidad, string valorEntidad)
@@ -393,8 +392,7 @@ namespace CAPATAZ.Modelo.Base
 
         protected internal static Dictionary<string, string> GetDicMapper()
         {
-            Dictionary<string, string> dicMapper = new Dictionary<string, string>();
-            return dicMapper;
+            return new Dictionary<string, string>();
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -651,20 +649,17 @@ namespace CAPATAZ.Modelo.Base
 
         public IEnumerable<string> GetValoresPropIdEntidad()
         {
-            var valores = GetPropsIdEntidad();
-            return valores.Select(pr => (pr.GetValue(this, null) ?? "").ToString());
+            return GetPropsIdEntidad().Select(pr => (pr.GetValue(this, null) ?? "").ToString());
         }
 
         public IEnumerable<string> GetValoresPropKeys()
         {
-            var valores = GetPropsKeys();
-            return valores.Select(pk => (pk.GetValue(this, null) ?? "").ToString());
+            return GetPropsKeys().Select(pk => (pk.GetValue(this, null) ?? "").ToString());
         }
 
         public IEnumerable<string> GetValoresPropRotulos()
         {
-            var valores = GetPropsRotulos();
-            return valores.Select(pr => string.Format("{0}", pr.GetValue(this, null)));
+            return GetPropsRotulos().Select(pr => string.Format("{0}", pr.GetValue(this, null)));
         }
 
         public void ShallowCopyFieldsTo(EntidadPOCO oPocoDest)

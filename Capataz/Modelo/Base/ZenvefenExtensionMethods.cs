@@ -67,8 +67,7 @@ namespace CAPATAZ.Modelo.Base
                                 else
                                     if (p.EsColeccion())
                                 {
-                                    var c = p.GetValue(instancia, null);
-                                    p.SetValue(nuevo, c, null);
+                                    p.SetValue(nuevo, p.GetValue(instancia, null), null);
                                 }
                                 else
                                     if (Marshal.IsComObject(valorProp) )
@@ -166,10 +165,9 @@ namespace CAPATAZ.Modelo.Base
                             .Select(f => f.GetMethod().ToString()).FirstOrDefault();
             }
 
-            var mensaje = ex.InnerException == null
+            return ex.InnerException == null
                    ? $"\r\nExcepción en el Método:\r\n{metodo}\r\n\r\n{ex}"
                    : ex.InnerException.GetMensajeExcepcionMasInterna();
-            return mensaje;
         }
 
         public static T GetNextNumber<T>(this IEnumerable<T> numeros) where T : IComparable
@@ -471,10 +469,9 @@ namespace CAPATAZ.Modelo.Base
         public static bool EsPropiedadObjetoHidratable(this PropertyInfo propInfo)
         {
             var tipo = propInfo.PropertyType;
-            var respuesta = (tipo.IsSubclassOf( typeof(EntidadPOCO)) ||
+            return (tipo.IsSubclassOf( typeof(EntidadPOCO)) ||
                              tipo.IsSubclassOf( typeof(ModeloBase))) &&
                             propInfo.EsBrowsable(); ;
-            return respuesta;
         }
 
         public static bool EsRotuloId(this PropertyInfo propInfo)
@@ -485,10 +482,9 @@ namespace CAPATAZ.Modelo.Base
         public static bool EstaMapeadaEnDb(this PropertyInfo propInfo, Type parentType)
         {
             var nomCol = propInfo.GetNombreColumnaDB();
-            var respuesta = typeof(CAPATAZ.Modelo.Base.EntityFramework.IBaseEF).IsAssignableFrom( parentType) ||
+            return typeof(CAPATAZ.Modelo.Base.EntityFramework.IBaseEF).IsAssignableFrom( parentType) ||
                            (!string.IsNullOrWhiteSpace(nomCol) &&
                             nomCol != "_#_@_NoMapeableEnDB_@_#_");
-            return respuesta;
         }
 
         public static string GetNombreColumnaDB(this PropertyInfo propInfo)
@@ -570,8 +566,7 @@ namespace CAPATAZ.Modelo.Base
                             .SelectMany(g => g.Where(p => g.Count() > 1 && p.DeclaringType == tipo.BaseType))
                             .Where(p => !lp1.Select(x => x.Name).Contains(p.Name) ); // se remueven las que tienen el mismo nombre y pertenecen a la clase derivada y no a la base
 
-            var lp = lp1.Union(lp2);
-            return lp.ToList();
+            return lp1.Union(lp2).ToList();
         }
 
 

@@ -47,26 +47,24 @@ namespace CAPATAZ.Modelo.WF
         {
             if (v is null) return null;
 
-            var c = new UsuarioEventoWf<T>
+            return new UsuarioEventoWf<T>
             {
                 Id = v.Id,
                 EventoWf = EventoWf<T>.CastFrom(v.EventoWf, 4),
                 Usuario = new Usuario(v.NombreUsuario)
             };
-            return c;
         }
 
         public static explicit operator UsuarioEventoWf<EntidadWf>(UsuarioEventoWf<T> v)
         {
             if (v is null) return null;
 
-            var c = new UsuarioEventoWf<EntidadWf>
+            return new UsuarioEventoWf<EntidadWf>
             {
                 Id = v.Id,
                 EventoWf = (EventoWf<EntidadWf>)v.EventoWf,
                 Usuario = v.Usuario
             };
-            return c;
         }
 
         #endregion Explicit Cast

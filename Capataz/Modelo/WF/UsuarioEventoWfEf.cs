@@ -40,39 +40,36 @@ namespace CAPATAZ.Modelo.WF
         {
             if (v is null) return null;
 
-            var c = new UsuarioEventoWfEf
+            return new UsuarioEventoWfEf
             {
                 Id = v.Id,
                 IdEventoWf = v.EventoWf?.Id_eve_wf ?? 0,
                 NombreUsuario = v.Usuario.Nombre
             };
-            return c;
         }
 
         public static explicit operator UsuarioEventoWfEf(UsuarioEventoWf<OrdenDePickingDesdeOTs> v)
         {
             if (v is null) return null;
 
-            var c = new UsuarioEventoWfEf
+            return new UsuarioEventoWfEf
             {
                 Id = v.Id,
                 IdEventoWf = v.EventoWf?.Id_eve_wf ?? 0,
                 NombreUsuario = v.Usuario.Nombre
             };
-            return c;
         }
 
         public static explicit operator UsuarioEventoWfEf(UsuarioEventoWf<VersionDeProyecto> v)
         {
             if (v is null) return null;
 
-            var c = new UsuarioEventoWfEf
+            return new UsuarioEventoWfEf
             {
                 Id = v.Id,
                 IdEventoWf = v.EventoWf?.Id_eve_wf ?? 0,
                 NombreUsuario = v.Usuario.Nombre
             };
-            return c;
         }
 
         #endregion Explicit Cast
