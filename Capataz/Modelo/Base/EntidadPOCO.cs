@@ -121,7 +121,7 @@ namespace CAPATAZ.Modelo.Base
                     break;
 
                 case TypeCode.Boolean:
-                    SetPropiedadBooleanFromSrtring(valString, miObjeto, propInfo);
+                    SetPropiedadBooleanFromString(valString, miObjeto, propInfo);
                     break;
 
                 case TypeCode.SByte:
@@ -204,11 +204,10 @@ namespace CAPATAZ.Modelo.Base
             string definicionClave = definicion.TrimStart('O').TrimStart('[').TrimEnd(']');
             byte index = Convert.ToByte(Convert.ToInt32(definicionClave.GetWordNum(0, "-")) - 1);
             byte inicio = Convert.ToByte(valorEntidad.IndexOf(valorEntidad.GetWordNum(Convert.ToInt32(index), ","), StringComparison.Ordinal));
-            DefinicionVariableEntidad defVarObj = new DefinicionVariableEntidad(definicionClave.GetWordNum(1, "-"), index, ref inicio);
-            return defVarObj;
+            return new DefinicionVariableEntidad(definicionClave.GetWordNum(1, "-"), index, ref inicio);
         }
 
-        private static IEnumerable<string> GetListaDeValoresDeVarialbles(CAPATAZ.Modelo.EntidadCz entidad, string valorEntidad)
+        private static IEnumerable<string> GetListaDeValoresDeVariables(CAPATAZ.Modelo.EntidadCz entidad, string valorEntidad)
         {
             IList<DefinicionVariableEntidad> listDefinicionesVariablesEntidad = GetDefinicionesDeVariables(entidad);
             List<string> listValues = new List<string>();
@@ -311,7 +310,7 @@ namespace CAPATAZ.Modelo.Base
             }
         }
 
-        private static void SetPropiedadBooleanFromSrtring<T>(string valString, T miObjeto, PropertyInfo propInfo)
+        private static void SetPropiedadBooleanFromString<T>(string valString, T miObjeto, PropertyInfo propInfo)
         {
             if (string.IsNullOrWhiteSpace(valString))
             {
@@ -393,8 +392,7 @@ namespace CAPATAZ.Modelo.Base
 
         protected internal static Dictionary<string, string> GetDicMapper()
         {
-            Dictionary<string, string> dicMapper = new Dictionary<string, string>();
-            return dicMapper;
+            return new Dictionary<string, string>();
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -538,9 +536,9 @@ namespace CAPATAZ.Modelo.Base
 
         public IDictionary<string, object> GetDicPropRotulos()
         {
-            List<PropertyInfo> listPropKeys = GetPropsRotulos().ToList();
+            List<PropertyInfo> listPropRotulos = GetPropsRotulos().ToList();
             Dictionary<string, object> dic = new Dictionary<string, object>();
-            listPropKeys.ForEach(pr => dic.Add(pr.Name, pr.GetValue(this)));
+            listPropRotulos.ForEach(pr => dic.Add(pr.Name, pr.GetValue(this)));
             return dic;
         }
 
@@ -561,11 +559,11 @@ namespace CAPATAZ.Modelo.Base
         {
             Assembly capataz = typeof(EntidadPOCO).Assembly;
             Type[] lista = capataz.GetTypes();
-            var type = lista.Where(t => !t.IsAbstract && t.FullName.Contains(className));
-            int count = type.Count();
+            var tipos = lista.Where(t => !t.IsAbstract && t.FullName.Contains(className));
+            int count = tipos.Count();
             if (count == 1)
             {
-                return (T)Activator.CreateInstance(type.First());
+                return (T)Activator.CreateInstance(tipos.First());
             }
             if (count == 0)
                 throw new TypeLoadException("No se encontró el nombre de la clase [" + className + "] en el Assembly [" + capataz.FullName + "].");
@@ -651,20 +649,17 @@ namespace CAPATAZ.Modelo.Base
 
         public IEnumerable<string> GetValoresPropIdEntidad()
         {
-            var valores = GetPropsIdEntidad();
-            return valores.Select(pr => (pr.GetValue(this, null) ?? "").ToString());
+            return GetPropsIdEntidad().Select(pr => (pr.GetValue(this, null) ?? "").ToString());
         }
 
         public IEnumerable<string> GetValoresPropKeys()
         {
-            var valores = GetPropsKeys();
-            return valores.Select(pk => (pk.GetValue(this, null) ?? "").ToString());
+            return GetPropsKeys().Select(pk => (pk.GetValue(this, null) ?? "").ToString());
         }
 
         public IEnumerable<string> GetValoresPropRotulos()
         {
-            var valores = GetPropsRotulos();
-            return valores.Select(pr => string.Format("{0}", pr.GetValue(this, null)));
+            return GetPropsRotulos().Select(pr => string.Format("{0}", pr.GetValue(this, null)));
         }
 
         public void ShallowCopyFieldsTo(EntidadPOCO oPocoDest)
